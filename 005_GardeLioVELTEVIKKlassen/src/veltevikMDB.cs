@@ -10,7 +10,7 @@ namespace GardeLio.VELTEVIK.Klassen
     /// Wraps one Jet OLE DB connection shared by every call; the command field is replaced on each
     /// call, so one instance must not be used from several threads at once.
     /// </summary>
-    public class veltevikMDB
+    public partial class veltevikMDB
     {
         OleDbConnection con;
         OleDbCommand cmd;

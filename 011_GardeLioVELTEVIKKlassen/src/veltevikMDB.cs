@@ -4,25 +4,8 @@ using System.Data;
 
 namespace GardeLio.VELTEVIK.Klassen
 {
-    public class veltevikMDB
+    public partial class veltevikMDB
     {
-        OleDbConnection con = null;
-        OleDbCommand cmd = null;
-        string sDBPfad = "";
-
-        public veltevikMDB(string pDBPfad)
-        {
-            sDBPfad = pDBPfad;
-            // The connection is only created here; each method opens it as needed.
-            con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + sDBPfad );
-        }
-
-        public veltevikMDB(string pDBPfad, string pPasswort)
-        {
-            sDBPfad = pDBPfad;
-            con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + sDBPfad + ";Jet OLEDB:Database Password=" + pPasswort);
-        }
-
         public System.Data.DataTable getAsDataTable(string sql)
         {
             System.Data.DataTable dt = new System.Data.DataTable("Tabelle");
@@ -112,41 +95,6 @@ namespace GardeLio.VELTEVIK.Klassen
             }
             con.Close();
             return rueck;
-        }
-
-        /// <summary>
-        /// Makes a test select to find out if a Table exists
-        /// </summary>
-        public bool IfTableExists(string Name)
-        {
-            bool ret = false;
-            cmd = new OleDbCommand("Select Top 1 * FROM " + Name, con);
-            if (con.State != ConnectionState.Open)
-            {
-                con.Open();
-            }
-            try
-            {
-                cmd.ExecuteScalar().ToString();
-                ret = true;
-            }
-            catch
-            {
-                // An empty table makes the Top 1 select return null, so ToString throws and lands
-                // here; Count(*) always returns a row, so an empty table still counts as existing.
-                cmd.CommandText = "Select Count(*) FROM " + Name;
-                try
-                {
-                    cmd.ExecuteScalar().ToString();
-                    ret = true;
-                }
-                catch
-                {
-                    //It really does not exist
-                }
-            }
-            con.Close();
-            return ret;
         }
     }
 }

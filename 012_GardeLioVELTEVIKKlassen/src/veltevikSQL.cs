@@ -114,5 +114,23 @@ namespace GardeLio.VELTEVIK.Klassen
             return Rueckgabe;
 		}	
 
+        public string getScalarString(string sql, veltevikSQLParameter paras)
+        {
+            cmd = new SqlCommand(sql, con);
+            cmd.Parameters.AddRange(paras.getParameter());
+            string Rueckgabe = "";
+            con.Open();
+            try
+            {
+                Rueckgabe = cmd.ExecuteScalar().ToString();
+            }
+            catch
+            {
+                Rueckgabe = "Fehler beim holen des Strings oder falscher Datentyp";
+            }
+            con.Close();
+            return Rueckgabe;
+        }
+
 	}
 }

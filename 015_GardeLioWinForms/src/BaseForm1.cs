@@ -18,7 +18,7 @@ namespace GardeLio.Win.Forms
 		/// Shared by all levels. Derived levels read it in their Load handlers and fill it in their
 		/// Closing handlers, and only this class loads and writes the file.
 		/// </summary>
-		protected GardeLio.Tools.Data.somSettings Settings = new GardeLio.Tools.Data.somSettings();
+		protected GardeLio.VELTEVIK.Klassen.somSettings Settings = new GardeLio.VELTEVIK.Klassen.somSettings();
 		private  string sSetFile = "";
 		private System.ComponentModel.Container components = null;
 
