@@ -9,6 +9,8 @@ using GardeLio.VELTEVIK.Klassen;
 using GardeLio.Win.Forms;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GardeLio.Tests
 {
     public class LibraryTests
