@@ -48,7 +48,7 @@ namespace WindowsApplication1
 			if (dtAnzeige == null)
 			{
 				SQLiteConnection conn = new SQLiteConnection();
-				conn.ConnectionString = "Data Source=" + Application.StartupPath + "\\data\\gcbow.db";
+				conn.ConnectionString = "Data Source=" + Application.StartupPath + "/data/gcbow.db";
 				SQLiteDataAdapter da = new SQLiteDataAdapter("SELECT * FROM tBeobachtungen", conn);
 				DataTable dt = new DataTable("Beobachtungen");
 				da.Fill(dt);

@@ -40,7 +40,7 @@ namespace WindowsApplication1
         {
             if (dtAnzeige == null)
             {
-                System.Data.SQLite.SQLiteConnection myCon = new System.Data.SQLite.SQLiteConnection("Data Source=" + System.Windows.Forms.Application.StartupPath + "\\data\\gcbow.db");
+                System.Data.SQLite.SQLiteConnection myCon = new System.Data.SQLite.SQLiteConnection("Data Source=" + System.Windows.Forms.Application.StartupPath + "/data/gcbow.db");
                 System.Data.SQLite.SQLiteDataAdapter adapter = new System.Data.SQLite.SQLiteDataAdapter("SELECT * FROM tBeobachtungen", myCon);
                 System.Data.DataTable dtBeobachtungen = new System.Data.DataTable("Beobachtungen");
                 adapter.Fill(dtBeobachtungen);

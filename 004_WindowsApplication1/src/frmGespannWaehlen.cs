@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using updateSystemDotNet.Controller;
 using System.IO;
 using GardeLio.VELTEVIK.Klassen;
 using System.Diagnostics;

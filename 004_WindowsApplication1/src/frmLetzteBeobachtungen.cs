@@ -21,7 +21,7 @@ namespace WindowsApplication1
         }
         private void frmLetzteBeobachtungen_Load(object sender, EventArgs e)
         {
-            SQLiteConnection con = new SQLiteConnection("Data Source=" + Application.StartupPath + "\\data\\gcbow.db");
+            SQLiteConnection con = new SQLiteConnection("Data Source=" + Application.StartupPath + "/data/gcbow.db");
             SQLiteDataAdapter adapt = new SQLiteDataAdapter("SELECT * FROM tBeobachtungen", con);
             DataTable dt = new DataTable("Beobachtungen");
             adapt.Fill(dt);

@@ -160,7 +160,7 @@ namespace WindowsApplication1
 
             //Datenbank initialisieren
 
-            SQLiteConnection con = new SQLiteConnection("Data Source=" + Application.StartupPath + "\\data\\gcbow.db");
+            SQLiteConnection con = new SQLiteConnection("Data Source=" + Application.StartupPath + "/data/gcbow.db");
 
             SQLiteDataAdapter da;
 
