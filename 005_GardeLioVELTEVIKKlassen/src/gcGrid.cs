@@ -91,11 +91,22 @@ namespace GardeLio.VELTEVIK.Klassen
             DataTable dtSpalten = new DataTable("Spalten");
             dtSpalten.ReadXml(_SettingsPfad);
             dtSpalten.DefaultView.Sort = "Position";
+            // Die Reihenfolge kommt über die Spaltenfolge der Tabelle und neues Binden zustande:
+            // DisplayIndex einzeln zu setzen ordnet unter Mono gleiche Werte beliebig an.
+            if (_DataSource != null)
+            {
+                for (int i = 0; i < dtSpalten.DefaultView.Count; i++)
+                {
+                    string sSpalte = dtSpalten.DefaultView[i]["Spalte"].ToString();
+                    if (_DataSource.Columns.Contains(sSpalte)) _DataSource.Columns[sSpalte].SetOrdinal(Math.Min(Convert.ToInt32(dtSpalten.DefaultView[i]["Position"]), _DataSource.Columns.Count - 1));
+                }
+                dataGridView1.DataSource = null;
+                dataGridView1.DataSource = _DataSource;
+            }
             for (int i = 0; i < dtSpalten.DefaultView.Count; i++)
             {
                 DataGridViewColumn col = dataGridView1.Columns[dtSpalten.DefaultView[i]["Spalte"].ToString()];
                 if (col == null) continue;
-                col.DisplayIndex = Math.Min(Convert.ToInt32(dtSpalten.DefaultView[i]["Position"]), dataGridView1.Columns.Count - 1);
                 col.Width = Convert.ToInt32(dtSpalten.DefaultView[i]["Breite"]);
                 col.Visible = Convert.ToBoolean(dtSpalten.DefaultView[i]["Sichtbar"]);
             }

@@ -1,0 +1,185 @@
+using System;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using GardeLio.VELTEVIK.Klassen;
+using WindowsApplication1;
+using Xunit;
+
+namespace GardeLio.Tests
+{
+    // The observer program (004): a frmBeobachter over a small client database (CLIENT.db beside
+    // the tests, see App.config) and a small data/gcbow.db beside the program, which under the
+    // test host is the host's folder (Application.StartupPath): the data files are copied there.
+    public class BeobachterTests
+    {
+        const string SPIEL = "001010001000000000000000000000000000001";
+        const string SPIEL2 = "001020001000000000000000000000000000002";
+        static string sStart = Application.StartupPath;
+
+        static T Finde<T>(Control c, string sName) where T : Control
+        {
+            return (T)c.Controls.Find(sName, true)[0];
+        }
+
+        static void Sql(SQLiteConnection con, string sql, params object[] oWerte)
+        {
+            SQLiteCommand cmd = new SQLiteCommand(sql, con);
+            for (int i = 0; i < oWerte.Length; i++) cmd.Parameters.AddWithValue("@p" + i, oWerte[i]);
+            cmd.ExecuteNonQuery();
+        }
+
+        // Teams 1 and 2 referee (Art 360, squad 5), team 3 observes (Art 300); member of team 2 is
+        // blocked on the game day; team 1 refereed a past game with home 80, guest 74, neutral 70.
+        static frmBeobachter NeuerBeobachter()
+        {
+            WindowsApplication1.Properties.Settings.Default.Reset();
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CLIENT.db"));
+            Directory.CreateDirectory(Path.Combine(sStart, "data"));
+            foreach (string sDatei in new string[] { "gcbow.sql", "EigeneKader.xml" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", sDatei), Path.Combine(sStart, "data", sDatei), true);
+            File.Delete(Path.Combine(sStart, "data/gcbow.db"));
+            frmBeobachter frm = new frmBeobachter();
+            frm.myMDB.getAsDataTable("SELECT Nr FROM KADER");
+
+            SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CLIENT.db"));
+            con.Open();
+            Sql(con, "INSERT INTO FUNKTIONEN VALUES (360, 'Schiedsrichter'), (300, 'Beobachter')");
+            Sql(con, "INSERT INTO KADER VALUES (5, 'Landeskader')");
+            Sql(con, "INSERT INTO VEREINE VALUES (1000000000, 'Verband')");
+            Sql(con, "INSERT INTO ADRESSEN VALUES (1000000001, 7, 'Anna', 'Meier'), (1000000002, 7, 'Bert', 'Huber'), (1000000003, 7, 'Carl', 'Schulz')");
+            Sql(con, "INSERT INTO GESPANNE (Nr, Name, Typ, Art, S01Nr1, S01Nr2) VALUES (1234560001, 'Meier', 5, 360, 1000000001, 7), (1234560002, 'Huber', 5, 360, 1000000002, 7), (1234560003, 'Schulz', 5, 300, 1000000003, 7)");
+            Sql(con, "INSERT INTO Spiele (Liga, Schiri, SBGespann, Spielvon) VALUES (@p0, 1234560001, 1234560003, @p1)", SPIEL, new DateTime(2024, 3, 2, 18, 0, 0));
+            Sql(con, "INSERT INTO SRTAGE VALUES (1000000002, 7, 1, @p0, @p1)", new DateTime(2030, 5, 4, 0, 0, 0), new DateTime(2030, 5, 4, 23, 59, 0));
+            Sql(con, "INSERT INTO Servernutzer VALUES (1, 'anna', 'geheim')");
+            Sql(con, "INSERT INTO ServerNutzerRechte VALUES (1, 12, '001010?????????????????????????????????', 2), (1, 0, '001010?????????????????????????????????', 2)");
+            con.Close();
+
+            con = new SQLiteConnection("Data Source=" + sStart + "/data/gcbow.db");
+            con.Open();
+            Sql(con, "INSERT INTO tBeobachtungen (ID, Spielnummer, BeobachterArt, GesamtPunktzahl) VALUES (1, @p0, 'VereinsbeobachtungHeim', 80), (2, @p0, 'VereinsbeobachtungGast', 74), (3, @p0, 'Neutrale Beobachtung', 70), (4, @p1, 'Neutrale Beobachtung', 60)", SPIEL, SPIEL2);
+            Sql(con, "INSERT INTO tSpieleBeobachtungen VALUES (@p0, '2024-03-02 18:00:00', 1234560001, NULL, 1234560003, 1, 2, NULL, 3)", SPIEL);
+            con.Close();
+
+            frm.dtRechte = frm.myMDB.getAsDataTable("SELECT Art, Recht, RechtAls FROM ServerNutzerRechte WHERE Nr = 1");
+            DataTable dtKader = new DataTable("Kader");
+            dtKader.Columns.Add("Nr");
+            dtKader.Columns.Add("HG");
+            dtKader.Columns.Add("Z");
+            dtKader.Columns.Add("N");
+            dtKader.Rows.Add("5", "50", "0", "50");
+            WindowsApplication1.Properties.Settings.Default.ListeKader = dtKader;
+            DataTable dtLigen = new DataTable("Ligen");
+            dtLigen.Columns.Add("Liga");
+            WindowsApplication1.Properties.Settings.Default.ListeLigen = dtLigen;
+            return frm;
+        }
+
+        [Fact]
+        public void ZipUndUnzipUeberProgram()
+        {
+            string sOrdner = Path.Combine(Path.GetTempPath(), "beobachter_zip");
+            if (Directory.Exists(sOrdner)) Directory.Delete(sOrdner, true);
+            Directory.CreateDirectory(sOrdner);
+            string sDatei = Path.Combine(sOrdner, "bericht.txt");
+            File.WriteAllText(sDatei, "Spiel 001: 80 Punkte");
+
+            MethodInfo main = typeof(frmBeobachter).Assembly.EntryPoint;
+            main.Invoke(null, new object[] { new string[] { "ZIP", Path.Combine(sOrdner, "x.zip"), sDatei } });
+            main.Invoke(null, new object[] { new string[] { "UNZIP", Path.Combine(sOrdner, "x.zip"), Path.Combine(sOrdner, "aus") } });
+
+            Assert.Equal("Spiel 001: 80 Punkte", File.ReadAllText(Path.Combine(sOrdner, "aus", "bericht.txt")));
+        }
+
+        [Fact]
+        public void GespannWaehlenPunkteUndFreitermine()
+        {
+            frmBeobachter frm = NeuerBeobachter();
+            frmGespannWaehlen f = new frmGespannWaehlen(frm);
+            f.GespannTyp = "360";
+            f.SpielVon = new DateTime(2030, 5, 4, 18, 0, 0);
+            f.SpielBis = new DateTime(2030, 5, 4, 20, 0, 0);
+            f.FreiterminText = "Freitermine beachten";
+            f.checkKader = true;
+            f.init();
+
+            gcGrid grid = Finde<gcGrid>(f, "gcGrid1");
+            Assert.Equal(2, grid.DataSource.DefaultView.Count);
+            // HG: (80 + 74) / 2 = 77 at 50 %, N: 70 at 50 %.
+            Assert.Equal((77 * 0.5 + 70 * 0.5).ToString("##.00"), grid.DataSource.Select("NR = '1234560001'")[0]["G"]);
+
+            Finde<CheckBox>(f, "chkFreitermine").Checked = true;
+            Finde<CheckBox>(f, "chkBeachteFreitermine").Checked = true;
+            Assert.Equal(1, grid.DataSource.DefaultView.Count);
+            Assert.Equal("1234560001", grid.DataSource.DefaultView[0]["NR"]);
+        }
+
+        [Fact]
+        public void BeobachterAnsetzenGibtGewaehltesGespann()
+        {
+            frmBeobachter frm = NeuerBeobachter();
+            frmBeobachterAnsetzen f = new frmBeobachterAnsetzen(frm);
+            f.SpielVon = new DateTime(2030, 5, 4, 18, 0, 0);
+            f.SpielBis = new DateTime(2030, 5, 4, 20, 0, 0);
+            f.FreiterminText = "Freitermine beachten";
+            f.checkKader = true;
+            f.init();
+            f.ctlinit();
+            EventHandler waehle = null;
+            waehle = delegate
+            {
+                Application.Idle -= waehle;
+                gcGrid grid = Finde<gcGrid>(f, "gcGrid1");
+                grid.GridView.Rows[0].Selected = true;
+                Finde<Button>(f, "button1").PerformClick();
+            };
+            Application.Idle += waehle;
+
+            Assert.Equal(DialogResult.OK, f.ShowDialog());
+            Assert.Equal("1234560003", f.getGespannNr());
+        }
+
+        [Fact]
+        public void LetzteBeobachtungenNurMitRecht()
+        {
+            frmBeobachter frm = NeuerBeobachter();
+            frmLetzteBeobachtungen f = new frmLetzteBeobachtungen(new veltevikRechte(frm.dtRechte));
+            f.Show();
+            DataTable dt = Finde<gcGrid>(f, "gcGrid1").DataSource;
+            f.Close();
+
+            Assert.Equal(3, dt.DefaultView.Count);
+            foreach (DataRowView drv in dt.DefaultView) Assert.Equal("001", drv["Spielnummer"]);
+        }
+
+        static string Anordnung(DataGridView dgv)
+        {
+            System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
+            foreach (DataGridViewColumn col in dgv.Columns) l.Add(col.Name + ":" + col.DisplayIndex + ":" + col.Width + ":" + col.Visible);
+            l.Sort();
+            return string.Join(" ", l);
+        }
+
+        [Fact]
+        public void GridBehaeltSpaltenanordnung()
+        {
+            frmBeobachter frm = NeuerBeobachter();
+            File.Delete("sets/lb23862.set");
+            frmLetzteBeobachtungen f = new frmLetzteBeobachtungen(new veltevikRechte(frm.dtRechte));
+            f.Show();
+            DataGridView dgv = Finde<gcGrid>(f, "gcGrid1").GridView;
+            dgv.Columns["GesamtPunktzahl"].DisplayIndex = 0;
+            dgv.Columns["ID"].Width = 123;
+            dgv.Columns["Heimverein"].Visible = false;
+            string sVorher = Anordnung(dgv);
+            f.Close();
+
+            f = new frmLetzteBeobachtungen(new veltevikRechte(frm.dtRechte));
+            f.Show();
+            Assert.Equal(sVorher, Anordnung(Finde<gcGrid>(f, "gcGrid1").GridView));
+            f.Close();
+        }
+    }
+}
