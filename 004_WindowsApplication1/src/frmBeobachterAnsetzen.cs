@@ -366,7 +366,7 @@ namespace WindowsApplication1
             this.dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridView1.Location = new System.Drawing.Point(836, 201);
             this.dataGridView1.Name = "dataGridView1";
-            this.dataGridView1.Size = new System.Drawing.Size(23, 269);
+            this.dataGridView1.Size = new System.Drawing.Size(45, 269);
             this.dataGridView1.TabIndex = 6;
             this.dataGridView1.Visible = false;
             // 

@@ -310,7 +310,7 @@ namespace WindowsApplication1
             dataGridViewCellStyle3.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle3.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
             this.dataGridView2.RowHeadersDefaultCellStyle = dataGridViewCellStyle3;
-            this.dataGridView2.Size = new System.Drawing.Size(29, 301);
+            this.dataGridView2.Size = new System.Drawing.Size(45, 301);
             this.dataGridView2.TabIndex = 3;
             // 
             // gcDayView1
