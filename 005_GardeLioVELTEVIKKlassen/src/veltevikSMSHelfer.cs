@@ -125,7 +125,7 @@ namespace GardeLio.VELTEVIK.Klassen
             SqlConnection conn;
             SqlCommand cmd;
 
-            conn = new SqlConnection("Data Source=SQLSERVER-A\\MSROBOTS;user id=sa;password=<DB_PASSWORD>;initial catalog=SMS");
+            conn = new SqlConnection(veltevikSQLServer.Verbindung("Data Source=SQLSERVER-A\\MSROBOTS;user id=sa;password=<DB_PASSWORD>;initial catalog=SMS"));
             cmd = new SqlCommand("INSERT INTO tSMSantworten (datum, telefonnummer, smstext) VALUES (@datum, @telefonnummer, @smstext)", conn);
             cmd.Parameters.AddWithValue("@datum", DateTime.Now.ToString());
             cmd.Parameters.AddWithValue("@telefonnummer", sAntwortNummer ?? "");
@@ -477,7 +477,7 @@ namespace GardeLio.VELTEVIK.Klassen
             int iTmpO5 = 0;
             int iTmpO6 = 0;
 
-            System.Data.SqlClient.SqlConnection myConnection = new System.Data.SqlClient.SqlConnection("data source=192.168.10.3\\MSROBOTS;user id=sa;password=<DB_PASSWORD>;pooling=True;persist security info=True;packet size=4096;Connect Timeout=120;Application Name=somNETsisMailservice(sms);initial catalog=Handball");
+            System.Data.SqlClient.SqlConnection myConnection = new System.Data.SqlClient.SqlConnection(veltevikSQLServer.Verbindung("data source=192.168.10.3\\MSROBOTS;user id=sa;password=<DB_PASSWORD>;pooling=True;persist security info=True;packet size=4096;Connect Timeout=120;Application Name=somNETsisMailservice(sms);initial catalog=Handball"));
 
             try
             {
@@ -1064,7 +1064,7 @@ namespace GardeLio.VELTEVIK.Klassen
         private string getLigaFromTmpSMS(string sCode)
         {
             string sRv = "";
-            veltevikSQL mySQL = new veltevikSQL("Data Source=192.168.10.3\\MSROBOTS;user id=WEB;password=<DB_PASSWORD>;initial catalog=HANDBALL");
+            veltevikSQL mySQL = new veltevikSQL(veltevikSQLServer.Verbindung("Data Source=192.168.10.3\\MSROBOTS;user id=WEB;password=<DB_PASSWORD>;initial catalog=HANDBALL"));
             veltevikSQLParameter myPara = new veltevikSQLParameter();
             myPara.Add("@Code", sCode);
             sRv = mySQL.getScalarString("SELECT Liga FROM ServerTmpSMSCosdes WHERE SMSCode = @Code", myPara);

@@ -137,13 +137,13 @@ namespace GardeLio.VELTEVIK.Klassen
 		{
 			if(sSportArt.ToLower() == "handball")
 			{
-				server1 = "Data Source=sqlserver-a.example\\SQLINST;user id=WEB;password=<PASSWORD>;initial catalog=Bescheidwesen";
-				server2 = "Data Source=sqlserver.example\\SQLINST;user id=WEB;password=<PASSWORD>;initial catalog=Handball";
+				server1 = veltevikSQLServer.Verbindung("Data Source=sqlserver-a.example\\SQLINST;user id=WEB;password=<PASSWORD>;initial catalog=Bescheidwesen");
+				server2 = veltevikSQLServer.Verbindung("Data Source=sqlserver.example\\SQLINST;user id=WEB;password=<PASSWORD>;initial catalog=Handball");
 			}
 			else if(sSportArt.ToLower() == "handballat")
 			{
-				server1 = "Data Source=sqlserver-a.example\\SQLINST;user id=WEB;password=<PASSWORD>;initial catalog=BescheidwesenAT";
-				server2 = "Data Source=sqlserver.example\\SQLINST;user id=WEB;password=<PASSWORD>;initial catalog=HandballAT";				
+				server1 = veltevikSQLServer.Verbindung("Data Source=sqlserver-a.example\\SQLINST;user id=WEB;password=<PASSWORD>;initial catalog=BescheidwesenAT");
+				server2 = veltevikSQLServer.Verbindung("Data Source=sqlserver.example\\SQLINST;user id=WEB;password=<PASSWORD>;initial catalog=HandballAT");				
 			}
 		}
 		

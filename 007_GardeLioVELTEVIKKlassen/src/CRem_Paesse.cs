@@ -310,7 +310,7 @@ namespace GardeLio.VELTEVIK.Klassen
 		{
 			string			sConnection				= "";
 
-			sConnection		= "Data Source=sqlserver.example\\MSROBOTS;user id=sa;password=<password>;initial catalog=Paesse_" + sSportArt;
+			sConnection		= veltevikSQLServer.Verbindung("Data Source=sqlserver.example\\MSROBOTS;user id=sa;password=<password>;initial catalog=Paesse_" + sSportArt);
 			return sConnection;
 		}
 		public DataTable getPass(string VereinsNr, int Nr, string sSportArt)

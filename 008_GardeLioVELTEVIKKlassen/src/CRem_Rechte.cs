@@ -12,7 +12,7 @@ namespace GardeLio.VELTEVIK.Klassen
         int _UserNr = 0;
         string _UserName = "";
 
-        string sCon = "Data Source=192.168.10.3\\MSROBOTS;user id=WEB;password=<PASSWORD>;initial catalog=";
+        string sCon = veltevikSQLServer.Verbindung("Data Source=192.168.10.3\\MSROBOTS;user id=WEB;password=<PASSWORD>;initial catalog=");
         
         
         //Ctor

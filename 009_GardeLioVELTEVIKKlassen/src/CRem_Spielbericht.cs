@@ -7,8 +7,8 @@ namespace GardeLio.VELTEVIK.Klassen
 {
     public class CRem_Spielbericht : MarshalByRefObject
     {
-        private string sSqlServer1 = "Data Source=db1.example\\MSROBOTS;user id=<DB_USER>;password=<DB_PASSWORD>;initial catalog=Handball";
-        private string sSqlServer2 = "Data Source=db2.example\\MSROBOTS;user id=<DB_USER>;password=<DB_PASSWORD>;initial catalog=Paesse_Handball";
+        private string sSqlServer1 = veltevikSQLServer.Verbindung("Data Source=db1.example\\MSROBOTS;user id=<DB_USER>;password=<DB_PASSWORD>;initial catalog=Handball");
+        private string sSqlServer2 = veltevikSQLServer.Verbindung("Data Source=db2.example\\MSROBOTS;user id=<DB_USER>;password=<DB_PASSWORD>;initial catalog=Paesse_Handball");
         public string sStatus = "";
 
         public CRem_Spielbericht() { }
@@ -427,13 +427,13 @@ namespace GardeLio.VELTEVIK.Klassen
         {
             if (sSportart.ToLower() == "handballat")
             {
-                sSqlServer1 = "Data Source=db1.example\\MSROBOTS;user id=<DB_USER>;password=<DB_PASSWORD>;initial catalog=Handballat";
-                sSqlServer2 = "Data Source=db2.example\\MSROBOTS;user id=<DB_USER>;password=<DB_PASSWORD>;initial catalog=Paesse_Handballat";
+                sSqlServer1 = veltevikSQLServer.Verbindung("Data Source=db1.example\\MSROBOTS;user id=<DB_USER>;password=<DB_PASSWORD>;initial catalog=Handballat");
+                sSqlServer2 = veltevikSQLServer.Verbindung("Data Source=db2.example\\MSROBOTS;user id=<DB_USER>;password=<DB_PASSWORD>;initial catalog=Paesse_Handballat");
             }
             else
             {
-                sSqlServer1 = "Data Source=db1.example\\MSROBOTS;user id=<DB_USER>;password=<DB_PASSWORD>;initial catalog=Handball";
-                sSqlServer2 = "Data Source=db2.example\\MSROBOTS;user id=<DB_USER>;password=<DB_PASSWORD>;initial catalog=Paesse_Handball";
+                sSqlServer1 = veltevikSQLServer.Verbindung("Data Source=db1.example\\MSROBOTS;user id=<DB_USER>;password=<DB_PASSWORD>;initial catalog=Handball");
+                sSqlServer2 = veltevikSQLServer.Verbindung("Data Source=db2.example\\MSROBOTS;user id=<DB_USER>;password=<DB_PASSWORD>;initial catalog=Paesse_Handball");
             }
         }
 
