@@ -14,11 +14,11 @@ namespace GardeLio.Tests
     public class SqlServerStandIn : IDisposable
     {
         Process myProzess;
+        string sDaten = Path.Combine(Path.GetTempPath(), "sqlserver-" + Guid.NewGuid().ToString("N"));
 
         public SqlServerStandIn()
         {
             string sPort = ConfigurationManager.AppSettings["SqlServer"].Split(',')[1];
-            string sDaten = Path.Combine(Path.GetTempPath(), "sqlserver-" + Guid.NewGuid().ToString("N"));
             myProzess = Process.Start(new ProcessStartInfo("mono", "SqlServer.exe " + sPort + " " + sDaten)
             {
                 WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
@@ -42,6 +42,7 @@ namespace GardeLio.Tests
         {
             myProzess.Kill();
             myProzess.WaitForExit();
+            Directory.Delete(sDaten, true);
         }
 
         public static veltevikSQL Katalog(string sKatalog)
@@ -85,7 +86,7 @@ namespace GardeLio.Tests
             sql.insertSQL("INSERT INTO CLIENTGESPANNE (Nr, S01nr1, S01nr2, S02nr1, S02nr2) VALUES (40, 2, 1, 3, 1)");
             sql.insertSQL("INSERT INTO serverspielaufsicht (Liga, PersNr, PersNr1) VALUES ('" + sSpiel + "', 1, 1)");
             sql.insertSQL("INSERT INTO CLIENTSPIELE (Liga, SpielVon, SpielBis, Mannschaft1, Mannschaft2, Halle, Schiri) VALUES ('" + sSpiel + "', '"
-                + DateTime.Now.AddHours(3) + "', '" + DateTime.Now.AddHours(4) + "', '001525001002003004005006007008009010001', '001525001002003004005006007008009010002', 12, 40)");
+                + DateTime.Now.AddHours(3).ToString("yyyy-MM-dd HH:mm:ss") + "', '" + DateTime.Now.AddHours(4).ToString("yyyy-MM-dd HH:mm:ss") + "', '001525001002003004005006007008009010001', '001525001002003004005006007008009010002', 12, 40)");
 
             DataTable dt = new CRem_Spielbericht().getSpielDaten(sSpiel, "Handball");
             Assert.Single(dt.Rows);

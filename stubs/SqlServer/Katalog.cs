@@ -41,7 +41,7 @@ namespace GardeLio.Stubs.SqlServer
         static readonly string[] mySchema =
         {
             "ClientLiga (Liga nvarchar(39) PRIMARY KEY, Name nvarchar(100), ART2 nvarchar(20), Geschlecht nvarchar(1), VertragsSpieler bit, Jahrgang bit, JahrgangVon datetime, JahrgangBis datetime)",
-            "CLIENTSPIELE (Liga nvarchar(39) PRIMARY KEY, SpielVon datetime, SpielBis datetime, Mannschaft1 nvarchar(39), Mannschaft2 nvarchar(39), Halle int, ZeitNr1 int, ZeitNr2 int, SekNr1 int, SekNr2 int, Schiri int, Tore01 int, Tore02 int, Tore1 int, Tore2 int, Punkte1 int, Punkte2 int, Aktualisierungsdatum datetime, Aktualisiertvon nvarchar(50), Anmerkung nvarchar(255), Zuschauer int)",
+            "CLIENTSPIELE (Liga nvarchar(39) PRIMARY KEY, SpielVon datetime, SpielBis datetime, Mannschaft1 nvarchar(39), Mannschaft2 nvarchar(39), Halle int, ZeitNr1 int, ZeitNr2 int, SekNr1 int, SekNr2 int, Schiri int, Tore01 int DEFAULT 0, Tore02 int DEFAULT 0, Tore1 int DEFAULT 0, Tore2 int DEFAULT 0, Punkte1 int DEFAULT 0, Punkte2 int DEFAULT 0, Aktualisierungsdatum datetime, Aktualisiertvon int DEFAULT 0, Anmerkung nvarchar(255), Zuschauer int DEFAULT 0)",
             "CLIENTADRESSEN (Nr int, Nr1 int, Name nvarchar(100), Vorname nvarchar(100), Strasse nvarchar(100), PLZORT nvarchar(100), TelPriv nvarchar(50), PRIMARY KEY (Nr, Nr1))",
             "CLIENTHALLEN (Nr int PRIMARY KEY, Name nvarchar(100), PLZORT nvarchar(100))",
             "CLIENTGESPANNE (Nr int PRIMARY KEY, S01nr1 int, S01nr2 int, S02nr1 int, S02nr2 int)",
