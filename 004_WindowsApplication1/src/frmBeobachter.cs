@@ -29,8 +29,7 @@ namespace WindowsApplication1
             dtRechte.Columns.Add("RechtAls", typeof(int));
             pruefeBeobachtungsDB();
 
-            txtBenutzer.Text = Properties.Settings.Default.Benutzer;
-            cboSportArt.Text = Properties.Settings.Default.SportArt;
+            cboSportArt.SelectedIndex = 0;
             gcLigaStruktur1.treeView1.AfterSelect += new TreeViewEventHandler(treeView1_AfterSelect);
         }
 
@@ -281,8 +280,6 @@ namespace WindowsApplication1
         {
             dgvKader.EndEdit();
             dgvLigen.EndEdit();
-            Properties.Settings.Default.Benutzer = txtBenutzer.Text;
-            Properties.Settings.Default.SportArt = cboSportArt.Text;
             Properties.Settings.Default.Save();
         }
     }

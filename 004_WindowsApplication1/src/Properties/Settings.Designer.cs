@@ -225,30 +225,6 @@ namespace WindowsApplication1.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
-        public string Benutzer {
-            get {
-                return ((string)(this["Benutzer"]));
-            }
-            set {
-                this["Benutzer"] = value;
-            }
-        }
-        
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("HANDBALL")]
-        public string SportArt {
-            get {
-                return ((string)(this["SportArt"]));
-            }
-            set {
-                this["SportArt"] = value;
-            }
-        }
-        
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("40")]
         public int iDurchschnitt {
             get {
