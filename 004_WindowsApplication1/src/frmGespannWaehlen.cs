@@ -85,6 +85,8 @@ namespace WindowsApplication1
         private void frmGespannWaehlen_Load(object sender, EventArgs e)
         {
             
+            // Mono ließe die Druckknöpfe sonst an ihrer Stelle aus dem Überlauf, unter der Auswahlbox
+            toolStrip1.PerformLayout();
         }
 
         public bool checkKader
