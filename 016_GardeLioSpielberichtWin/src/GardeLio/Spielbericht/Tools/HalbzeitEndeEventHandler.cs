@@ -1,0 +1,7 @@
+namespace GardeLio.Spielbericht.Tools
+{
+    /// <summary>
+    /// Meldet das Ende einer Halbzeit bzw. der Verlängerung (Spiel.HalbzeitEnde, Spiel.VerlaengerungStop).
+    /// </summary>
+    public delegate void HalbzeitEndeEventHandler();
+}
