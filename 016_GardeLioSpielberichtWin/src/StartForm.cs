@@ -80,9 +80,9 @@ namespace GardeLio.Spielbericht.Win
 				{
 					Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Spielbericht");
 				}
-                // A bare name with no backslash goes into Personal\Spielbericht, and ".sim" is
+                // A bare name (no backslash, not rooted) goes into Personal\Spielbericht, and ".sim" is
                 // added if missing. "abc" becomes "<Personal>\Spielbericht\abc.sim".
-                if (filename.IndexOf(@"\") == -1)
+                if (filename.IndexOf(@"\") == -1 && !Path.IsPathRooted(filename))
 				{
 					filename = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Spielbericht\" + filename;
 				}

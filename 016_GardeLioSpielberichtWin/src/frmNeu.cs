@@ -44,6 +44,12 @@ namespace GardeLio.Spielbericht.Win
             }
             else
             {
+                // The typed league, game number and teams become the report's header; after
+                // "Spieldaten Laden" the boxes hold the loaded values.
+                this.myBericht.myLigaName = this.txtLigaName.Text;
+                this.myBericht.mySpielnummer = this.txtSpielnummer.Text;
+                this.myBericht.myHeimMannschaft.Rows[0][1] = this.txtHeim.Text;
+                this.myBericht.myGastMannschaft.Rows[0][1] = this.txtGast.Text;
                 // Dateiname is set only here, so it stays "" when the dialog is cancelled.
                 this.Dateiname = this.GetSafeFilename(this.lblDateiname.Text);
                 base.Close();

@@ -3,7 +3,10 @@
 // updateInteractive() asks updateUrl for the current release (plain text, first line a version
 // such as "1.2.0.0"); it throws when the address is missing or cannot be reached, and tells the
 // user when the release is newer than the running program. It installs nothing.
+// The app setting "updateUrl", when present, takes the place of the address Program sets, so
+// that a run here asks 127.0.0.1 rather than the vendor's host.
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Reflection;
@@ -29,7 +32,8 @@ namespace updateSystemDotNet
             {
                 throw new InvalidOperationException("Keine Update-Adresse gesetzt.");
             }
-            WebRequest myRequest = WebRequest.Create(updateUrl);
+            string sUrl = ConfigurationManager.AppSettings["updateUrl"];
+            WebRequest myRequest = WebRequest.Create(string.IsNullOrEmpty(sUrl) ? updateUrl : sUrl);
             myRequest.Timeout = 5000;
             string sRelease;
             using (WebResponse myResponse = myRequest.GetResponse())

@@ -1352,7 +1352,7 @@ namespace GardeLio.Spielbericht.Tools
                 sw1.Close();
             }
             sr = new StreamReader(FileName, System.Text.Encoding.Default);
-            string sContent = sr.ReadToEnd();
+            string sContent = sr.ReadToEnd(); sr.Close();
             sr = new StreamReader(FileName, System.Text.Encoding.Default);
             inString = readLine(sr);
 

@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GardeLio.Spielbericht.Tools;
+using GardeLio.Spielbericht.Win;
+using Xunit;
+
+namespace GardeLio.Tests
+{
+    public class SpielberichtStartTests
+    {
+        private static string SpielberichtOrdner
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Spielbericht"); }
+        }
+
+        // Schließt jeden Dialog, den ein Konstruktor öffnet; frmNeu wird vorher ausgefüllt.
+        private static void DialogeSchliessen(object sender, EventArgs e)
+        {
+            for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+            {
+                Form f = Application.OpenForms[i];
+                if (f is frmNeu)
+                {
+                    f.Controls.Find("txtLigaName", true)[0].Text = "Testliga";
+                    f.Controls.Find("txtHeim", true)[0].Text = "TV Nord";
+                    f.Controls.Find("txtGast", true)[0].Text = "SG Sued";
+                    ((Button)f.Controls.Find("button1", true)[0]).PerformClick();
+                }
+                else if (f.Modal)
+                {
+                    f.Close();
+                }
+            }
+        }
+
+        private static object Bericht(StartForm f)
+        {
+            return typeof(StartForm).GetField("myBericht", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+        }
+
+        [Fact]
+        public void NeuesSpiel_frmNeuUndStartForm_schreibenSimMitKopf()
+        {
+            Application.Idle += DialogeSchliessen;
+            try
+            {
+                string sDatei = Path.Combine(SpielberichtOrdner, "Testliga_TV Nord_SG Sued.sim");
+                File.Delete(sDatei);
+                frmNeu neu = new frmNeu();
+                neu.ShowDialog();
+                Assert.Equal("Testliga_TV Nord_SG Sued.sim", neu.Dateiname);
+                StartForm start = new StartForm(neu.Dateiname, true, neu.myBericht);
+                string[] sZeilen = File.ReadAllLines(sDatei);
+                File.Delete(sDatei);
+                ((Spiel)Bericht(start)).CloseChannel();
+                Assert.False(start.IsDisposed);
+                Assert.Equal("Testliga", sZeilen[1]);
+                Assert.Contains("TV Nord", sZeilen);
+                Assert.Contains("SG Sued", sZeilen);
+            }
+            finally
+            {
+                Application.Idle -= DialogeSchliessen;
+            }
+        }
+
+        [Fact]
+        public void GespeichertesSpiel_inStartFormGeoeffnet()
+        {
+            string sDatei = Path.Combine(Path.GetTempPath(), "Spiel" + DateTime.Now.Ticks + ".sim");
+            Spiel alt = new Spiel("handballat");
+            alt.readFromFile(sDatei);
+            alt.myLigaName = "Landesliga";
+            alt.myHalle = "Sporthalle Mitte";
+            alt.myHeimMannschaft.Rows[0][1] = "TV Nord";
+            alt.writeToFile();
+            alt.Dispose();
+
+            StartForm start = new StartForm(sDatei, false, null);
+            Spiel geladen = (Spiel)Bericht(start);
+            geladen.CloseChannel();
+            File.Delete(sDatei);
+            Assert.False(start.IsDisposed);
+            Assert.Equal("Landesliga", geladen.myLigaName);
+            Assert.Equal("Sporthalle Mitte", geladen.myHalle);
+            Assert.Equal("TV Nord", geladen.myHeimMannschaft.Rows[0][1]);
+        }
+
+        [Fact]
+        public void Programmfehler_zeigtFehlerbericht()
+        {
+            Config.VELTEVIKBenutzername = "Pruefer";
+            string sText = "";
+            EventHandler lesen = delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f is frmFehlerbericht)
+                    {
+                        sText = f.Controls.Find("txtFehler", true)[0].Text + "|" + f.Controls.Find("lblBenutzer", true)[0].Text;
+                        f.Close();
+                        break;
+                    }
+                }
+            };
+            Application.Idle += lesen;
+            try
+            {
+                MethodInfo handler = typeof(frmMain).Assembly.GetType("GardeLio.Spielbericht.Win.Program").GetMethod("Application_ThreadException", BindingFlags.NonPublic | BindingFlags.Static);
+                handler.Invoke(null, new object[] { null, new ThreadExceptionEventArgs(new Exception("Benutzer meldet Fehler")) });
+            }
+            finally
+            {
+                Application.Idle -= lesen;
+                Config.VELTEVIKBenutzername = "";
+            }
+            Assert.Contains("Benutzer meldet Fehler", sText);
+            Assert.Contains("Pruefer", sText);
+        }
+    }
+}
