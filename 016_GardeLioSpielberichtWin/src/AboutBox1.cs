@@ -76,7 +76,7 @@ namespace GardeLio.Spielbericht.Win
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "AboutBox1";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Info über VELTEVIK-Spielbericht";
             this.ResumeLayout(false);
         }

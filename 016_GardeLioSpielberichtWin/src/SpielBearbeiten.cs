@@ -335,7 +335,7 @@ namespace GardeLio.Spielbericht.Win
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "SpielBearbeiten";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "VELTEVIK-Spielbericht -> Spiel bearbeiten";
             ((System.ComponentModel.ISupportInitialize)(this.numHalb)).EndInit();
             this.ResumeLayout(false);

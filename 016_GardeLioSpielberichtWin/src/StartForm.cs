@@ -398,7 +398,7 @@ namespace GardeLio.Spielbericht.Win
 			// 
 			// EndeButton
 			// 
-			this.EndeButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.EndeButton.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.EndeButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.EndeButton.Location = new System.Drawing.Point(7, 405);
 			this.EndeButton.Name = "EndeButton";

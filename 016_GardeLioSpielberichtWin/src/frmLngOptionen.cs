@@ -90,7 +90,7 @@ namespace GardeLio.Spielbericht.Win
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "frmLngOptionen";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "VELTEVIK-Spielbericht -> Sprachoptionen";
             this.ResumeLayout(false);
         }

@@ -76,7 +76,7 @@ namespace GardeLio.Spielbericht.Win
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "frmVersiegelt";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.ResumeLayout(false);
         }
         #endregion

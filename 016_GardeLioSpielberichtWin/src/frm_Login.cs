@@ -118,7 +118,7 @@ namespace GardeLio.Spielbericht.Win
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "frm_Login";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "VELTEVIK-Spielbericht -> Anmeldung";
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -122,7 +122,7 @@ namespace GardeLio.Spielbericht.Win
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "frm_paesseladen";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "VELTEVIK-Spielbericht -> Pässe laden";
             this.Load += new System.EventHandler(this.frm_paesseladen_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dgPaesse)).EndInit();

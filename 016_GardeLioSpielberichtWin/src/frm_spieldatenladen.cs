@@ -141,7 +141,7 @@ namespace GardeLio.Spielbericht.Win
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "frm_spieldatenladen";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "VELTEVIK-Spielbericht -> Spieldaten laden";
             this.Load += new System.EventHandler(this.frm_spieldatenladen_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dgSpiele)).EndInit();
