@@ -8,8 +8,9 @@ namespace GardeLio.Spielbericht.Win
 
     /// <summary>
     /// Lädt die Spieldaten vom Remoting-Server (CRem_Spielbericht.getSpielDaten, Adresse in der
-    /// Einstellung "CRem_Spielbericht"): zuerst die Ligen, nach der Wahl einer Liga deren Spiele.
-    /// Das gewählte Spiel steht nach "Übernehmen" in den Feldern.
+    /// Einstellung "CRem_Spielbericht"): zuerst die Ligen; ein Doppelklick auf eine Liga zeigt
+    /// ihre Unterligen oder, wenn sie Spiele hat, ihre Spiele. Das gewählte Spiel steht nach
+    /// "Übernehmen" in den Feldern.
     /// </summary>
     public class frm_spieldatenladen : System.Windows.Forms.Form
     {
@@ -50,6 +51,8 @@ namespace GardeLio.Spielbericht.Win
         private DataTable dtLigen = new DataTable("Spieldaten");
         private DataTable dtSpiele = new DataTable("Spieldaten");
         private CRem_Spielbericht mySpielbericht;
+        private string sAktLiga = "";
+        private string sAktLigaName = "";
 
         public frm_spieldatenladen(string sportart)
         {
@@ -86,7 +89,7 @@ namespace GardeLio.Spielbericht.Win
             this.lstLigen.Name = "lstLigen";
             this.lstLigen.Size = new System.Drawing.Size(220, 355);
             this.lstLigen.TabIndex = 0;
-            this.lstLigen.SelectedIndexChanged += new System.EventHandler(this.lstLigen_SelectedIndexChanged);
+            this.lstLigen.DoubleClick += new System.EventHandler(this.lstLigen_DoubleClick);
             // 
             // dgSpiele
             // 
@@ -107,7 +110,7 @@ namespace GardeLio.Spielbericht.Win
             this.chkAlle.Size = new System.Drawing.Size(300, 20);
             this.chkAlle.TabIndex = 2;
             this.chkAlle.Text = "Alle Spiele der Liga zeigen";
-            this.chkAlle.CheckedChanged += new System.EventHandler(this.lstLigen_SelectedIndexChanged);
+            this.chkAlle.CheckedChanged += new System.EventHandler(this.chkAlle_CheckedChanged);
             // 
             // btnOK
             // 
@@ -168,16 +171,43 @@ namespace GardeLio.Spielbericht.Win
             }
         }
 
-        private void lstLigen_SelectedIndexChanged(object sender, System.EventArgs e)
+        private void lstLigen_DoubleClick(object sender, System.EventArgs e)
         {
-            if (mySpielbericht == null || lstLigen.SelectedIndex < 0)
+            if (mySpielbericht != null && lstLigen.SelectedIndex >= 0)
             {
-                return;
+                ladeSpiele(lstLigen.SelectedValue.ToString(), ((DataRowView)lstLigen.SelectedItem)["Name"].ToString().Trim());
             }
+        }
+
+        private void chkAlle_CheckedChanged(object sender, System.EventArgs e)
+        {
+            if (sAktLiga != "")
+            {
+                ladeSpiele(sAktLiga, sAktLigaName);
+            }
+        }
+
+        /// <summary>
+        /// Eine Nummer, die auf 00000 endet, liefert die Ligen darunter, sonst die Spiele mit
+        /// Spielaufsicht und Schiedsrichtern.
+        /// </summary>
+        private void ladeSpiele(string sLigaNr, string sLigaName)
+        {
             try
             {
-                dtSpiele = mySpielbericht.getSpielDaten(lstLigen.SelectedValue.ToString(), chkAlle.Checked, sSportart);
-                dgSpiele.DataSource = dtSpiele;
+                DataTable dt = mySpielbericht.getSpielDaten(sLigaNr, chkAlle.Checked, sSportart);
+                if (dt.Columns.Contains("Spielaufsicht"))
+                {
+                    sAktLiga = sLigaNr;
+                    sAktLigaName = sLigaName;
+                    dtSpiele = dt;
+                    dgSpiele.DataSource = dtSpiele;
+                }
+                else
+                {
+                    dtLigen = dt;
+                    lstLigen.DataSource = dtLigen;
+                }
             }
             catch (Exception ex)
             {
@@ -199,12 +229,7 @@ namespace GardeLio.Spielbericht.Win
                 return;
             }
             DataRow r = dtSpiele.Rows[dgSpiele.CurrentRow.Index];
-            DataRowView rLiga = (DataRowView)lstLigen.SelectedItem;
-            sSpielklasse = rLiga["Name"].ToString().Trim();
-            if (dtLigen.Columns.Contains("Kurzname"))
-            {
-                sLigaKurzname = rLiga["Kurzname"].ToString().Trim();
-            }
+            sSpielklasse = sAktLigaName;
             sLiga = r[0].ToString().Trim();
             sSpielNr = sLiga.Length == 39 ? sLiga.Substring(36, 3) : sLiga;
             sSpielDatum = r[1].ToString();
