@@ -50,11 +50,4 @@ namespace updateSystemDotNet
             }
         }
     }
-
-    public class releaseFilterSettings
-    {
-        public bool checkForFinal;
-        public bool checkForBeta;
-        public bool checkForAlpha;
-    }
 }
