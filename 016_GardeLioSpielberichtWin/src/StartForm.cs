@@ -80,9 +80,9 @@ namespace GardeLio.Spielbericht.Win
 				{
 					Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Spielbericht");
 				}
-                // A bare name with no backslash goes into Personal\Spielbericht, and ".sim" is
+                // A bare name (no backslash, not rooted) goes into Personal\Spielbericht, and ".sim" is
                 // added if missing. "abc" becomes "<Personal>\Spielbericht\abc.sim".
-                if (filename.IndexOf(@"\") == -1)
+                if (filename.IndexOf(@"\") == -1 && !Path.IsPathRooted(filename))
 				{
 					filename = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Spielbericht\" + filename;
 				}
@@ -398,7 +398,7 @@ namespace GardeLio.Spielbericht.Win
 			// 
 			// EndeButton
 			// 
-			this.EndeButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.EndeButton.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.EndeButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.EndeButton.Location = new System.Drawing.Point(7, 405);
 			this.EndeButton.Name = "EndeButton";
