@@ -15,7 +15,7 @@ namespace GardeLio.Spielbericht.Win
 		private Spiel myBericht;
 		private System.Windows.Forms.Label SpielLabel;
 		private System.Windows.Forms.Label StatusLabel;
-		private System.Windows.Forms.DataGrid ProtokollDataGrid;
+		private System.Windows.Forms.DataGridView ProtokollDataGrid;
 		private System.Windows.Forms.Button SendenButton;
 		private System.Windows.Forms.Button SchliessenButton;
 
@@ -66,7 +66,7 @@ namespace GardeLio.Spielbericht.Win
 		{
 			this.SpielLabel = new System.Windows.Forms.Label();
 			this.StatusLabel = new System.Windows.Forms.Label();
-			this.ProtokollDataGrid = new System.Windows.Forms.DataGrid();
+			this.ProtokollDataGrid = new System.Windows.Forms.DataGridView();
 			this.SendenButton = new System.Windows.Forms.Button();
 			this.SchliessenButton = new System.Windows.Forms.Button();
 			((System.ComponentModel.ISupportInitialize)(this.ProtokollDataGrid)).BeginInit();
@@ -89,13 +89,13 @@ namespace GardeLio.Spielbericht.Win
 			// 
 			// ProtokollDataGrid
 			// 
-			this.ProtokollDataGrid.CaptionText = "Übertragungsprotokoll";
-			this.ProtokollDataGrid.DataMember = "";
-			this.ProtokollDataGrid.HeaderForeColor = System.Drawing.SystemColors.ControlText;
+			this.ProtokollDataGrid.AllowUserToAddRows = false;
+			this.ProtokollDataGrid.AllowUserToDeleteRows = false;
+			this.ProtokollDataGrid.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
 			this.ProtokollDataGrid.Location = new System.Drawing.Point(12, 72);
 			this.ProtokollDataGrid.Name = "ProtokollDataGrid";
-			this.ProtokollDataGrid.PreferredColumnWidth = 160;
 			this.ProtokollDataGrid.ReadOnly = true;
+			this.ProtokollDataGrid.RowHeadersVisible = false;
 			this.ProtokollDataGrid.Size = new System.Drawing.Size(520, 240);
 			this.ProtokollDataGrid.TabIndex = 2;
 			// 
