@@ -187,13 +187,11 @@ namespace GardeLio.Spielbericht.Win
             TorFolge.TableName = "llDataTable";
             TorFolge.WriteXml(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\llDataTable.xml", System.Data.XmlWriteMode.WriteSchema);
 
-            // The module is started with a relative file name while its existence is checked in
-            // StartupPath, so this relies on the working directory being the startup folder.
             if (System.IO.File.Exists(Application.StartupPath + "/GardeLio.Win.ListLabel.exe"))
             {
                 Process printProcess = new Process();
-                printProcess.StartInfo.FileName = "GardeLio.Win.ListLabel.exe";
-                printProcess.StartInfo.Arguments = "esb" + "\\";
+                printProcess.StartInfo.FileName = Application.StartupPath + "/GardeLio.Win.ListLabel.exe";
+                printProcess.StartInfo.Arguments = "esb" + Path.DirectorySeparatorChar;
                 printProcess.Start();
                 // Waits for the print module to exit before deleting the files it reads; deleting
                 // them earlier would take the data away from under it.

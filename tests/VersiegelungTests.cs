@@ -1,0 +1,154 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using System.Windows.Forms;
+using GardeLio.Spielbericht.Tools;
+using GardeLio.Spielbericht.Win;
+using LiveResults;
+using Xunit;
+
+namespace GardeLio.Tests
+{
+    public class VersiegelungTests
+    {
+        public VersiegelungTests()
+        {
+            NebenExe("lang/spielbericht/Deutsch.lang");
+        }
+
+        // Das Programm liest seine Dateien neben der laufenden exe (Application.StartupPath).
+        internal static void NebenExe(string sDatei)
+        {
+            string sZiel = Path.Combine(Application.StartupPath, sDatei);
+            Directory.CreateDirectory(Path.GetDirectoryName(sZiel));
+            File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(typeof(VersiegelungTests).Assembly.CodeBase).LocalPath), sDatei), sZiel, true);
+        }
+
+        static string MD5Hex(string s)
+        {
+            return BitConverter.ToString(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(s))).Replace("-", "").ToLower();
+        }
+
+        // Ein beendetes Spiel (OVR) mit den PINs 1111/2222 und den Passwörtern s1/s2, gespeichert.
+        static Spiel BeendetesSpiel(string sKey)
+        {
+            string sDatei = Path.Combine(Path.GetTempPath(), sKey + ".sim");
+            File.Delete(sDatei);
+            Spiel s = new Spiel("handball");
+            s.readFromFile(sDatei);
+            s.myLigaKey = sKey;
+            s.myHeimMannschaft.Rows[0][1] = "TV Heim";
+            s.myGastMannschaft.Rows[0][1] = "SV Gast";
+            s.myStatus = "OVR";
+            s.myUnterschriftHeimMD5 = MD5Hex("1111");
+            s.myUnterschriftGastMD5 = MD5Hex("2222");
+            s.myUnterschriftS01MD5 = MD5Hex("s1");
+            s.myUnterschriftS02MD5 = MD5Hex("s2");
+            s.writeToFile();
+            return s;
+        }
+
+        static void Setze(Form f, string sName, string sText)
+        {
+            f.Controls.Find(sName, true)[0].Text = sText;
+        }
+
+        static void Klicke(Form f, string sName)
+        {
+            ((Button)f.Controls.Find(sName, true)[0]).PerformClick();
+        }
+
+        // Schließt die Meldung, die ein Klick öffnet.
+        static void MeldungSchliessen(object sender, EventArgs e)
+        {
+            foreach (Form f in Application.OpenForms)
+            {
+                if (f.Modal)
+                {
+                    f.Close();
+                    break;
+                }
+            }
+        }
+
+        static frmPinVersiegelung PinForm(Spiel s, string sPinHeim)
+        {
+            frmPinVersiegelung f = new frmPinVersiegelung();
+            f.Init(s);
+            f.Show();
+            Setze(f, "txtPinHeim", sPinHeim);
+            Setze(f, "txtPinGast", "2222");
+            Setze(f, "txtPasswortS01", "s1");
+            Setze(f, "txtPasswortS02", "s2");
+            return f;
+        }
+
+        [Fact]
+        public void PinVersiegelung_PassendeEingaben_VersiegeltUndSendet()
+        {
+            string sOrdner = Path.Combine(Path.GetTempPath(), "liveresults_" + Guid.NewGuid().ToString("N"));
+            LiveResultsServer server = new LiveResultsServer(18100, sOrdner);
+            server.Start();
+            Spiel.URLDE = "http://127.0.0.1:18100/";
+            try
+            {
+                Spiel s = BeendetesSpiel("PinTest_1");
+                frmPinVersiegelung f = PinForm(s, "1111");
+                Klicke(f, "VersiegelnButton");
+                f.Close();
+                Assert.Equal("VSG", s.myStatus);
+                Assert.True(f.bWurdeGesendet);
+                Assert.Equal(File.ReadAllText(Path.Combine(Path.GetTempPath(), "PinTest_1.sim")), File.ReadAllText(Path.Combine(sOrdner, "PinTest_1", "SIM.txt")));
+                Assert.Equal("none", File.ReadAllText(Path.Combine(sOrdner, "PinTest_1", "VELTEVIK.txt")));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void PinVersiegelung_FalschePin_BleibtUnversiegelt()
+        {
+            Spiel s = BeendetesSpiel("PinTest_2");
+            frmPinVersiegelung f = PinForm(s, "1112");
+            Application.Idle += MeldungSchliessen;
+            try
+            {
+                Klicke(f, "VersiegelnButton");
+            }
+            finally
+            {
+                Application.Idle -= MeldungSchliessen;
+            }
+            f.Close();
+            Assert.Equal("OVR", s.myStatus);
+            Assert.False(f.bWurdeGesendet);
+        }
+
+        [Fact]
+        public void OnlineStatus_SendenWiederholt_GestoppterServerGibtError()
+        {
+            string sOrdner = Path.Combine(Path.GetTempPath(), "liveresults_" + Guid.NewGuid().ToString("N"));
+            LiveResultsServer server = new LiveResultsServer(18102, sOrdner);
+            server.Start();
+            Spiel.URLDE = "http://127.0.0.1:18102/";
+            Spiel s = BeendetesSpiel("PinTest_3");
+            s.myStatus = "VSG";
+            GardeLio.Spielbericht.Win.OnlineStatus f = new GardeLio.Spielbericht.Win.OnlineStatus();
+            f.Init(s);
+            f.Show();
+            Klicke(f, "SendenButton");
+            server.Stop();
+            Assert.Equal(8, s.myTransferLog.Rows.Count);
+            Assert.Equal(GardeLio.Spielbericht.Tools.OnlineStatus.OK, s.myOnlineStatus);
+            Assert.Equal("VSG", File.ReadAllText(Path.Combine(sOrdner, "PinTest_3", "STATUS.txt")));
+
+            Klicke(f, "SendenButton");
+            f.Close();
+            Assert.Equal(GardeLio.Spielbericht.Tools.OnlineStatus.ERROR, s.myOnlineStatus);
+            Assert.StartsWith("FEHLER", s.myTransferLog.Rows[8][2].ToString());
+        }
+    }
+}
