@@ -126,6 +126,8 @@ namespace GardeLio.Spielbericht.Win
                         MessageBox.Show("Update nicht möglich, da keine Internetverbindung besteht.");
                     }
                     
+                    Spiel.URLDE = ConfigurationSettings.AppSettings["URLDE"] ?? Spiel.URLDE;
+                    Spiel.URLAT = ConfigurationSettings.AppSettings["URLAT"] ?? Spiel.URLAT;
                     Application.Run(new frmMain());
                 }
                 finally
