@@ -1337,7 +1337,7 @@ namespace GardeLio.Spielbericht.Tools
             sFilename = FileName;
             inString = sFilename + DateTime.Now.ToString().Replace(" ", "").Replace(":", "");
             inString = inString.Replace(".", "");
-            i = inString.LastIndexOf("\\");
+            i = inString.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar });
             if (i > -1)
                 inString = inString.Substring(i + 1);
             i = inString.Length;
