@@ -28,7 +28,7 @@ namespace GardeLio.Tests
         {
             string sDatei = Path.Combine(Path.GetTempPath(), "DruckTest.sim");
             File.Delete(sDatei);
-            Spiel s = new Spiel("handball");
+            Spiel s = new Spiel("handballat");
             s.readFromFile(sDatei);
             s.myLigaName = "Oberliga Nord";
             s.mySpielnummer = "4711";

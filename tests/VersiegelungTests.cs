@@ -35,7 +35,7 @@ namespace GardeLio.Tests
         {
             string sDatei = Path.Combine(Path.GetTempPath(), sKey + ".sim");
             File.Delete(sDatei);
-            Spiel s = new Spiel("handball");
+            Spiel s = new Spiel("handballat");
             s.readFromFile(sDatei);
             s.myLigaKey = sKey;
             s.myHeimMannschaft.Rows[0][1] = "TV Heim";
@@ -90,7 +90,7 @@ namespace GardeLio.Tests
             string sOrdner = Path.Combine(Path.GetTempPath(), "liveresults_" + Guid.NewGuid().ToString("N"));
             LiveResultsServer server = new LiveResultsServer(18100, sOrdner);
             server.Start();
-            Spiel.URLDE = "http://127.0.0.1:18100/";
+            Spiel.URLAT = "http://127.0.0.1:18100/";
             try
             {
                 Spiel s = BeendetesSpiel("PinTest_1");
@@ -133,7 +133,7 @@ namespace GardeLio.Tests
             string sOrdner = Path.Combine(Path.GetTempPath(), "liveresults_" + Guid.NewGuid().ToString("N"));
             LiveResultsServer server = new LiveResultsServer(18102, sOrdner);
             server.Start();
-            Spiel.URLDE = "http://127.0.0.1:18102/";
+            Spiel.URLAT = "http://127.0.0.1:18102/";
             Spiel s = BeendetesSpiel("PinTest_3");
             s.myStatus = "VSG";
             GardeLio.Spielbericht.Win.OnlineStatus f = new GardeLio.Spielbericht.Win.OnlineStatus();
