@@ -34,6 +34,7 @@ namespace GardeLio.Spielbericht.Win
 				+ myBericht.myHeimMannschaft.Rows[0][1].ToString() + " - " + myBericht.myGastMannschaft.Rows[0][1].ToString()
 				+ "   " + myBericht.myAnzeige.Rows[0][0].ToString() + "   (Status " + myBericht.myStatus + ")";
 			ProtokollDataGrid.DataSource = myBericht.myTransferLog;
+			ProtokollDataGrid.Columns[0].FillWeight = 15;
 			zeigeStatus();
 		}
 
@@ -59,6 +60,8 @@ namespace GardeLio.Spielbericht.Win
 			myBericht.sendAll();
 			this.Cursor = Cursors.Default;
 			zeigeStatus();
+			if (ProtokollDataGrid.Rows.Count > 0)
+				ProtokollDataGrid.FirstDisplayedScrollingRowIndex = ProtokollDataGrid.Rows.Count - 1;
 		}
 
 		#region Vom Windows Form Designer generierter Code

@@ -22,6 +22,7 @@ namespace GardeLio.Spielbericht.Win
 			InitializeComponent();
 			myBericht = Bericht;
 			ProtokollDataGrid.DataSource = myBericht.myTransferLog;
+			ProtokollDataGrid.Columns[0].FillWeight = 15;
 			zeigeStatus();
 		}
 
@@ -47,6 +48,8 @@ namespace GardeLio.Spielbericht.Win
 			myBericht.sendAll();
 			this.Cursor = Cursors.Default;
 			zeigeStatus();
+			if (ProtokollDataGrid.Rows.Count > 0)
+				ProtokollDataGrid.FirstDisplayedScrollingRowIndex = ProtokollDataGrid.Rows.Count - 1;
 		}
 
 		#region Vom Windows Form Designer generierter Code
