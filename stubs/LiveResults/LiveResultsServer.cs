@@ -7,7 +7,6 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Web;
 
 namespace LiveResults
 {
@@ -55,7 +54,7 @@ namespace LiveResults
                 sAntwort = "VELTEVIK-Status: Fehler " + ex.Message;
             }
             Console.WriteLine(ctx.Request.Url.AbsolutePath + " -> " + sAntwort);
-            byte[] b = Encoding.UTF8.GetBytes("<html><body>" + HttpUtility.HtmlEncode(sAntwort) + "</body></html>");
+            byte[] b = Encoding.UTF8.GetBytes("<html><body>" + WebUtility.HtmlEncode(sAntwort) + "</body></html>");
             ctx.Response.ContentType = "text/html; charset=utf-8";
             ctx.Response.OutputStream.Write(b, 0, b.Length);
             ctx.Response.Close();
@@ -69,7 +68,15 @@ namespace LiveResults
             string sBody;
             using (StreamReader sr = new StreamReader(req.InputStream, Encoding.UTF8))
                 sBody = sr.ReadToEnd();
-            NameValueCollection felder = HttpUtility.ParseQueryString(sBody, Encoding.UTF8);
+            // Formularfelder (application/x-www-form-urlencoded, UTF-8); System.Web bleibt draußen,
+            // weil es unter Mono die Konfiguration des ganzen Prozesses umstellt.
+            NameValueCollection felder = new NameValueCollection();
+            foreach (string sPaar in sBody.Split('&'))
+            {
+                int i = sPaar.IndexOf('=');
+                if (i > 0)
+                    felder.Add(Uri.UnescapeDataString(sPaar.Substring(0, i).Replace('+', ' ')), Uri.UnescapeDataString(sPaar.Substring(i + 1).Replace('+', ' ')));
+            }
             string sKey = felder["KEY"];
             if (sKey == null || sKey.Trim() == "")
                 return "VELTEVIK-Status: Fehler KEY fehlt";
