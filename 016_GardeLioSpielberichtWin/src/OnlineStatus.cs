@@ -34,7 +34,6 @@ namespace GardeLio.Spielbericht.Win
 				+ myBericht.myHeimMannschaft.Rows[0][1].ToString() + " - " + myBericht.myGastMannschaft.Rows[0][1].ToString()
 				+ "   " + myBericht.myAnzeige.Rows[0][0].ToString() + "   (Status " + myBericht.myStatus + ")";
 			ProtokollDataGrid.DataSource = myBericht.myTransferLog;
-			ProtokollDataGrid.Columns[0].FillWeight = 15;
 			zeigeStatus();
 		}
 

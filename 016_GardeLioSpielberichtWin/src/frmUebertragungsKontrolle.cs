@@ -22,7 +22,6 @@ namespace GardeLio.Spielbericht.Win
 			InitializeComponent();
 			myBericht = Bericht;
 			ProtokollDataGrid.DataSource = myBericht.myTransferLog;
-			ProtokollDataGrid.Columns[0].FillWeight = 15;
 			zeigeStatus();
 		}
 
