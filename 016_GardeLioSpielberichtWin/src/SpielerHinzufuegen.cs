@@ -502,7 +502,7 @@ namespace GardeLio.Spielbericht.Win
 				NameTextBox.Text			= myBericht.myHeimMannschaft.Rows[myNr][1].ToString();
 				GeburtsDatumTextBox.Text	= myBericht.myHeimMannschaft.Rows[myNr][2].ToString();
 				PassNrTextBox.Text			= myBericht.myHeimMannschaft.Rows[myNr][3].ToString();
-				if(myBericht.myHeimMannschaft.Rows[myNr][9].ToString().ToLower() == "aktiv")
+				if(myBericht.myHeimMannschaft.Rows[myNr][9].ToString().ToLower() == "true")
 					chk_status.Checked = true;
 				else
 					chk_status.Checked = false;
@@ -512,9 +512,8 @@ namespace GardeLio.Spielbericht.Win
 				else
 					chkTorwart.Checked = false;
 	
-				// Upper-case status is only written for pass-loaded entries (see writeData and the
-				// import). The case of column 9 therefore records where the data came from, while
-				// the Aktiv checkbox above ignores case.
+				// Column 9 is Boolean, so it no longer records whether the entry was pass-loaded:
+				// this test never holds and name and birth date stay editable.
 				if(myBericht.myHeimMannschaft.Rows[myNr][9].ToString() == "AKTIV"	||
 					myBericht.myHeimMannschaft.Rows[myNr][9].ToString() == "PASSIV")
 					bPassGeladen = true;
@@ -528,7 +527,7 @@ namespace GardeLio.Spielbericht.Win
 				NameTextBox.Text			= myBericht.myGastMannschaft.Rows[myNr][1].ToString();
 				GeburtsDatumTextBox.Text	= myBericht.myGastMannschaft.Rows[myNr][2].ToString();
 				PassNrTextBox.Text			= myBericht.myGastMannschaft.Rows[myNr][3].ToString();
-				if(myBericht.myGastMannschaft.Rows[myNr][9].ToString().ToLower() == "aktiv")
+				if(myBericht.myGastMannschaft.Rows[myNr][9].ToString().ToLower() == "true")
 					chk_status.Checked = true;
 				else
 					chk_status.Checked = false;
@@ -613,8 +612,8 @@ namespace GardeLio.Spielbericht.Win
 					myBericht.myHeimMannschaft.Rows[myNr][1] = "";
 					myBericht.myHeimMannschaft.Rows[myNr][2] = "";
 					myBericht.myHeimMannschaft.Rows[myNr][3] = "";
-					myBericht.myHeimMannschaft.Rows[myNr][9] = "";
-					myBericht.myHeimMannschaft.Rows[myNr][10] = "";
+					myBericht.myHeimMannschaft.Rows[myNr][9] = false;
+					myBericht.myHeimMannschaft.Rows[myNr][10] = false;
 
 				}
 				else
@@ -628,25 +627,23 @@ namespace GardeLio.Spielbericht.Win
 					{
 						if(chk_status.Checked)
 						{
-							// Upper case keeps the pass-loaded marker that readData derives from
-							// column 9.
 							if(bPassGeladen)
-								myBericht.myHeimMannschaft.Rows[myNr][9] = "AKTIV";
+								myBericht.myHeimMannschaft.Rows[myNr][9] = true;
 							else
-								myBericht.myHeimMannschaft.Rows[myNr][9] = "aktiv";
+								myBericht.myHeimMannschaft.Rows[myNr][9] = true;
 						}
 						else
 						{
 							if(bPassGeladen)
-								myBericht.myHeimMannschaft.Rows[myNr][9] = "PASSIV";
+								myBericht.myHeimMannschaft.Rows[myNr][9] = false;
 							else
-								myBericht.myHeimMannschaft.Rows[myNr][9] = "passiv";
+								myBericht.myHeimMannschaft.Rows[myNr][9] = false;
 						}
 						// torwart
 						myBericht.myHeimMannschaft.Rows[myNr][10] = chkTorwart.Checked.ToString().ToLower();
 					}
 					else
-						myBericht.myHeimMannschaft.Rows[myNr][9] = "";
+						myBericht.myHeimMannschaft.Rows[myNr][9] = false;
 				}
 
 			}
@@ -665,8 +662,8 @@ namespace GardeLio.Spielbericht.Win
 					myBericht.myGastMannschaft.Rows[myNr][1] = "";
 					myBericht.myGastMannschaft.Rows[myNr][2] = "";
 					myBericht.myGastMannschaft.Rows[myNr][3] = "";
-					myBericht.myGastMannschaft.Rows[myNr][9] = "";
-					myBericht.myGastMannschaft.Rows[myNr][10] = "";
+					myBericht.myGastMannschaft.Rows[myNr][9] = false;
+					myBericht.myGastMannschaft.Rows[myNr][10] = false;
 
 				}
 				else
@@ -681,22 +678,22 @@ namespace GardeLio.Spielbericht.Win
 						if(chk_status.Checked)
 						{
 							if(bPassGeladen)
-								myBericht.myGastMannschaft.Rows[myNr][9] = "AKTIV";
+								myBericht.myGastMannschaft.Rows[myNr][9] = true;
 							else
-								myBericht.myGastMannschaft.Rows[myNr][9] = "aktiv";
+								myBericht.myGastMannschaft.Rows[myNr][9] = true;
 						}
 						else
 						{
 							if(bPassGeladen)
-								myBericht.myGastMannschaft.Rows[myNr][9] = "PASSIV";
+								myBericht.myGastMannschaft.Rows[myNr][9] = false;
 							else
-								myBericht.myGastMannschaft.Rows[myNr][9] = "passiv";
+								myBericht.myGastMannschaft.Rows[myNr][9] = false;
 						}
 						// torwart
 						myBericht.myGastMannschaft.Rows[myNr][10] = chkTorwart.Checked.ToString().ToLower();
 					}
 					else
-						myBericht.myGastMannschaft.Rows[myNr][9] = "";
+						myBericht.myGastMannschaft.Rows[myNr][9] = false;
 				}
 
 			}
@@ -933,9 +930,8 @@ namespace GardeLio.Spielbericht.Win
                                 }
                                 else
                                     myBericht.myHeimMannschaft.Rows[i + 1][3] = Convert.ToInt32(sWerte[1].Trim()).ToString("0000");
-                                // Upper-case "PASSIV" marks these rows as pass-loaded, so readData
-                                // locks their name and birth date and they start inactive.
-                                myBericht.myHeimMannschaft.Rows[i+1][9] = "PASSIV";
+                                // Imported players start inactive.
+                                myBericht.myHeimMannschaft.Rows[i+1][9] = false;
                             }
                             else
                             {
@@ -951,7 +947,7 @@ namespace GardeLio.Spielbericht.Win
                                 }
                                 else
                                     myBericht.myGastMannschaft.Rows[i + 1][3] = Convert.ToInt32(sWerte[1].Trim()).ToString("0000");
-                                myBericht.myGastMannschaft.Rows[i + 1][9] = "PASSIV";
+                                myBericht.myGastMannschaft.Rows[i + 1][9] = false;
                             }
                             if (i == 19)
                                 break;
@@ -1007,14 +1003,14 @@ namespace GardeLio.Spielbericht.Win
 			{
 				if(myHG == "H")
 				{
-					// Case-insensitive, so both "AKTIV" and "aktiv" count. Only the team being
-					// edited is counted and the other counter stays 0.
-					if(myBericht.myHeimMannschaft.Rows[i]["Aktiv"].ToString().ToLower() == "aktiv")
+					// Column 9 is Boolean. Only the team being edited is counted and the other
+					// counter stays 0.
+					if(myBericht.myHeimMannschaft.Rows[i]["Aktiv"].ToString().ToLower() == "true")
 						iMannschaftHeim++;
 				}
 				else
 				{
-					if(myBericht.myGastMannschaft.Rows[i]["Aktiv"].ToString().ToLower() == "aktiv")
+					if(myBericht.myGastMannschaft.Rows[i]["Aktiv"].ToString().ToLower() == "true")
 						iMannschaftGast++;
 				}
 			}

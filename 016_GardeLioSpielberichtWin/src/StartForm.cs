@@ -657,7 +657,8 @@ namespace GardeLio.Spielbericht.Win
 			if(myBericht!=null)
 			{
 				// An "OVR" report asks before closing, with No as the default button. Both the
-				// confirmed path and the normal path write and dispose the report.
+				// confirmed path and the normal path write the report, free the timer port and
+				// dispose the report.
 				if(myBericht.myStatus.ToUpper()=="OVR" && bUpdate==false)
 				{
 					if(MessageBox.Show("Das Spiel ist noch nicht versiegelt. Wollen Sie das Programm wirklich beenden?", "Spiel nicht versigelt!",MessageBoxButtons.YesNo,MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.No)
@@ -666,11 +667,13 @@ namespace GardeLio.Spielbericht.Win
 						return;
 					}
 					myBericht.writeToFile();
+					myBericht.CloseChannel();
 					myBericht.Dispose();
 					myBericht=null;
 					return;
 				}
 				myBericht.writeToFile();
+				myBericht.CloseChannel();
 				myBericht.Dispose();
 				myBericht=null;
 			}

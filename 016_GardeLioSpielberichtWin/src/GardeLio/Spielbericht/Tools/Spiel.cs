@@ -4153,6 +4153,32 @@ namespace GardeLio.Spielbericht.Tools
             makeEreignisseWennNoetig();
         }
 
+        public string setBallbesitz(string sHG, bool bMitEreignis)
+        {
+            string ret = "";
+            try
+            {
+                myBallbesitz = sHG;
+                if (bMitEreignis)
+                {
+                    this.addRow(0, sHG, "BB");
+                    myAnzeige.Rows[0]["LetztesEreignis"] = getLetztesEreignis();
+                    writeToFile();
+                    this.sendErg();
+                    this.makeEreignisseWennNoetig();
+                }
+            }
+            catch (Exception e)
+            {
+                ret = "Fehler: " + e.Message;
+            }
+            return ret;
+        }
+        public string getBallbesitz()
+        {
+            return myBallbesitz;
+        }
+
         private void berechneBallbesitz() 
         {
             double ret1 = 50;
