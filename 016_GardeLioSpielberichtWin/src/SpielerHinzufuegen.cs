@@ -981,6 +981,8 @@ namespace GardeLio.Spielbericht.Win
 		}
 		private void somethingchanged()
 		{
+			// Values that readData fills in (bIsGeladen false) are no edits.
+			if(!bIsGeladen) return;
 			if(!AendernButton.Enabled)
 			{
 				AendernButton.Enabled	= true;

@@ -237,6 +237,8 @@ namespace GardeLio.Spielbericht.Tools
         {
             if (tcp != null)
                 ChannelServices.UnregisterChannel(tcp);
+            if (rm_Timer != null)
+                RemotingServices.Disconnect(rm_Timer);
         }
 
         public void Dispose()
