@@ -1,0 +1,187 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using GardeLio.Spielbericht.Tools;
+using GardeLio.Spielbericht.Win;
+using Xunit;
+
+namespace GardeLio.Tests
+{
+    public class LfdSpielTests
+    {
+        // A new game in its own .sim, with players 4/5 (home) and 11/12 (guest) in rows 1 and 2.
+        private static Spiel NeuesSpiel(string sSportart, out string sDatei)
+        {
+            sDatei = Path.Combine(Path.GetTempPath(), "lfd" + Guid.NewGuid().ToString("N") + ".sim");
+            Spiel s = new Spiel(sSportart);
+            Assert.Equal("", s.readFromFile(sDatei));
+            for (int i = 1; i <= 2; i++)
+            {
+                s.myHeimMannschaft.Rows[i][0] = (i + 3).ToString();
+                s.myHeimMannschaft.Rows[i][1] = "Heim, Spieler" + i;
+                s.myGastMannschaft.Rows[i][0] = (i + 10).ToString();
+                s.myGastMannschaft.Rows[i][1] = "Gast, Spieler" + i;
+            }
+            return s;
+        }
+
+        private static T Ctl<T>(Form f, string sName) where T : Control
+        {
+            return (T)f.Controls.Find(sName, true)[0];
+        }
+
+        private static LfdSpiel Zeige(Spiel s)
+        {
+            LfdSpiel f = new LfdSpiel();
+            f.Init(s);
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        private static void Klick(LfdSpiel f, string sGrid, int iZeile, string sButton)
+        {
+            Ctl<DataGrid>(f, sGrid).CurrentRowIndex = iZeile;
+            Ctl<Button>(f, sButton).PerformClick();
+        }
+
+        private static Spiel Lade(string sDatei)
+        {
+            Spiel s = new Spiel("handballat");
+            Assert.Equal("", s.readFromFile(sDatei));
+            return s;
+        }
+
+        [Fact]
+        public void HeimTorUndGast7mTor_ErhoehenSpielstandUndSim()
+        {
+            string sDatei;
+            Spiel s = NeuesSpiel("handballat", out sDatei);
+            LfdSpiel f = Zeige(s);
+            Klick(f, "HeimDataGrid", 1, "HeimTorButton");
+            Klick(f, "GastDataGrid", 2, "GastSiebenMTorButton");
+            Assert.Equal(" 1:1 ", s.myAnzeige.Rows[0]["SpielStand"]);
+            Assert.Equal(" 1:1 ", Ctl<Label>(f, "SpielstandLabel").Text);
+            f.Close();
+
+            Spiel g = Lade(sDatei);
+            Assert.Equal(" 1:1 ", g.myAnzeige.Rows[0]["SpielStand"]);
+            Assert.Equal("1", g.myHeimMannschaft.Rows[1][4]);
+            Assert.Equal("1/1", g.myGastMannschaft.Rows[2][5]);
+        }
+
+        [Fact]
+        public void ZweiMinutenUndStorno()
+        {
+            string sDatei;
+            Spiel s = NeuesSpiel("handballat", out sDatei);
+            LfdSpiel f = Zeige(s);
+            Klick(f, "GastDataGrid", 1, "GastZweiMinButton");
+            Assert.Equal("1", s.myGastMannschaft.Rows[1][7]);
+            Assert.Equal("120", s.myGastMannschaft.Rows[1]["Restsekunden"].ToString());
+            Assert.Equal("1", Lade(sDatei).myGastMannschaft.Rows[1][7]);
+
+            Ctl<Button>(f, "StornoButton").PerformClick();
+            Assert.Equal("", s.myGastMannschaft.Rows[1][7]);
+            Assert.Equal("0", s.myGastMannschaft.Rows[1]["Restsekunden"].ToString());
+            Assert.Equal("", Lade(sDatei).myGastMannschaft.Rows[1][7]);
+            f.Close();
+        }
+
+        [Fact]
+        public void TimerClassClient_LiestUhrUndSpielstand()
+        {
+            // Port 50050 is fixed by Spiel; another test may hold it for a moment.
+            string sDatei = "";
+            Spiel s = null;
+            for (int i = 0; i < 30 && (s == null || s.rm_Timer == null); i++)
+            {
+                if (s != null)
+                {
+                    s.CloseChannel();
+                    s.Dispose();
+                    Thread.Sleep(500);
+                }
+                s = NeuesSpiel("handball", out sDatei);
+            }
+            try
+            {
+                s.myHeimMannschaft.Rows[0][1] = "TV Heim";
+                s.setStatistikdaten(true);
+                LfdSpiel f = Zeige(s);
+                Klick(f, "HeimDataGrid", 1, "HeimTorButton");
+                Ctl<Button>(f, "StartStopButton").PerformClick();
+                DateTime dtEnde = DateTime.Now.AddSeconds(5);
+                while (s.myAnzeigeSpielsekunden < 2 && DateTime.Now < dtEnde)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                TimerClass.TimerClass client = (TimerClass.TimerClass)Activator.GetObject(typeof(TimerClass.TimerClass), "tcp://127.0.0.1:50050/Timer");
+                Assert.True(Convert.ToInt32(client.getTime()) >= 2);
+                Assert.Equal(" 1:0 ", client.sSpielstand);
+                Assert.Equal("TV Heim", client.sHeim);
+                Ctl<Button>(f, "StartStopButton").PerformClick();
+                f.Close();
+            }
+            finally
+            {
+                s.CloseChannel();
+                s.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SpielerHinzufuegen_PassivAktivGespeichertUndHoechstens14Aktiv()
+        {
+            string sDatei;
+            Spiel s = NeuesSpiel("handballat", out sDatei);
+            for (int i = 1; i <= 15; i++)
+            {
+                s.myHeimMannschaft.Rows[i][0] = (i + 3).ToString();
+                s.myHeimMannschaft.Rows[i][1] = "Heim, Spieler" + i;
+                s.myHeimMannschaft.Rows[i][9] = true;
+            }
+            SpielerHinzufuegen f = new SpielerHinzufuegen();
+            f.Init(s, 2, "H");
+            f.Show();
+            CheckBox chkAktiv = Ctl<CheckBox>(f, "chk_status");
+            chkAktiv.Checked = false;
+            Assert.False((bool)Lade(sDatei).myHeimMannschaft.Rows[2][9]);
+            chkAktiv.Checked = true;
+            Assert.True((bool)Lade(sDatei).myHeimMannschaft.Rows[2][9]);
+
+            // 15 active players: closing is refused with a message, which the test closes.
+            string sMeldung = null;
+            EventHandler schliesseMeldung = null;
+            schliesseMeldung = delegate
+            {
+                foreach (Form m in Application.OpenForms)
+                {
+                    if (m != f && m.Visible)
+                    {
+                        sMeldung = m.Text;
+                        m.Close();
+                        return;
+                    }
+                }
+            };
+            Application.Idle += schliesseMeldung;
+            try
+            {
+                f.Close();
+            }
+            finally
+            {
+                Application.Idle -= schliesseMeldung;
+            }
+            Assert.NotNull(sMeldung);
+            Assert.True(f.Visible);
+
+            chkAktiv.Checked = false;
+            f.Close();
+            Assert.False(f.Visible);
+        }
+    }
+}
