@@ -2988,6 +2988,9 @@ namespace GardeLio.Spielbericht.Tools
                         case "TW":
                             what3 = "tblTorwartWechsel";
                             break;
+                        case "H2":
+                            what3 = "tplZweiteHalbzeit";
+                            break;
                     }
 
                     if (what3 == "tplIstVerlaengerung")
