@@ -237,6 +237,8 @@ namespace GardeLio.Spielbericht.Tools
         {
             if (tcp != null)
                 ChannelServices.UnregisterChannel(tcp);
+            if (rm_Timer != null)
+                RemotingServices.Disconnect(rm_Timer);
         }
 
         public void Dispose()
@@ -2986,6 +2988,9 @@ namespace GardeLio.Spielbericht.Tools
                         case "TW":
                             what3 = "tblTorwartWechsel";
                             break;
+                        case "H2":
+                            what3 = "tplZweiteHalbzeit";
+                            break;
                     }
 
                     if (what3 == "tplIstVerlaengerung")
@@ -4151,6 +4156,32 @@ namespace GardeLio.Spielbericht.Tools
             writeToFile();
             sendErg();
             makeEreignisseWennNoetig();
+        }
+
+        public string setBallbesitz(string sHG, bool bMitEreignis)
+        {
+            string ret = "";
+            try
+            {
+                myBallbesitz = sHG;
+                if (bMitEreignis)
+                {
+                    this.addRow(0, sHG, "BB");
+                    myAnzeige.Rows[0]["LetztesEreignis"] = getLetztesEreignis();
+                    writeToFile();
+                    this.sendErg();
+                    this.makeEreignisseWennNoetig();
+                }
+            }
+            catch (Exception e)
+            {
+                ret = "Fehler: " + e.Message;
+            }
+            return ret;
+        }
+        public string getBallbesitz()
+        {
+            return myBallbesitz;
         }
 
         private void berechneBallbesitz() 
