@@ -18,9 +18,9 @@ namespace GardeLio.VELTEVIK.Klassen
         private DTnewMails myMails;
         private string myCodeString = "adgkjspy78f2mvz39h0?neo6t4urb5xqi1l!wc";
 
-        private string sPOP3Server = "mail.company.example";
-        private string sPOP3User = "sms@company.example";
-        private string sPOP3Pass = "<POP3_PASSWORD>";
+        private string sPOP3Server = System.Configuration.ConfigurationManager.AppSettings["SMSPop3Server"] ?? "mail.company.example";
+        private string sPOP3User = System.Configuration.ConfigurationManager.AppSettings["SMSPop3User"] ?? "sms@company.example";
+        private string sPOP3Pass = System.Configuration.ConfigurationManager.AppSettings["SMSPop3Passwort"] ?? "<POP3_PASSWORD>";
 
         public veltevikSMSHelfer()
         {
@@ -173,7 +173,7 @@ namespace GardeLio.VELTEVIK.Klassen
                 {
 
                     iStyle++;
-                    sTmpRv = sTmpRv.Substring(3).Trim() + " ";
+                    sTmpRv = sTmpRv.Substring(8).Trim() + " ";
                     iTmpI1 = sTmpRv.IndexOf(" ");
                     if (iTmpI1 > 0)
                     {
@@ -192,7 +192,7 @@ namespace GardeLio.VELTEVIK.Klassen
                             if (sRv.EndsWith("000"))
                             {	//rbt01 single sms
                                 sTmpTerminB = sRv;
-                                sTmpXML = getHtml("http://192.168.10.240/veltevik/Handball/View2.aspx?LIGA=" + sTmpTerminB + "&STYLE=/veltevik.css");
+                                sTmpXML = getHtml((System.Configuration.ConfigurationManager.AppSettings["SMSErgebnisseUrl"] ?? "http://192.168.10.240/veltevik/Handball/View2.aspx") + "?LIGA=" + sTmpTerminB + "&STYLE=/veltevik.css");
                                 iTmpI5 = 0;
                                 iTmpI1 = sTmpXML.IndexOf("Mannschaft</th>");
                                 if (iTmpI1 > 0)
@@ -483,7 +483,7 @@ namespace GardeLio.VELTEVIK.Klassen
             {
                 if (sTmpRv.StartsWith("veltevik"))
                 {
-                    sTmpRv = sTmpRv.Substring(3).Trim() + " ";
+                    sTmpRv = sTmpRv.Substring(8).Trim() + " ";
                     iTmpI6 = sTmpRv.IndexOf(" ");
                     if (iTmpI6 > 0)
                     {
@@ -726,7 +726,7 @@ namespace GardeLio.VELTEVIK.Klassen
             {
                 tmpSMStype = "c";
             }
-            tmpXML = getHtml("https://gate1.goyyamobile.com/sms/sendsms.asp?absender=SISsmsInfo&typ=" + tmpSMStype + "&id=<SMS_ACCOUNT_ID>&pw=<SMS_PASSWORD>&empfaenger=" + tmpTelNr + "&text=" + tmpSMSText);
+            tmpXML = getHtml((System.Configuration.ConfigurationManager.AppSettings["SMSGatewayUrl"] ?? "https://gate1.goyyamobile.com/sms/sendsms.asp") + "?absender=SISsmsInfo&typ=" + tmpSMStype + "&id=<SMS_ACCOUNT_ID>&pw=<SMS_PASSWORD>&empfaenger=" + tmpTelNr + "&text=" + tmpSMSText);
             return tmpXML;
         }
 
@@ -1033,7 +1033,7 @@ namespace GardeLio.VELTEVIK.Klassen
             string mailBody = "\r\n\r\n" + text;
             string strMail = from + to + mailSubject + mailBody;
 
-            string pathName = @"C:\Inetpub\Mailroot\Pickup\mail" + System.DateTime.Now.ToString().Replace(".", "").Replace(":", "").Replace(" ", "") + id;
+            string pathName = Path.Combine(System.Configuration.ConfigurationManager.AppSettings["SMSPickupOrdner"] ?? @"C:\Inetpub\Mailroot\Pickup", "mail" + System.DateTime.Now.ToString().Replace(".", "").Replace(":", "").Replace(" ", "") + id);
             FileStream fileStream = null;
             byte[] buffer;
             try
