@@ -158,9 +158,9 @@ namespace GardeLio.Spielbericht.Win
             {
                 mySpielbericht = (CRem_Spielbericht)Activator.GetObject(typeof(CRem_Spielbericht), ConfigurationSettings.AppSettings["CRem_Spielbericht"]);
                 dtLigen = mySpielbericht.getSpielDaten("", sSportart);
-                lstLigen.DataSource = dtLigen;
                 lstLigen.DisplayMember = "Name";
                 lstLigen.ValueMember = "Liga";
+                lstLigen.DataSource = dtLigen;
             }
             catch (Exception ex)
             {

@@ -1,0 +1,221 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Remoting.Channels;
+using System.Threading;
+using System.Windows.Forms;
+using GardeLio.Spielbericht.Tools;
+using GardeLio.Spielbericht.Win;
+using GardeLio.VELTEVIK.Klassen;
+using Xunit;
+
+namespace GardeLio.Tests
+{
+    // startet den SQL-Server-Stand-in und den Remoting-Server GardeLio.VELTEVIK.Server (app.config mit Port und SQL-Server)
+    public class VeltevikServer : IDisposable
+    {
+        public readonly string sSql;
+        public readonly string sHost;
+        protected string sDaten = Path.Combine(Path.GetTempPath(), "veltevik-" + Guid.NewGuid().ToString("N"));
+        Process mySql;
+        Process myHost;
+
+        public VeltevikServer(int iSqlPort, int iPort)
+        {
+            Directory.CreateDirectory(sDaten);
+            sSql = "Data Source=127.0.0.1," + iSqlPort + ";user id=sa;password=stand-in;initial catalog=";
+            sHost = "tcp://127.0.0.1:" + iPort + "/";
+            mySql = Starte("mono", "SqlServer.exe " + iSqlPort + " " + sDaten, iSqlPort);
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GardeLio.VELTEVIK.Server.exe.config"),
+                "<configuration><appSettings><add key=\"Port\" value=\"" + iPort + "\" /><add key=\"SqlServer\" value=\"127.0.0.1," + iSqlPort
+                + "\" /><add key=\"SqlBenutzer\" value=\"sa\" /><add key=\"SqlPasswort\" value=\"stand-in\" /></appSettings></configuration>");
+            myHost = Starte("mono", "GardeLio.VELTEVIK.Server.exe", iPort);
+        }
+
+        public static Process Starte(string sProgramm, string sArgumente, int iPort)
+        {
+            Process p = Process.Start(new ProcessStartInfo(sProgramm, sArgumente) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false });
+            for (int i = 0; i < 150; i++)
+            {
+                try
+                {
+                    new TcpClient("127.0.0.1", iPort).Close();
+                    return p;
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+            return p;
+        }
+
+        public void Sql(string sKatalog, string sql)
+        {
+            Assert.Equal("", new veltevikSQL(sSql + sKatalog).insertSQL(sql));
+        }
+
+        public void Dispose()
+        {
+            // der Client-Kanal, den Activator.GetObject von selbst angemeldet hat
+            foreach (IChannel c in ChannelServices.RegisteredChannels)
+            {
+                ChannelServices.UnregisterChannel(c);
+            }
+            myHost.Kill();
+            mySql.Kill();
+            myHost.WaitForExit();
+            mySql.WaitForExit();
+            Directory.Delete(sDaten, true);
+        }
+    }
+
+    // eine Staffel mit einem Spiel morgen (Halle, Zeitnehmer, Sekretär, Aufsicht, Gespann), zwei Vereine mit Pässen
+    public class RemotingServer : VeltevikServer
+    {
+        public static readonly string sJahr = DateTime.Now.AddYears(DateTime.Now.Month > 6 ? 1 : 0).ToString("yy");
+        public static readonly string sStaffel = "0015" + sJahr + new string('0', 27) + "001000";
+        public static readonly string sSpiel = sStaffel.Substring(0, 36) + "001";
+
+        public RemotingServer() : base(14340, 50065)
+        {
+            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES ('" + sStaffel + "', 'Landesliga Nord', '')");
+            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES ('" + sStaffel.Substring(0, 36) + "101', 'TV Nord', '171001')");
+            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES ('" + sStaffel.Substring(0, 36) + "102', 'SG Sued', '171002')");
+            Sql("Handball", "INSERT INTO CLIENTSPIELE (Liga, SpielVon, Mannschaft1, Mannschaft2, Halle, ZeitNr1, ZeitNr2, SekNr1, SekNr2, Schiri) VALUES ('"
+                + sSpiel + "', '" + DateTime.Today.AddDays(1).AddHours(18).ToString("dd.MM.yyyy HH:mm:ss") + "', '" + sStaffel.Substring(0, 36) + "101', '"
+                + sStaffel.Substring(0, 36) + "102', 1, 10, 1, 11, 1, 5)");
+            Sql("Handball", "INSERT INTO CLIENTHALLEN (Nr, Name, PLZORT) VALUES (1, 'Sporthalle Nord', '24103 Kiel')");
+            Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname) VALUES (10, 1, 'Uhr', 'Tina')");
+            Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname) VALUES (11, 1, 'Feder', 'Sven')");
+            Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname) VALUES (20, 1, 'Auge', 'Anna')");
+            Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname, Strasse, PLZORT, TelPriv) VALUES (30, 1, 'Pfiff', 'Paul', 'Weg 1', '24103 Kiel', '0431 1')");
+            Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname, Strasse, PLZORT, TelPriv) VALUES (31, 1, 'Pfeife', 'Petra', 'Weg 2', '24103 Kiel', '0431 2')");
+            Sql("Handball", "INSERT INTO serverspielaufsicht (Liga, PersNr, PersNr1) VALUES ('" + sSpiel + "', 20, 1)");
+            Sql("Handball", "INSERT INTO CLIENTGESPANNE (Nr, S01nr1, S01nr2, S02nr1, S02nr2) VALUES (5, 30, 1, 31, 1)");
+            Sql("Handball", "INSERT INTO Servernutzer (Nr, Name, Passwort, gesperrt) VALUES (3, '171001', 'nord', 0)");
+            Sql("Paesse_Handball", "INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES ('171001', 7, 'Muster', 'Max', '12.03.2000', '9', '30.06.2099', 0)");
+            Sql("Paesse_Handball", "INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES ('171001', 8, 'Gesperrt', 'Gerd', '01.01.2001', '5', '30.06.2099', 1)");
+            Sql("Paesse_Handball", "INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES ('171002', 1, 'Gast', 'Gustav', '02.02.2002', '1', '30.06.2099', 0)");
+        }
+    }
+
+    public class RemotingTests : IClassFixture<RemotingServer>
+    {
+        static int iSchritt;
+
+        // füllt und bestätigt die Dialoge, die die Formulare öffnen; alle übrigen Dialoge werden geschlossen
+        static void Dialoge(object sender, EventArgs e)
+        {
+            for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+            {
+                Form f = Application.OpenForms[i];
+                if (f is frmNeu && iSchritt == 0)
+                {
+                    iSchritt = 1;
+                    ((Button)f.Controls.Find("btnSpieldatenLaden", true)[0]).PerformClick();
+                    ((Button)f.Controls.Find("button1", true)[0]).PerformClick();
+                }
+                else if (f is frm_spieldatenladen && ((DataGridView)f.Controls.Find("dgSpiele", true)[0]).Rows.Count > 0)
+                {
+                    ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                }
+                else if (f is frm_paesseladen && f.Controls.Find("lblVerein", true)[0].Text.StartsWith("Heim"))
+                {
+                    DataTable dt = (DataTable)((DataGridView)f.Controls.Find("dgPaesse", true)[0]).DataSource;
+                    dt.Rows[0]["Auswahl"] = true;
+                    dt.Rows[0]["Funktion"] = "TW";
+                    ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                }
+                else if (f is frm_Login)
+                {
+                    f.Controls.Find("txtBenutzer", true)[0].Text = "171001";
+                    f.Controls.Find("txtPasswort", true)[0].Text = iSchritt++ == 0 ? "falsch" : "nord";
+                    ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                }
+                else if (f.Modal && !(f is frmNeu))
+                {
+                    f.Close();
+                }
+            }
+        }
+
+        static void MitDialogen(Action a)
+        {
+            iSchritt = 0;
+            Application.Idle += Dialoge;
+            try
+            {
+                a();
+            }
+            finally
+            {
+                Application.Idle -= Dialoge;
+            }
+        }
+
+        [Fact]
+        public void SpieldatenLaden_frmNeuUebernimmtKopfUndSchiedsrichter()
+        {
+            Config.VELTEVIKBenutzername = "171001";
+            frmNeu neu = new frmNeu();
+            MitDialogen(() => neu.ShowDialog());
+            neu.myBericht.CloseChannel();
+            Spiel b = neu.myBericht;
+            Assert.Equal(RemotingServer.sSpiel, b.myLigaNr);
+            Assert.Equal("001", b.mySpielnummer);
+            Assert.Equal("Landesliga Nord", b.myLigaName);
+            Assert.Equal("TV Nord", b.myHeimMannschaft.Rows[0][1]);
+            Assert.Equal("171002", b.myGastMannschaft.Rows[0][3]);
+            Assert.Equal("Sporthalle Nord, 24103 Kiel", b.myHalle);
+            Assert.Equal("Tina Uhr", b.myZeitNehmer1);
+            Assert.Equal("Anna Auge", b.mySpielLeitung);
+            Assert.Equal("Paul Pfiff, Weg 1, 24103 Kiel", b.mySchiriTxt11);
+            Assert.Equal("0431 2", b.mySchiriTxt22);
+            Assert.Equal("18:00", b.myUm);
+            Assert.EndsWith("_001_TV Nord_SG Sued.sim", neu.Dateiname);
+        }
+
+        [Fact]
+        public void PaesseLaden_StartFormTraegtSpielerInHeimkaderEin()
+        {
+            string sDatei = Path.Combine(Path.GetTempPath(), "Paesse" + DateTime.Now.Ticks + ".sim");
+            Spiel spiel = new Spiel("handball");
+            spiel.myLigaNr = RemotingServer.sSpiel;
+            spiel.myHeimMannschaft.Rows[0][1] = "TV Nord";
+            spiel.myHeimMannschaft.Rows[0][3] = "171001";
+            spiel.myGastMannschaft.Rows[0][3] = "171002";
+            StartForm start = null;
+            MitDialogen(() => start = new StartForm(sDatei, true, spiel));
+            Spiel b = (Spiel)typeof(StartForm).GetField("myBericht", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(start);
+            b.CloseChannel();
+            File.Delete(sDatei);
+            Assert.Equal("9", b.myHeimMannschaft.Rows[1][0]);
+            Assert.Equal("Muster, Max", b.myHeimMannschaft.Rows[1][1]);
+            Assert.Equal("12.03.00", b.myHeimMannschaft.Rows[1][2]);
+            Assert.Equal("001007", b.myHeimMannschaft.Rows[1][3]);
+            Assert.Equal(true, b.myHeimMannschaft.Rows[1]["Torwart"]);
+            Assert.Equal("", b.myHeimMannschaft.Rows[2][1].ToString());
+            Assert.Equal("", b.myGastMannschaft.Rows[1][1].ToString());
+        }
+
+        [Fact]
+        public void Anmeldung_FalschesPasswortAbgelehnt()
+        {
+            Config.VELTEVIKBenutzername = "";
+            Config.VELTEVIKNr = "";
+            frmMain main = new frmMain();
+            main.Show();
+            Button anmelden = (Button)main.Controls.Find("btnAnmelden", true)[0];
+            MitDialogen(() => anmelden.PerformClick());
+            Assert.Equal("", Config.VELTEVIKNr);
+            MitDialogen(() => { iSchritt = 1; anmelden.PerformClick(); });
+            main.Dispose();
+            Assert.Equal("171001", Config.VELTEVIKBenutzername);
+            Assert.Equal("3", Config.VELTEVIKNr);
+        }
+    }
+}
