@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -19,38 +20,36 @@ namespace GardeLio.Tests
     {
         public readonly string sSql;
         public readonly string sHost;
-        protected string sDaten = Path.Combine(Path.GetTempPath(), "veltevik-" + Guid.NewGuid().ToString("N"));
-        Process mySql;
-        Process myHost;
+        public readonly string sDaten = Path.Combine(Path.GetTempPath(), "veltevik-" + Guid.NewGuid().ToString("N"));
+        List<Process> myProzesse = new List<Process>();
 
         public VeltevikServer(int iSqlPort, int iPort)
         {
             Directory.CreateDirectory(sDaten);
             sSql = "Data Source=127.0.0.1," + iSqlPort + ";user id=sa;password=stand-in;initial catalog=";
             sHost = "tcp://127.0.0.1:" + iPort + "/";
-            mySql = Starte("mono", "SqlServer.exe " + iSqlPort + " " + sDaten, iSqlPort);
+            Starte("mono", "SqlServer.exe " + iSqlPort + " " + sDaten, iSqlPort);
             File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GardeLio.VELTEVIK.Server.exe.config"),
                 "<configuration><appSettings><add key=\"Port\" value=\"" + iPort + "\" /><add key=\"SqlServer\" value=\"127.0.0.1," + iSqlPort
                 + "\" /><add key=\"SqlBenutzer\" value=\"sa\" /><add key=\"SqlPasswort\" value=\"stand-in\" /></appSettings></configuration>");
-            myHost = Starte("mono", "GardeLio.VELTEVIK.Server.exe", iPort);
+            Starte("mono", "GardeLio.VELTEVIK.Server.exe", iPort);
         }
 
-        public static Process Starte(string sProgramm, string sArgumente, int iPort)
+        public void Starte(string sProgramm, string sArgumente, int iPort)
         {
-            Process p = Process.Start(new ProcessStartInfo(sProgramm, sArgumente) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false });
+            myProzesse.Add(Process.Start(new ProcessStartInfo(sProgramm, sArgumente) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false }));
             for (int i = 0; i < 150; i++)
             {
                 try
                 {
                     new TcpClient("127.0.0.1", iPort).Close();
-                    return p;
+                    return;
                 }
                 catch (SocketException)
                 {
                     Thread.Sleep(100);
                 }
             }
-            return p;
         }
 
         public void Sql(string sKatalog, string sql)
@@ -65,10 +64,11 @@ namespace GardeLio.Tests
             {
                 ChannelServices.UnregisterChannel(c);
             }
-            myHost.Kill();
-            mySql.Kill();
-            myHost.WaitForExit();
-            mySql.WaitForExit();
+            foreach (Process p in myProzesse)
+            {
+                p.Kill();
+                p.WaitForExit();
+            }
             Directory.Delete(sDaten, true);
         }
     }
