@@ -24,6 +24,7 @@ namespace GardeLio.Tests
             Sql("Handball", "INSERT INTO Servernutzer (Nr, Name, Passwort, LangName, gesperrt, BwAbgleichNutzer) VALUES (3, 'kassenwart', 'geheim', 'Karl Kasse', 0, '')");
             Sql("Handball", "INSERT INTO ServerNutzerRechte (Nr, Art, Recht, RechtAls) VALUES (3, 8, '1710', 2)");
             Sql("Handball", "INSERT INTO ServerNutzerRechte (Nr, Art, Recht, RechtAls) VALUES (3, 0, '001527', 2)");
+            Sql("Handball", "INSERT INTO ServerNutzerRechte (Nr, Art, Recht, RechtAls) VALUES (4, 8, '115', 2)");
             Sql("Handballat", "INSERT INTO ServerNutzerRechte (Nr, Art, Recht, RechtAls) VALUES (5, 8, '9001', 2)");
             string[] sTeams = { "TV Nord", "SG Sued", "HC West", "TSV Ost" };
             Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name) VALUES ('" + sLiga + "', 'Kreisliga')");
@@ -180,6 +181,60 @@ namespace GardeLio.Tests
             Assert.Equal(DateTime.Today, Convert.ToDateTime(Abfrage("Bescheidwesen", "SELECT Erledigt FROM tStrafen WHERE Nr = 1").Rows[0][0]));
             abgleich.Logout();
             Assert.False(abgleich.loadImportDataTable("01.01.2020"));
+        }
+
+        [Fact]
+        public void Paesse_SpeichernSuchenVereinswechselDruckenLoeschen()
+        {
+            CRem_Paesse paesse = Objekt<CRem_Paesse>();
+            Assert.Equal(1, paesse.getLaufendeNr("171001", "handball"));
+            Assert.Equal("", paesse.speicherPass("171001", 1, new byte[] { 1, 2, 3 }, "", "Muster", "Max", "Weg 1", "24103", "Kiel", "deutsch", "M", "12.03.2000", "01.07.2020", "30.06.2099",
+                "", "", "", "", "", "", "", "", "", "0", "", "3", "Karl Kasse", "3", "Karl Kasse", "TV Nord", "9", "handball"));
+            Assert.Equal(2, paesse.getLaufendeNr("171001", "handball"));
+            string sId = paesse.getId("171001", "1", "handball");
+            Assert.Equal(int.Parse(sId), paesse.checkPass("Max", "Muster", "12.03.2000", "171001", "handball"));
+            Assert.Equal(new byte[] { 1, 2, 3 }, paesse.getPass("171001", 1, "handball").Rows[0]["Bild"]);
+
+            Assert.Equal("", paesse.updatePass(sId, "171002", 4, null, "", "Muster", "Max", "Weg 1", "24103", "Kiel", "deutsch", "M", "12.03.2000", "01.07.2021", "30.06.2099",
+                "", "", "", "", "", "", "", "", "", "0", "", "3", "Karl Kasse", "3", "Karl Kasse", "SG Sued", "10", 1, "171001", "TV Nord", "handball"));
+            paesse.setPassGedruckt(sId, "171002", true, "handball");
+            DataTable gefunden = paesse.getPaesse("3", "NachName", "Must", "VorName", "Max", "handball");
+            Assert.Equal("171002 4 10 -1", gefunden.Rows[0]["Vereinsnr"] + " " + gefunden.Rows[0]["Nr"] + " " + gefunden.Rows[0]["TrikotNr"] + " " + gefunden.Rows[0]["PassGedruckt"]);
+            Assert.False(gefunden.Columns.Contains("Bild"));
+            Assert.Single(paesse.getPaesse("WHERE Vereinsnr = '171002'", true, "handball", "3").Rows);
+            Assert.Empty(paesse.getPaesse("4", "NachName", "Must", "", "", "handball").Rows);
+            DataTable history = paesse.getHistory(int.Parse(sId), "171001", "handball");
+            Assert.Equal("171001 1 TV Nord", history.Rows[0]["VereinsNr"] + " " + history.Rows[0]["Nr"] + " " + history.Rows[0]["Vereinsname"]);
+
+            Assert.Equal("", paesse.loeschePass("171002", 4, true, "handball"));
+            Assert.Empty(paesse.getPass("171002", 4, "handball").Rows);
+            Assert.Equal(2, paesse.getHistory(int.Parse(sId), "171002", "handball").Rows.Count);
+        }
+
+        [Fact]
+        public void Paesse_FreigabePassnummerATFunktionenBackup()
+        {
+            CRem_Paesse paesse = Objekt<CRem_Paesse>();
+            Assert.Equal("", paesse.speicherPass("9002", 1, null, "", "Berger", "Anna", "", "", "", "", "W", "01.02.2003", "", "", "", "", "", "", "", "", "", "", "", "0", "", "5", "", "5", "", "UHC Sued", "3", "handballat"));
+            string sId = paesse.getId("9002", "1", "handballat");
+            Assert.Equal("1", paesse.setPassnummerAT(sId, "handballat"));
+            Assert.Empty(paesse.getPaesse("5", "NachName", "Berger", "", "", "handballat").Rows);
+            paesse.setPassWechsel(int.Parse(sId), "9001001 Verband Nord", "handballat");
+            Assert.Equal("9001001", paesse.getFreigabeVerband(sId, "handballat"));
+            Assert.Equal(1, paesse.getPaesse("5", "PassNrAT", "1", "", "", "handballat").Rows[0]["PassNrAT"]);
+
+            myServer.Sql("Paesse_Handballat", "INSERT INTO tFunktionen (Name) VALUES ('Trainer')");
+            Assert.Equal("Trainer", paesse.getFunktionsliste("handballat").Rows[0]["Name"]);
+            DataTable funktionen = paesse.getFunktionen(int.Parse(sId), "handballat");
+            funktionen.Rows.Add(-1, 0, "Trainer");
+            paesse.speicherFunktionen(funktionen, "5", sId, "handballat");
+            funktionen = paesse.getFunktionen(int.Parse(sId), "handballat");
+            Assert.Equal("Trainer 5", funktionen.Rows[0]["Name"] + " " + funktionen.Rows[0]["Aktualisiertvon"]);
+
+            Assert.Equal("", paesse.addBackupNeu(int.Parse(sId), "9002", 1, null, "", "Berger", "Anna", "", "", "", "", "W", "01.02.2003", "", "", "", "", "", "", "", "", "", "", "", "0", "", "5", "", "5", "", "UHC Sued", "3", "handballat"));
+            Assert.Equal("", paesse.addBackup(int.Parse(sId), "9002", 1, null, "", "Berger", "Anna", "", "", "", "", "W", "01.02.2003", "", "", "", "", "", "", "", "", "", "", "", "0", "", "5", "", "5", "", "UHC Sued", "8", "handballat"));
+            Assert.Equal("", paesse.uebernehmeIDs("77", sId, "9002", "handballat"));
+            Assert.Equal("8", Abfrage("Paesse_Handballat", "SELECT TrikotNr FROM tPaesse_backup WHERE Pass_ID = 77").Rows[0][0]);
         }
     }
 }
