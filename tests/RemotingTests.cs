@@ -6,6 +6,7 @@ using System.IO;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
 using System.Threading;
 using System.Windows.Forms;
 using GardeLio.Spielbericht.Tools;
@@ -22,10 +23,13 @@ namespace GardeLio.Tests
         public readonly string sHost;
         public readonly string sDaten = Path.Combine(Path.GetTempPath(), "veltevik-" + Guid.NewGuid().ToString("N"));
         List<Process> myProzesse = new List<Process>();
+        // Client-Kanal der Tests, unter eigenem Namen neben dem Kanal "tcp", den Spiel anmeldet
+        TcpClientChannel myKanal = new TcpClientChannel("VeltevikClient", null);
 
         public VeltevikServer(int iSqlPort, int iPort)
         {
             Directory.CreateDirectory(sDaten);
+            ChannelServices.RegisterChannel(myKanal, false);
             sSql = "Data Source=127.0.0.1," + iSqlPort + ";user id=sa;password=stand-in;initial catalog=";
             sHost = "tcp://127.0.0.1:" + iPort + "/";
             Starte("mono", "SqlServer.exe " + iSqlPort + " " + sDaten, iSqlPort);
@@ -59,11 +63,7 @@ namespace GardeLio.Tests
 
         public void Dispose()
         {
-            // der Client-Kanal, den Activator.GetObject von selbst angemeldet hat
-            foreach (IChannel c in ChannelServices.RegisteredChannels)
-            {
-                ChannelServices.UnregisterChannel(c);
-            }
+            ChannelServices.UnregisterChannel(myKanal);
             foreach (Process p in myProzesse)
             {
                 p.Kill();
@@ -106,6 +106,7 @@ namespace GardeLio.Tests
     public class RemotingTests : IClassFixture<RemotingServer>
     {
         static int iSchritt;
+        static int iWarten;
 
         // füllt und bestätigt die Dialoge, die die Formulare öffnen; alle übrigen Dialoge werden geschlossen
         static void Dialoge(object sender, EventArgs e)
@@ -113,15 +114,32 @@ namespace GardeLio.Tests
             for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
             {
                 Form f = Application.OpenForms[i];
+                if (!f.Modal || !f.Visible)
+                {
+                    continue;
+                }
                 if (f is frmNeu && iSchritt == 0)
                 {
                     iSchritt = 1;
                     ((Button)f.Controls.Find("btnSpieldatenLaden", true)[0]).PerformClick();
                     ((Button)f.Controls.Find("button1", true)[0]).PerformClick();
                 }
-                else if (f is frm_spieldatenladen && ((DataGridView)f.Controls.Find("dgSpiele", true)[0]).Rows.Count > 0)
+                else if (f is frm_spieldatenladen)
                 {
-                    ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                    // Doppelklick auf die Staffel zeigt ihre Spiele; sie stehen erst im Raster, wenn es gebunden ist
+                    ListBox ligen = (ListBox)f.Controls.Find("lstLigen", true)[0];
+                    if (((DataGridView)f.Controls.Find("dgSpiele", true)[0]).Rows.Count > 0)
+                    {
+                        ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                    }
+                    else if (iWarten++ == 0 && ligen.SelectedIndex == 0)
+                    {
+                        typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ligen, new object[] { EventArgs.Empty });
+                    }
+                    else if (iWarten > 500)
+                    {
+                        f.Close();
+                    }
                 }
                 else if (f is frm_paesseladen && f.Controls.Find("lblVerein", true)[0].Text.StartsWith("Heim"))
                 {
@@ -136,7 +154,7 @@ namespace GardeLio.Tests
                     f.Controls.Find("txtPasswort", true)[0].Text = iSchritt++ == 0 ? "falsch" : "nord";
                     ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
                 }
-                else if (f.Modal && !(f is frmNeu))
+                else if (!(f is frmNeu))
                 {
                     f.Close();
                 }
@@ -146,6 +164,7 @@ namespace GardeLio.Tests
         static void MitDialogen(Action a)
         {
             iSchritt = 0;
+            iWarten = 0;
             Application.Idle += Dialoge;
             try
             {
@@ -192,6 +211,7 @@ namespace GardeLio.Tests
             MitDialogen(() => start = new StartForm(sDatei, true, spiel));
             Spiel b = (Spiel)typeof(StartForm).GetField("myBericht", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(start);
             b.CloseChannel();
+            spiel.CloseChannel();
             File.Delete(sDatei);
             Assert.Equal("9", b.myHeimMannschaft.Rows[1][0]);
             Assert.Equal("Muster, Max", b.myHeimMannschaft.Rows[1][1]);
