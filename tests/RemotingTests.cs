@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -163,6 +164,13 @@ namespace GardeLio.Tests
 
         static void MitDialogen(Action a)
         {
+            // Der SOAP-Proxy in SpielerHinzufuegen lädt System.Web, das unter Mono die Konfiguration des
+            // Prozesses auf HttpConfigurationSystem umstellt; das findet die app.config des Testhosts nicht.
+            FieldInfo konfig = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            if (konfig.GetValue(null).GetType().Name == "HttpConfigurationSystem")
+            {
+                konfig.SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
+            }
             iSchritt = 0;
             iWarten = 0;
             Application.Idle += Dialoge;
