@@ -164,13 +164,7 @@ namespace GardeLio.Tests
 
         static void MitDialogen(Action a)
         {
-            // Der SOAP-Proxy in SpielerHinzufuegen lädt System.Web, das unter Mono die Konfiguration des
-            // Prozesses auf HttpConfigurationSystem umstellt; das findet die app.config des Testhosts nicht.
-            FieldInfo konfig = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            if (konfig.GetValue(null).GetType().Name == "HttpConfigurationSystem")
-            {
-                konfig.SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
-            }
+            TestKonfiguration.Wiederherstellen();
             iSchritt = 0;
             iWarten = 0;
             Application.Idle += Dialoge;
