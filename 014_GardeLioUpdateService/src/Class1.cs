@@ -282,17 +282,17 @@ namespace GardeLio.Update.Service
 					while ((theEntry = s.GetNextEntry()) != null) {
 						aDirName = Path.GetDirectoryName(theEntry.Name);
 						aFileName = Path.GetFileName(theEntry.Name);
-						if (!isInsideFolder(sPath, sPath + "\\" + aDirName + "\\")) {
+						if (!isInsideFolder(sPath, sPath + "/" + aDirName + "/")) {
 							aRetCode += "\r\n" + theEntry.Name;
 							continue;
 						}
 						if (aDirName != ""){
-							Directory.CreateDirectory(sPath+"\\"+aDirName);
+							Directory.CreateDirectory(sPath+"/"+aDirName);
 						}
 						if (aFileName != "") {
 							if (aDirName != "")
-								aFileName = @"\" + aFileName;
-							aFilePath = sPath + "\\" + aDirName + aFileName;
+								aFileName = "/" + aFileName;
+							aFilePath = sPath + "/" + aDirName + aFileName;
 							if (!isInsideFolder(sPath, aFilePath)) {
 								aRetCode += "\r\n" + theEntry.Name;
 								continue;
@@ -333,9 +333,9 @@ namespace GardeLio.Update.Service
 		}
 
 		private static bool isInsideFolder(string sBase, string sTarget) {
-			string sFullBase = Path.GetFullPath(sBase + "\\");
-			if (!sFullBase.EndsWith("\\"))
-				sFullBase += "\\";
+			string sFullBase = Path.GetFullPath(sBase + "/");
+			if (!sFullBase.EndsWith(Path.DirectorySeparatorChar+""))
+				sFullBase += Path.DirectorySeparatorChar;
 			string sFullTarget = Path.GetFullPath(sTarget);
 			return sFullTarget.StartsWith(sFullBase, StringComparison.OrdinalIgnoreCase);
 		}
