@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using GardeLio.Update.Service;
 using ICSharpCode.SharpZipLib.Zip;
@@ -10,8 +12,32 @@ using Xunit;
 
 namespace GardeLio.Tests
 {
+    // Mono: the first SOAP call switches ConfigurationManager over to System.Web's configuration, which
+    // in the test host no longer reads GardeLio.Tests.dll.config (appSettings other tests need). Run
+    // that switch once up front and keep the test's own configuration.
+    internal static class SoapKonfig
+    {
+        private static bool bErledigt;
+
+        internal static void BehalteAppConfig()
+        {
+            if (bErledigt)
+                return;
+            FieldInfo f = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object oAlt = f.GetValue(null);
+            typeof(System.Web.Configuration.WebConfigurationManager).GetMethod("Init", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            f.SetValue(null, oAlt);
+            bErledigt = true;
+        }
+    }
+
     public class UpdateTests
     {
+        public UpdateTests()
+        {
+            SoapKonfig.BehalteAppConfig();
+        }
+
         private static string NeuerOrdner()
         {
             string s = Path.Combine(Path.GetTempPath(), "upd" + Guid.NewGuid().ToString("N"));
