@@ -20,7 +20,7 @@ using System.Text;
 using System.Threading;
 using System.Xml;
 
-namespace Stubs
+namespace GardeLio.Stubs
 {
 	public class SoapServiceStandIn
 	{

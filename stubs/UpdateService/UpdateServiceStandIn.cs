@@ -18,7 +18,7 @@ using System.Text;
 using System.Threading;
 using System.Xml;
 
-namespace Stubs
+namespace GardeLio.Stubs
 {
 	public class UpdateServiceStandIn
 	{
