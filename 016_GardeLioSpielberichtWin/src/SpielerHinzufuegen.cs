@@ -992,8 +992,9 @@ namespace GardeLio.Spielbericht.Win
 				VDataGrid.Enabled		= false;
 			}
 			// Every edit is applied at once. This writes the row, saves the report file and
-			// reloads the fields, so changes never wait for a click on the Aendern button.
-			this.AenderButton_Click(null, null);
+			// reloads the fields. While the name is empty (a new row, e.g. while its pass number
+			// is typed) it waits for the Aendern button, which would clear the row.
+			if(NameTextBox.Text.Trim() != "") this.AenderButton_Click(null, null);
 		}
 
         #region private void SpielerHinzufuegen_Closing(object sender, System.ComponentModel.CancelEventArgs e)
