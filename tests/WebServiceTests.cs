@@ -23,11 +23,6 @@ namespace GardeLio.Tests
             ((ApplicationSettingsBase)t.GetProperty("Default").GetValue(null))[sName] = sUrl;
         }
 
-        public WebServiceTests()
-        {
-            SoapKonfig.BehalteAppConfig();
-        }
-
         [Fact]
         public void LigaStruktur_InitFuelltBaumUndAuswahlLaedtKinder()
         {

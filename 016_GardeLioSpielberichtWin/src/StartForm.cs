@@ -398,7 +398,7 @@ namespace GardeLio.Spielbericht.Win
 			// 
 			// EndeButton
 			// 
-			this.EndeButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.EndeButton.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.EndeButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.8F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.EndeButton.Location = new System.Drawing.Point(7, 405);
 			this.EndeButton.Name = "EndeButton";
@@ -657,7 +657,8 @@ namespace GardeLio.Spielbericht.Win
 			if(myBericht!=null)
 			{
 				// An "OVR" report asks before closing, with No as the default button. Both the
-				// confirmed path and the normal path write and dispose the report.
+				// confirmed path and the normal path write the report, free the timer port and
+				// dispose the report.
 				if(myBericht.myStatus.ToUpper()=="OVR" && bUpdate==false)
 				{
 					if(MessageBox.Show("Das Spiel ist noch nicht versiegelt. Wollen Sie das Programm wirklich beenden?", "Spiel nicht versigelt!",MessageBoxButtons.YesNo,MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.No)
@@ -666,11 +667,13 @@ namespace GardeLio.Spielbericht.Win
 						return;
 					}
 					myBericht.writeToFile();
+					myBericht.CloseChannel();
 					myBericht.Dispose();
 					myBericht=null;
 					return;
 				}
 				myBericht.writeToFile();
+				myBericht.CloseChannel();
 				myBericht.Dispose();
 				myBericht=null;
 			}
