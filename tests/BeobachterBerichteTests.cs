@@ -13,11 +13,6 @@ namespace GardeLio.Tests
     // stand-in wrote it beside the program, for the teams of the grid.
     public class BeobachterBerichteTests
     {
-        public BeobachterBerichteTests()
-        {
-            TestKonfiguration.Wiederherstellen();
-        }
-
         // Referee teams 1 (Meier/Kunz) and 2 (Huber/Roth), observer teams 3 (Schulz/Wolf) and
         // 4 (Lang/Berg); per game: referee, observer, home, guest, timekeeper, neutral points. In
         // game 002 home and guest are too far apart; game 004 lies outside the user's rights.

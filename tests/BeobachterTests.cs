@@ -15,11 +15,6 @@ namespace GardeLio.Tests
     // test host is the host's folder (Application.StartupPath): the data files are copied there.
     public class BeobachterTests
     {
-        public BeobachterTests()
-        {
-            TestKonfiguration.Wiederherstellen();
-        }
-
         const string SPIEL = "001010001000000000000000000000000000001";
         const string SPIEL2 = "001020001000000000000000000000000000002";
         static string sStart = Application.StartupPath;

@@ -10,11 +10,6 @@ namespace GardeLio.Tests
     // mapped by App.config onto CLIENT.db beside the tests, created from CLIENT.sql when missing.
     public class ClientDatenbankTests
     {
-        public ClientDatenbankTests()
-        {
-            TestKonfiguration.Wiederherstellen();
-        }
-
         static veltevikMDB NeueDatenbank()
         {
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CLIENT.db"));

@@ -164,7 +164,6 @@ namespace GardeLio.Tests
 
         static void MitDialogen(Action a)
         {
-            TestKonfiguration.Wiederherstellen();
             iSchritt = 0;
             iWarten = 0;
             Application.Idle += Dialoge;

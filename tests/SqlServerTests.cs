@@ -18,7 +18,6 @@ namespace GardeLio.Tests
 
         public SqlServerStandIn()
         {
-            TestKonfiguration.Wiederherstellen();
             string sPort = ConfigurationManager.AppSettings["SqlServer"].Split(',')[1];
             myProzess = Process.Start(new ProcessStartInfo("mono", "SqlServer.exe " + sPort + " " + sDaten)
             {
