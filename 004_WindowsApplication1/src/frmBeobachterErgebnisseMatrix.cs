@@ -44,30 +44,9 @@ namespace WindowsApplication1
                 DataTable dt1 = new DataTable("Details");
                 da1.Fill(dt1);
 
-                string sLigarechtVo = "";
-                string sLigarechtVo1 = "";
                 List<SQLiteParameter> lParameter = new List<SQLiteParameter>();
-
-                // Rechte der Art 12 als Präfix auf Liga, wie in frmAuswertungNachBeobachterDetail
-                myfrmBeobachter.dtRechte.DefaultView.RowFilter = "Art = 12";
-                for (int i = 0; i < myfrmBeobachter.dtRechte.DefaultView.Count; i++)
-                {
-                    if (i > 0)
-                        sLigarechtVo += " OR";
-                    sLigarechtVo += " tSpieleBeobachtungen.Liga LIKE @Recht" + i;
-                    lParameter.Add(new SQLiteParameter("@Recht" + i, myfrmBeobachter.dtRechte.DefaultView[i]["Recht"].ToString().Replace("?", "") + "%"));
-                }
-                myfrmBeobachter.dtRechte.DefaultView.RowFilter = "";
-
-                for (int i = 0; i < Properties.Settings.Default.ListeLigen.Rows.Count; i++)
-                {
-                    if (i > 0)
-                        sLigarechtVo1 += " OR";
-                    sLigarechtVo1 += " tSpieleBeobachtungen.Liga LIKE @Liga" + i;
-                    lParameter.Add(new SQLiteParameter("@Liga" + i, Properties.Settings.Default.ListeLigen.Rows[i]["Liga"].ToString().Substring(0, 36) + "___"));
-                }
-                if (sLigarechtVo1 != "")
-                    sLigarechtVo1 = " AND (" + sLigarechtVo1 + ")";
+                string sLigarechtVo1;
+                string sLigarechtVo = cBeobachtungsBericht.LigaFilter(myfrmBeobachter, lParameter, out sLigarechtVo1);
 
                 // Vergangene Spiele mit den Punktzahlen ihrer Beobachtungen; Beobachtungen ohne
                 // Wertung bleiben wie in der Gespannliste draußen.
@@ -139,65 +118,15 @@ namespace WindowsApplication1
                     if (sIDs != "")
                     {
                         dt1.DefaultView.RowFilter = "InfoID IN (" + sIDs.Substring(2) + ")";
-                        zeile["A1"] = berechneDetailSchnitt("A.Spielgedanke / Vorteil", dt1);
-                        zeile["A2"] = berechneDetailSchnitt("A.Stürmerfoul", dt1);
-                        zeile["A3"] = berechneDetailSchnitt("A.Progress./Strafmaß", dt1);
-                        zeile["A4"] = berechneDetailSchnitt("A.Spielen des Balles", dt1);
-                        zeile["A5"] = berechneDetailSchnitt("A.Betreten Torraum", dt1);
-                        zeile["A6"] = berechneDetailSchnitt("A.Siebenmeter", dt1);
-                        zeile["A7"] = berechneDetailSchnitt("A.Passives Spiel", dt1);
-                        zeile["A8"] = berechneDetailSchnitt("A.andere Regeln", dt1);
-                        zeile["B1"] = berechneDetailSchnitt("B.Persönlichkeit", dt1);
-                        zeile["B2"] = berechneDetailSchnitt("B.Zusammenarbeit", dt1);
-                        zeile["B3"] = berechneDetailSchnitt("B.Einflussnahme", dt1);
-                        zeile["C"] = berechneDetailSchnitt("C.Gesamteindruck", dt1);
+                        cBeobachtungsBericht.setzeKriterien(zeile, dt1);
                     }
                 }
             }
             dataGridView1.DataSource = dtAnzeige;
 
-            if (System.IO.File.Exists(Application.StartupPath + "\\ListLabel9.dll"))
-                System.IO.File.Delete(Application.StartupPath + "\\ListLabel9.dll");
-
-            GardeLio.Win.ListLabel.somListLabel ll = new GardeLio.Win.ListLabel.somListLabel("00000");
-            ll.llDataTable = dtAnzeige;
-
-            DataTable llVars = new DataTable("VELTEVIK");
-            llVars.Columns.Add("Variable");
-            llVars.Columns.Add("Wert");
-            llVars.Rows.Add("erstelltAm", "erstellt mit VELTEVIK-Beobachterwesen am " + DateTime.Now.ToShortDateString());
-            ll.llVars = llVars;
-
-            ll.BaseReportName = "BOW_BeobachterErgebnisseMatrix";
-
-            if (bEdit)
-                ll.edit();
-            else
-                ll.run();
+            cBeobachtungsBericht.Drucken(dtAnzeige, "BOW_BeobachterErgebnisseMatrix", bEdit);
 
             Close();
-        }
-
-        /// <summary>
-        /// Durchschnitt der lesbaren Punkte der Zeilen in der aktuellen Sicht von dtBenotung, deren
-        /// Was gleich sText ist; leer, wenn keine passt.
-        /// </summary>
-        private object berechneDetailSchnitt(string sText, DataTable dtBenotung)
-        {
-            double dPunkte = 0;
-            int iAnzahl = 0;
-            for (int p = 0; p < dtBenotung.DefaultView.Count; p++)
-            {
-                double d = 0;
-                if (dtBenotung.DefaultView[p]["Was"].ToString() == sText && double.TryParse(dtBenotung.DefaultView[p]["Punkte"].ToString(), out d))
-                {
-                    dPunkte += d;
-                    iAnzahl++;
-                }
-            }
-            if (iAnzahl == 0)
-                return DBNull.Value;
-            return dPunkte / iAnzahl;
         }
 
         private static void createDTAnzeige(DataTable dtAnzeige, int iSpiele)

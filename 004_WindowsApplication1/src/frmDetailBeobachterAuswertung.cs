@@ -41,30 +41,9 @@ namespace WindowsApplication1
                 SQLiteConnection conn = new SQLiteConnection();
                 conn.ConnectionString = "Data Source=" + Application.StartupPath + "/data/gcbow.db";
 
-                string sLigarechtVo = "";
-                string sLigarechtVo1 = "";
                 List<SQLiteParameter> lParameter = new List<SQLiteParameter>();
-
-                // Rechte der Art 12 als Präfix auf Liga, wie in frmAuswertungNachBeobachterDetail
-                myfrmBeobachter.dtRechte.DefaultView.RowFilter = "Art = 12";
-                for (int i = 0; i < myfrmBeobachter.dtRechte.DefaultView.Count; i++)
-                {
-                    if (i > 0)
-                        sLigarechtVo += " OR";
-                    sLigarechtVo += " tSpieleBeobachtungen.Liga LIKE @Recht" + i;
-                    lParameter.Add(new SQLiteParameter("@Recht" + i, myfrmBeobachter.dtRechte.DefaultView[i]["Recht"].ToString().Replace("?", "") + "%"));
-                }
-                myfrmBeobachter.dtRechte.DefaultView.RowFilter = "";
-
-                for (int i = 0; i < Properties.Settings.Default.ListeLigen.Rows.Count; i++)
-                {
-                    if (i > 0)
-                        sLigarechtVo1 += " OR";
-                    sLigarechtVo1 += " tSpieleBeobachtungen.Liga LIKE @Liga" + i;
-                    lParameter.Add(new SQLiteParameter("@Liga" + i, Properties.Settings.Default.ListeLigen.Rows[i]["Liga"].ToString().Substring(0, 36) + "___"));
-                }
-                if (sLigarechtVo1 != "")
-                    sLigarechtVo1 = " AND (" + sLigarechtVo1 + ")";
+                string sLigarechtVo1;
+                string sLigarechtVo = cBeobachtungsBericht.LigaFilter(myfrmBeobachter, lParameter, out sLigarechtVo1);
 
                 // Vergangene Spiele mit den Punktzahlen ihrer Beobachtungen; Beobachtungen ohne
                 // Wertung bleiben wie in der Gespannliste draußen.
@@ -184,24 +163,7 @@ namespace WindowsApplication1
             }
             dataGridView1.DataSource = dtAnzeige;
 
-            if (System.IO.File.Exists(Application.StartupPath + "\\ListLabel9.dll"))
-                System.IO.File.Delete(Application.StartupPath + "\\ListLabel9.dll");
-
-            GardeLio.Win.ListLabel.somListLabel ll = new GardeLio.Win.ListLabel.somListLabel("00000");
-            ll.llDataTable = dtAnzeige;
-
-            DataTable llVars = new DataTable("VELTEVIK");
-            llVars.Columns.Add("Variable");
-            llVars.Columns.Add("Wert");
-            llVars.Rows.Add("erstelltAm", "erstellt mit VELTEVIK-Beobachterwesen am " + DateTime.Now.ToShortDateString());
-            ll.llVars = llVars;
-
-            ll.BaseReportName = "BOW_GespannListeBeobachterProGespann";
-
-            if (bEdit)
-                ll.edit();
-            else
-                ll.run();
+            cBeobachtungsBericht.Drucken(dtAnzeige, "BOW_GespannListeBeobachterProGespann", bEdit);
 
             Close();
         }
