@@ -274,13 +274,13 @@ namespace WindowsApplication1
 
             if (checkBox3.Checked)
             {
-                if (GespannTyp != "") comboBox2.SelectedValue = Convert.ToInt64(GespannTyp);
+                if (GespannTyp != "") comboBox2.SelectedValue = Convert.ToInt32(GespannTyp);
                 else
-                    comboBox2.SelectedValue = Convert.ToInt64(Properties.Settings.Default.ListeGespanneTypValue);
+                    comboBox2.SelectedValue = Convert.ToInt32(Properties.Settings.Default.ListeGespanneTypValue);
             }
             if (checkBox2.Checked)
             {
-                comboBox1.SelectedValue = Convert.ToInt64(Properties.Settings.Default.ListeGespanneKaderValue);
+                comboBox1.SelectedValue = Convert.ToInt32(Properties.Settings.Default.ListeGespanneKaderValue);
             }
             if (chkBeachteFreitermine.Enabled)
             {

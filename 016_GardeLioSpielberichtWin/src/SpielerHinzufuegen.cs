@@ -511,15 +511,6 @@ namespace GardeLio.Spielbericht.Win
 					chkTorwart.Checked = true;
 				else
 					chkTorwart.Checked = false;
-	
-				// Column 9 is Boolean, so it no longer records whether the entry was pass-loaded:
-				// this test never holds and name and birth date stay editable.
-				if(myBericht.myHeimMannschaft.Rows[myNr][9].ToString() == "AKTIV"	||
-					myBericht.myHeimMannschaft.Rows[myNr][9].ToString() == "PASSIV")
-					bPassGeladen = true;
-				else
-					bPassGeladen = false;
-
 			}
 			else
 			{
@@ -535,12 +526,6 @@ namespace GardeLio.Spielbericht.Win
 					chkTorwart.Checked = true;
 				else
 					chkTorwart.Checked = false;
-
-				if(myBericht.myGastMannschaft.Rows[myNr][9].ToString() == "AKTIV"	||
-					myBericht.myGastMannschaft.Rows[myNr][9].ToString() == "PASSIV")
-					bPassGeladen = true;
-				else
-					bPassGeladen = false;
 			}
 
 			// Runs after the per-role settings above and overrides their Enabled state for these
@@ -626,19 +611,9 @@ namespace GardeLio.Spielbericht.Win
 					if(myNr > 0 && myNr <= 20)
 					{
 						if(chk_status.Checked)
-						{
-							if(bPassGeladen)
-								myBericht.myHeimMannschaft.Rows[myNr][9] = true;
-							else
-								myBericht.myHeimMannschaft.Rows[myNr][9] = true;
-						}
+							myBericht.myHeimMannschaft.Rows[myNr][9] = true;
 						else
-						{
-							if(bPassGeladen)
-								myBericht.myHeimMannschaft.Rows[myNr][9] = false;
-							else
-								myBericht.myHeimMannschaft.Rows[myNr][9] = false;
-						}
+							myBericht.myHeimMannschaft.Rows[myNr][9] = false;
 						// torwart
 						myBericht.myHeimMannschaft.Rows[myNr][10] = chkTorwart.Checked.ToString().ToLower();
 					}
@@ -676,19 +651,9 @@ namespace GardeLio.Spielbericht.Win
 					if(myNr > 0 && myNr <= 20)
 					{
 						if(chk_status.Checked)
-						{
-							if(bPassGeladen)
-								myBericht.myGastMannschaft.Rows[myNr][9] = true;
-							else
-								myBericht.myGastMannschaft.Rows[myNr][9] = true;
-						}
+							myBericht.myGastMannschaft.Rows[myNr][9] = true;
 						else
-						{
-							if(bPassGeladen)
-								myBericht.myGastMannschaft.Rows[myNr][9] = false;
-							else
-								myBericht.myGastMannschaft.Rows[myNr][9] = false;
-						}
+							myBericht.myGastMannschaft.Rows[myNr][9] = false;
 						// torwart
 						myBericht.myGastMannschaft.Rows[myNr][10] = chkTorwart.Checked.ToString().ToLower();
 					}

@@ -2,7 +2,8 @@
 // only the members veltevikMDB calls. It hands on to SQLite (System.Data.SQLite): the connection
 // string's Data Source names the database file, an appSettings key of the same name maps it onto
 // this machine (a relative value is taken beside the program), the Jet password is ignored. Open
-// creates a missing file from the schema file beside it (same name, extension .sql).
+// creates a missing file from the schema file beside it (same name, extension .sql). An INTEGER
+// column comes back as Int32, the type of Jet's Long Integer.
 using System;
 using System.Configuration;
 using System.Data.Common;
@@ -23,6 +24,8 @@ namespace System.Data.OleDb
             string sQuelle = builder["Data Source"].ToString();
             sDatei = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings[sQuelle] ?? sQuelle);
             mySQLite = new SQLiteConnection("Data Source=" + sDatei);
+            mySQLite.Flags |= SQLiteConnectionFlags.UseConnectionTypes;
+            mySQLite.AddTypeMapping("INTEGER", DbType.Int32, false);
         }
 
         public ConnectionState State

@@ -1354,7 +1354,8 @@ namespace GardeLio.Spielbericht.Tools
                 sw1.Close();
             }
             sr = new StreamReader(FileName, System.Text.Encoding.Default);
-            string sContent = sr.ReadToEnd(); sr.Close();
+            string sContent = sr.ReadToEnd();
+            sr.Close();
             sr = new StreamReader(FileName, System.Text.Encoding.Default);
             inString = readLine(sr);
 
