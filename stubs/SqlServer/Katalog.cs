@@ -1,5 +1,5 @@
 // Stand-in for SQL Server: one catalog as a SQLite file (<data folder>/<catalog>.db, created with the
-// tables the server classes use on first use). Rewrites just the T-SQL that SQLite lacks.
+// tables of VELTEVIK.sql on first use). Rewrites just the T-SQL that SQLite lacks.
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
@@ -35,42 +35,11 @@ namespace GardeLio.Stubs.SqlServer
         static readonly Regex reDatum = new Regex(@"^(\d{1,2})\.(\d{1,2})\.(\d{4})(?: (\d{1,2}):(\d{2})(?::(\d{2}))?)?$");
         static readonly Regex reTyp = new Regex(@"^\s*(\w+)\s*(?:\(\s*(\d+|max)\s*(?:,\s*(\d+)\s*)?\))?", RegexOptions.IgnoreCase);
 
-        const string sPass = "Vereinsnr nvarchar(20), Nr int, PassNrAT int, Bild image, ErstelltAm datetime, AktualisiertAm datetime, NachName nvarchar(100), VorName nvarchar(100), Strasse nvarchar(100), Plz nvarchar(10), Ort nvarchar(100), VSNR nvarchar(50), Nation nvarchar(50), Land nvarchar(50), Geschlecht nvarchar(1), Geburtsdatum datetime, VertragAb datetime, VertragBis datetime, UntereMannschaftenAb datetime, JugendSpielrechtAb datetime, JugendSpielrechtBis datetime, ZweitspielrechtBis datetime, ZweitspielrechtBei nvarchar(100), ZweitspielrechtBeiNr nvarchar(20), DoppelspielrechtAb datetime, DoppelspielrechtBei nvarchar(100), DoppelspielrechtBeiNr nvarchar(20), LeihvertragBeiNr nvarchar(20), Gesperrt int, Wechselsperre nvarchar(50), Duplikat int, PassGedruckt int, HOE nvarchar(50), Notiz ntext, ErstelltVonNr nvarchar(20), ErstelltVonName nvarchar(100), AktualisiertVonNr nvarchar(20), AktualisiertVonName nvarchar(100), Vereinsname nvarchar(100), TrikotNr nvarchar(10), IntPassNr nvarchar(50), Saison nvarchar(20), Titel nvarchar(50), EhemaligenName nvarchar(100), SpGemeinschaft nvarchar(100), SpGemeinschaftNr nvarchar(20)";
-        const string sHistory = "(ID integer PRIMARY KEY AUTOINCREMENT, Pass_ID int, VereinsNr nvarchar(20), Nr int, Vereinsname nvarchar(100), Vorname nvarchar(100), Name nvarchar(100), VonDatum datetime, BisDatum datetime)";
-
-        static readonly string[] mySchema =
-        {
-            "ClientLiga (Liga nvarchar(39) PRIMARY KEY, Name nvarchar(100), ART2 nvarchar(20), Geschlecht nvarchar(1), VertragsSpieler bit, Jahrgang bit, JahrgangVon datetime, JahrgangBis datetime)",
-            "CLIENTSPIELE (Liga nvarchar(39) PRIMARY KEY, SpielVon datetime, SpielBis datetime, Mannschaft1 nvarchar(39), Mannschaft2 nvarchar(39), Halle int, ZeitNr1 int, ZeitNr2 int, SekNr1 int, SekNr2 int, Schiri int, Tore01 int DEFAULT 0, Tore02 int DEFAULT 0, Tore1 int DEFAULT 0, Tore2 int DEFAULT 0, Punkte1 int DEFAULT 0, Punkte2 int DEFAULT 0, Aktualisierungsdatum datetime, Aktualisiertvon int DEFAULT 0, Anmerkung nvarchar(255), Zuschauer int DEFAULT 0)",
-            "CLIENTADRESSEN (Nr int, Nr1 int, Name nvarchar(100), Vorname nvarchar(100), Strasse nvarchar(100), PLZORT nvarchar(100), TelPriv nvarchar(50), PRIMARY KEY (Nr, Nr1))",
-            "CLIENTHALLEN (Nr int PRIMARY KEY, Name nvarchar(100), PLZORT nvarchar(100))",
-            "CLIENTGESPANNE (Nr int PRIMARY KEY, S01nr1 int, S01nr2 int, S02nr1 int, S02nr2 int)",
-            "serverspielaufsicht (Liga nvarchar(39), PersNr int, PersNr1 int)",
-            "Clientvereine (Nr nvarchar(20) PRIMARY KEY, Name nvarchar(100))",
-            "Servernutzer (Nr int PRIMARY KEY, Name nvarchar(50), Passwort nvarchar(50), LangName nvarchar(100), gesperrt int, BwAbgleichNutzer nvarchar(255))",
-            "ServerNutzerRechte (Nr int, Art int, Recht nvarchar(50), RechtAls int)",
-            "paesse_dhb (ID integer PRIMARY KEY AUTOINCREMENT, " + sPass + ")",
-            "paesse_hhv_neu (ID integer PRIMARY KEY AUTOINCREMENT, " + sPass + ")",
-            "paesse_pfhv_neu (ID integer PRIMARY KEY AUTOINCREMENT, " + sPass + ")",
-            "paesse_default (ID integer PRIMARY KEY AUTOINCREMENT, " + sPass + ")",
-            "tPaesse (ID integer PRIMARY KEY AUTOINCREMENT, " + sPass + ")",
-            "paesse_dhb_history " + sHistory,
-            "paesse_hhv_neu_history " + sHistory,
-            "paesse_pfhv_neu_history " + sHistory,
-            "paesse_default_history " + sHistory,
-            "tPaesse_history " + sHistory,
-            "paesse_dhb_backup (ID integer PRIMARY KEY AUTOINCREMENT, Pass_ID int, " + sPass + ")",
-            "paesse_hhv_neu_backup (ID integer PRIMARY KEY AUTOINCREMENT, Pass_ID int, " + sPass + ")",
-            "paesse_pfhv_neu_backup (ID integer PRIMARY KEY AUTOINCREMENT, Pass_ID int, " + sPass + ")",
-            "paesse_default_backup (ID integer PRIMARY KEY AUTOINCREMENT, Pass_ID int, " + sPass + ")",
-            "tPaesse_backup (ID integer PRIMARY KEY AUTOINCREMENT, Pass_ID int, " + sPass + ")",
-            "tPaesseFreigabe (ID integer PRIMARY KEY AUTOINCREMENT, PassID int, Verband nvarchar(50))",
-            "tPaesseFunktionen (ID integer PRIMARY KEY AUTOINCREMENT, PassID int, Name nvarchar(100), Aktualisierungsdatum datetime, Aktualisiertvon int)",
-            "tFunktionen (ID integer PRIMARY KEY AUTOINCREMENT, Name nvarchar(100))",
-            "tStrafen (Nr int PRIMARY KEY, Erstellungsdatum datetime, Liga nvarchar(39), SpielNr nvarchar(20), RestSpielZeit nvarchar(20), HeimMa nvarchar(100), GastMa nvarchar(100), VereinsNummer nvarchar(20), SpielerNachname nvarchar(100), SpielerVorname nvarchar(100), SpielerNr nvarchar(10), VereinsKuerzel nvarchar(20), Ueberprueft nvarchar(50), GemeldetVon nvarchar(100), GemeldetAm nvarchar(50), Grund ntext, Stoerung nvarchar(255), Spielzeitsekundenjetzt float, Spielzeitsekundenalt float, Bemerkung ntext, Abgleichdatum datetime, Benachrichtigt datetime, Berechnet datetime, Erledigt datetime, Archiv datetime, Erstelltvon int, Erstelltvonname nvarchar(100), Aktualisierungsdatum datetime, Aktualisiertvon int, Aktualisiertvonname nvarchar(100), Ungueltig int)",
-            "tSMSantworten (datum datetime, telefonnummer nvarchar(50), smstext nvarchar(255))",
-            "ServerTmpSMSCosdes (SMSCode nvarchar(20), Liga nvarchar(39))"
-        };
+        // The server's tables (005_GardeLioVELTEVIKKlassen/VELTEVIK.sql, copied beside the stand-in), read
+        // at start and written for SQLite: IF NOT EXISTS, IDENTITY as AUTOINCREMENT, text without case.
+        static readonly string mySchema = Regex.Replace(Regex.Replace(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VELTEVIK.sql"))
+            .Replace("CREATE TABLE ", "CREATE TABLE IF NOT EXISTS "), @"\bint IDENTITY\(1,1\) PRIMARY KEY", "integer PRIMARY KEY AUTOINCREMENT"),
+            @"(nvarchar\(\d+\)|ntext)", "$1 COLLATE NOCASE");
 
         SQLiteConnection myCon;
 
@@ -81,13 +50,9 @@ namespace GardeLio.Stubs.SqlServer
             {
                 myCon = new SQLiteConnection("Data Source=" + sDatei);
                 myCon.Open();
-                foreach (string sTabelle in mySchema)
+                using (SQLiteCommand cmd = new SQLiteCommand(mySchema, myCon))
                 {
-                    string sDefinition = Regex.Replace(sTabelle, @"(nvarchar\(\d+\)|ntext)", "$1 COLLATE NOCASE");
-                    using (SQLiteCommand cmd = new SQLiteCommand("CREATE TABLE IF NOT EXISTS " + sDefinition, myCon))
-                    {
-                        cmd.ExecuteNonQuery();
-                    }
+                    cmd.ExecuteNonQuery();
                 }
             }
         }
