@@ -166,6 +166,32 @@ namespace GardeLio.Tests
         }
 
         [Fact]
+        public void MaengellisteZusammen()
+        {
+            // Before "Start": the ten criteria still ungraded get a 2 in game 001's neutral sheet.
+            EventHandler zusammen = delegate
+            {
+                foreach (Form offen in Application.OpenForms)
+                {
+                    RadioButton rb = offen is frmMaengelliste ? (RadioButton)offen.Controls.Find("radioButton2", true)[0] : null;
+                    if (rb == null || rb.Checked) continue;
+                    SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(Application.StartupPath, "data/gcbow.db"));
+                    con.Open();
+                    foreach (string s in new string[] { "A.Spielgedanke / Vorteil", "A.Stürmerfoul", "A.Progress./Strafmaß", "A.Spielen des Balles", "A.Betreten Torraum",
+                        "A.Passives Spiel", "A.andere Regeln", "B.Persönlichkeit", "B.Zusammenarbeit", "B.Einflussnahme" })
+                        Sql(con, "INSERT INTO tSpieleBenotung (InfoID, Was, Punkte) VALUES (4, @p0, 2)", s);
+                    con.Close();
+                    rb.Checked = true;
+                }
+            };
+            Application.Idle += zusammen;
+            DataTable dt = Drucke("360", "Mängelliste", "BOW_Maengelliste_zusammen");
+            Application.Idle -= zusammen;
+            // 10 * 2 * x 2, Siebenmeter (3 + 1 + 4) / 3 * 2, Gesamteindruck 4 * 3
+            Assert.Equal(40 + 16.0 / 3 + 12, double.Parse(Wert(dt, "KriteriumName = 'Stürmerfoul'", "GesamtPunkte")), 6);
+        }
+
+        [Fact]
         public void BeobachterDetail()
         {
             DataTable dt = Drucke("300", "Beobachter (detail)", "BOW_GespannListeBeobachterDetail");

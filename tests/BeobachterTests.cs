@@ -142,6 +142,28 @@ namespace GardeLio.Tests
         }
 
         [Fact]
+        public void BeobachterAnsetzenKeineSpieleAmSelbenTag()
+        {
+            frmBeobachter frm = NeuerBeobachter();
+            SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CLIENT.db"));
+            con.Open();
+            Sql(con, "INSERT INTO Spiele (Liga, Spielvon) VALUES (@p0, @p1)", SPIEL2, new DateTime(2024, 3, 2, 20, 0, 0));
+            con.Close();
+            frmBeobachterAnsetzen f = new frmBeobachterAnsetzen(frm);
+            f.SpielVon = new DateTime(2024, 3, 2, 20, 0, 0);
+            f.SpielBis = new DateTime(2024, 3, 2, 22, 0, 0);
+            f.init();
+            f.ctlinit();
+            gcGrid grid = Finde<gcGrid>(f, "gcGrid1");
+            Assert.Equal(1, grid.DataSource.DefaultView.Count);
+
+            // team 3 observes the other game of that day; the game without a team holds 0
+            Finde<CheckBox>(f, "chkBeachteFreitermine").Checked = true;
+            Finde<CheckBox>(f, "chkKeineSpieleSelberTag").Checked = true;
+            Assert.Equal(0, grid.DataSource.DefaultView.Count);
+        }
+
+        [Fact]
         public void LetzteBeobachtungenNurMitRecht()
         {
             frmBeobachter frm = NeuerBeobachter();
@@ -152,6 +174,24 @@ namespace GardeLio.Tests
 
             Assert.Equal(3, dt.DefaultView.Count);
             foreach (DataRowView drv in dt.DefaultView) Assert.Equal("001", drv["Spielnummer"]);
+        }
+
+        [Fact]
+        public void GewaehltesSpielBehaeltPunkte()
+        {
+            frmBeobachter frm = NeuerBeobachter();
+            frm.Show();
+            TreeView tv = Finde<gcLigaStruktur>(frm, "gcLigaStruktur1").treeView1;
+            tv.SelectedNode = tv.Nodes.Add(SPIEL, "001");
+            ctlAnzeigeBeobachtungen ctl = Finde<ctlAnzeigeBeobachtungen>(frm, "ctlAnzeigeBeobachtungen");
+            Label lblHeim = Finde<Label>(ctl, "lblHeim");
+            System.Drawing.Point p = lblHeim.Location;
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Finde<Label>(ctl, "label1"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+            Application.DoEvents();
+            Assert.True(lblHeim.Visible);
+            Assert.Equal("80", lblHeim.Text);
+            Assert.Equal(p, lblHeim.Location);
+            frm.Close();
         }
 
         static string Anordnung(DataGridView dgv)

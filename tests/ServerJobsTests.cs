@@ -184,6 +184,45 @@ namespace GardeLio.Tests
         }
 
         [Fact]
+        public void Abgleich_UpdateSchreibtBemerkung()
+        {
+            // ein Abgleich-Nutzer in Österreich (eigene Kataloge HandballAT, BescheidwesenAT)
+            System.Data.SqlClient.SqlConnection con = new System.Data.SqlClient.SqlConnection(myServer.sSql + "HandballAT");
+            System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand("INSERT INTO Servernutzer (Nr, Name, Passwort, LangName, gesperrt, BwAbgleichNutzer) VALUES (@Nr, @Name, @Passwort, @Name, 0, '');"
+                + " INSERT INTO ServerNutzerRechte (Nr, Art, Recht, RechtAls) VALUES (@Nr, 0, @Recht, 2)", con);
+            cmd.Parameters.AddWithValue("@Nr", 7);
+            cmd.Parameters.AddWithValue("@Name", "abgleich");
+            cmd.Parameters.AddWithValue("@Passwort", "geheim");
+            cmd.Parameters.AddWithValue("@Recht", "002001");
+            con.Open();
+            cmd.ExecuteNonQuery();
+            con.Close();
+
+            veltevikAbgleich abgleich = Objekt<veltevikAbgleich>();
+            Assert.True(abgleich.Login("abgleich", "geheim", "handballat"));
+            object[] strafe = new object[31];
+            for (int i = 0; i < strafe.Length; i++)
+            {
+                strafe[i] = "";
+            }
+            strafe[0] = 0;
+            strafe[2] = "002001000000000000000000000000000000001";
+            strafe[15] = "Unsportlichkeit";
+            strafe[17] = "0";
+            strafe[18] = "0";
+            abgleich.ExportStrafen("handballat", strafe);
+            abgleich.loadImportDataTable("01.01.2020", "handballat");
+            object[] geladen = abgleich.ImportStrafen();
+            geladen[19] = "Einspruch abgelehnt";
+            geladen[30] = 1;
+            abgleich.ExportStrafen("handballat", geladen);
+            abgleich.Logout();
+
+            DataRow dr = Abfrage("BescheidwesenAT", "SELECT Grund, Bemerkung, Ungueltig FROM tStrafen").Rows[0];
+            Assert.Equal("Unsportlichkeit|Einspruch abgelehnt|1", string.Join("|", dr.ItemArray));
+        }
+
+        [Fact]
         public void Paesse_SpeichernSuchenVereinswechselDruckenLoeschen()
         {
             CRem_Paesse paesse = Objekt<CRem_Paesse>();

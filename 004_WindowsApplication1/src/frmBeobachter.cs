@@ -218,9 +218,9 @@ namespace WindowsApplication1
         {
             Control c = (Control)sender;
             while (!(c is ctlAnzeigeBeobachtungen)) c = c.Parent;
-            if (ctlAusgewaehlt != null) ctlAusgewaehlt.BorderStyle = BorderStyle.None;
+            if (ctlAusgewaehlt != null) ctlAusgewaehlt.BackColor = System.Drawing.Color.Empty;
             ctlAusgewaehlt = (ctlAnzeigeBeobachtungen)c;
-            ctlAusgewaehlt.BorderStyle = BorderStyle.Fixed3D;
+            ctlAusgewaehlt.BackColor = System.Drawing.Color.LightSteelBlue;
         }
 
         private DateTime getSpielVon()

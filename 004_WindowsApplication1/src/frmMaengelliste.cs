@@ -338,6 +338,21 @@ namespace WindowsApplication1
 
             }
 
+            // The last pair has no following pair, so its total is written here.
+            for (int k = 0; k < dtAnzeige.Rows.Count; k++)
+
+            {
+
+                if (dtAnzeige.Rows[k]["GespannNr"].ToString() == sGespannNr)
+
+                {
+
+                    dtAnzeige.Rows[k]["GesamtPunkte"] = dGesamtpunkte;
+
+                }
+
+            }
+
             // The grid and the report share the same table instance.
             dataGridView1.DataSource = dtAnzeige;
 

@@ -535,8 +535,8 @@ namespace GardeLio.VELTEVIK.Klassen
 				
 			conn.Open();
 
-			string sBemerkung = row[15].ToString();				
-			string sUngueltig = row[19].ToString();			
+			string sBemerkung = row[19].ToString();				
+			string sUngueltig = row[30].ToString();			
 
 			string sBenachrichtigt = row[21].ToString().Trim();			
 			string sBerechnet = row[22].ToString().Trim();			
