@@ -154,6 +154,106 @@ namespace GardeLio.Tests
             foreach (DataRowView drv in dt.DefaultView) Assert.Equal("001", drv["Spielnummer"]);
         }
 
+        [Fact]
+        public void GespannWaehlenZeigtGespeicherteBreiteWieder()
+        {
+            frmBeobachter frm = NeuerBeobachter();
+            File.Delete("sets/gespanne_grid.set");
+            for (int i = 0; i < 2; i++)
+            {
+                // As frmBeobachter opens it: the constructor's init(), then init() again with the game's values.
+                frmGespannWaehlen f = new frmGespannWaehlen(frm);
+                f.GespannTyp = "360";
+                f.init();
+                f.Show();
+                DataGridView dgv = Finde<gcGrid>(f, "gcGrid1").GridView;
+                if (i == 1) Assert.Equal(200, dgv.Columns["Name"].Width);
+                dgv.Columns["Name"].Width = 200;
+                Finde<Button>(f, "button2").PerformClick();
+            }
+        }
+
+        [Fact]
+        public void GespannWaehlenLehrgangMitEnter()
+        {
+            frmBeobachter frm = NeuerBeobachter();
+            frmGespannWaehlen f = new frmGespannWaehlen(frm);
+            f.GespannTyp = "360";
+            f.checkKader = true;
+            f.init();
+            f.Show();
+            DataGridView dgv = Finde<gcGrid>(f, "gcGrid1").GridView;
+            foreach (string sEingabe in new string[] { "5", "abc" })
+            {
+                foreach (DataGridViewRow r in dgv.Rows) if (r.Cells["NR"].Value.ToString() == "1234560001") dgv.CurrentCell = r.Cells["Lehrgang"];
+                dgv.BeginEdit(true);
+                dgv.EditingControl.Text = sEingabe;
+                typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dgv, new object[] { Keys.Enter });
+                Application.DoEvents();
+                DataRow dr = Finde<gcGrid>(f, "gcGrid1").DataSource.Select("NR = '1234560001'")[0];
+                // 77 * 50 % + 70 * 50 % with the factor 5 taken as -5; "abc" leaves it.
+                Assert.Equal((77 * 0.5 + 70 * 0.5 - 5).ToString("##.00"), dr["G"]);
+            }
+            Assert.True(f.Visible);
+            f.Close();
+        }
+
+        [Fact]
+        public void LigaDerAuswertungHinzugefuegtUndNurIhreSpieleGezaehlt()
+        {
+            const string OBERLIGA = "001010001000000000000000000000000000000";
+            string sDaten = Path.GetTempFileName();
+            File.WriteAllText(sDaten, "Liga;001010000000000000000000000000000000000;Deutschland\nLiga;" + OBERLIGA + ";Oberliga Nord\nLiga;001010002000000000000000000000000000000;Oberliga Süd\n");
+            Stubs.SoapServiceStandIn dienst = new Stubs.SoapServiceStandIn(sDaten);
+            dienst.Start(18092);
+            frmBeobachter frm = NeuerBeobachter();
+            WindowsApplication1.Properties.Settings.Default["GardeLio_lanviVan_veltevikData"] = "http://127.0.0.1:18092/veltevikData.asmx";
+            // Team 1 also refereed a game in the Oberliga Süd, observed with 40 points each.
+            const string SPIEL_SUED = "001010002000000000000000000000000000001";
+            SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CLIENT.db"));
+            con.Open();
+            Sql(con, "INSERT INTO Spiele (Liga, Schiri, SBGespann, Spielvon) VALUES (@p0, 1234560001, 1234560003, @p1)", SPIEL_SUED, new DateTime(2024, 3, 9, 18, 0, 0));
+            con.Close();
+            con = new SQLiteConnection("Data Source=" + sStart + "/data/gcbow.db");
+            con.Open();
+            Sql(con, "INSERT INTO tBeobachtungen (ID, Spielnummer, BeobachterArt, GesamtPunktzahl) VALUES (5, @p0, 'VereinsbeobachtungHeim', 40), (6, @p0, 'VereinsbeobachtungGast', 40), (7, @p0, 'Neutrale Beobachtung', 40)", SPIEL_SUED);
+            con.Close();
+
+            // Log-in shows the league tree; a message about its loading is closed.
+            EventHandler schliesse = delegate
+            {
+                foreach (Form m in new System.Collections.ArrayList(Application.OpenForms)) if (m != frm && m.Modal) m.Close();
+            };
+            frm.Show();
+            Finde<TextBox>(frm, "txtBenutzer").Text = "anna";
+            Finde<TextBox>(frm, "txtPasswort").Text = "geheim";
+            Application.Idle += schliesse;
+            try
+            {
+                Finde<Button>(frm, "btnAnmelden").PerformClick();
+            }
+            finally
+            {
+                Application.Idle -= schliesse;
+            }
+            TreeView tv = Finde<gcLigaStruktur>(frm, "gcLigaStruktur1").treeView1;
+            tv.SelectedNode = tv.Nodes.Find(OBERLIGA, true)[0];
+            dienst.Stop();
+            Finde<TabControl>(frm, "tabControl1").SelectedIndex = 2;
+            Finde<Button>(frm, "btnLigaHinzufuegen").PerformClick();
+            Application.DoEvents();
+            DataGridView dgvLigen = Finde<DataGridView>(frm, "dgvLigen");
+            Assert.Equal(1, dgvLigen.Rows.Count);
+            Assert.Equal(OBERLIGA, dgvLigen.Rows[0].Cells["Liga"].Value);
+
+            frmGespannWaehlen f = new frmGespannWaehlen(frm);
+            f.GespannTyp = "360";
+            f.checkKader = true;
+            f.init();
+            Assert.Equal((77 * 0.5 + 70 * 0.5).ToString("##.00"), Finde<gcGrid>(f, "gcGrid1").DataSource.Select("NR = '1234560001'")[0]["G"]);
+            frm.Dispose();
+        }
+
         static string Anordnung(DataGridView dgv)
         {
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();

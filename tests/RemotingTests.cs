@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
@@ -108,6 +109,13 @@ namespace GardeLio.Tests
     {
         static int iSchritt;
         static int iWarten;
+        static string sBenutzer = "171001";
+        RemotingServer myServer;
+
+        public RemotingTests(RemotingServer server)
+        {
+            myServer = server;
+        }
 
         // füllt und bestätigt die Dialoge, die die Formulare öffnen; alle übrigen Dialoge werden geschlossen
         static void Dialoge(object sender, EventArgs e)
@@ -146,12 +154,12 @@ namespace GardeLio.Tests
                 {
                     DataTable dt = (DataTable)((DataGridView)f.Controls.Find("dgPaesse", true)[0]).DataSource;
                     dt.Rows[0]["Auswahl"] = true;
-                    dt.Rows[0]["Funktion"] = "TW";
+                    if (dt.Columns.Contains("Funktion")) dt.Rows[0]["Funktion"] = "TW";
                     ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
                 }
                 else if (f is frm_Login)
                 {
-                    f.Controls.Find("txtBenutzer", true)[0].Text = "171001";
+                    f.Controls.Find("txtBenutzer", true)[0].Text = sBenutzer;
                     f.Controls.Find("txtPasswort", true)[0].Text = iSchritt++ == 0 ? "falsch" : "nord";
                     ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
                 }
@@ -221,6 +229,43 @@ namespace GardeLio.Tests
             Assert.Equal(true, b.myHeimMannschaft.Rows[1]["Torwart"]);
             Assert.Equal("", b.myHeimMannschaft.Rows[2][1].ToString());
             Assert.Equal("", b.myGastMannschaft.Rows[1][1].ToString());
+        }
+
+        [Fact]
+        public void SpielerLaden_EingeleseneSpielerInSim()
+        {
+            // frm_Login takes the club's 10-character number only.
+            const string VEREIN = "1710010001";
+            foreach (string sql in new string[] { "Handball:INSERT INTO Servernutzer (Nr, Name, Passwort, gesperrt) VALUES (4, @p0, 'nord', 0)",
+                "Paesse_Handball:INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES (@p0, 7, 'Muster', 'Max', '12.03.2000', '9', '30.06.2099', 0)" })
+            {
+                using (SqlConnection con = new SqlConnection(myServer.sSql + sql.Split(':')[0]))
+                {
+                    con.Open();
+                    SqlCommand cmd = new SqlCommand(sql.Substring(sql.IndexOf(':') + 1), con);
+                    cmd.Parameters.AddWithValue("@p0", VEREIN);
+                    cmd.ExecuteNonQuery();
+                }
+            }
+            string sDatei = Path.Combine(Path.GetTempPath(), "Laden" + DateTime.Now.Ticks + ".sim");
+            Spiel spiel = new Spiel("handball");
+            Assert.Equal("", spiel.readFromFile(sDatei));
+            spiel.myLigaNr = RemotingServer.sSpiel;
+            spiel.myHeimMannschaft.Rows[0][3] = VEREIN;
+            SpielerHinzufuegen f = new SpielerHinzufuegen();
+            f.Init(spiel, 1, "H");
+            f.Show();
+            Button laden = (Button)f.Controls.Find("KarteEinlesenButton", true)[0];
+            sBenutzer = VEREIN;
+            MitDialogen(() => { iSchritt = 1; laden.PerformClick(); });
+            sBenutzer = "171001";
+            f.Close();
+            spiel.CloseChannel();
+            Spiel g = new Spiel("handballat");
+            Assert.Equal("", g.readFromFile(sDatei));
+            File.Delete(sDatei);
+            Assert.Equal("Muster, Max", g.myHeimMannschaft.Rows[1][1]);
+            Assert.Equal("0010001007", g.myHeimMannschaft.Rows[1][3]);
         }
 
         [Fact]

@@ -249,6 +249,7 @@ namespace WindowsApplication1
             // 
             // dgvLigen
             // 
+            this.dgvLigen.AllowUserToAddRows = false;
             this.dgvLigen.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgvLigen.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvLigen.Location = new System.Drawing.Point(0, 23);

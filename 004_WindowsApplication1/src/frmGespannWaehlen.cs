@@ -238,7 +238,8 @@ namespace WindowsApplication1
                     Properties.Settings.Default.ListeLehrgangFaktoren.Rows.Add(gcGrid1.GridView.Rows[e.RowIndex].Cells["NR"].Value.ToString(), faktor.ToString());
                 }
                 else Properties.Settings.Default.ListeLehrgangFaktoren.DefaultView[0]["Faktor"] = faktor.ToString();
-                AddFaktoren();
+                // Runs once the grid has finished with the edit: AddFaktoren rewrites every row.
+                BeginInvoke(new MethodInvoker(AddFaktoren));
             }
         }
 

@@ -15,6 +15,7 @@ namespace GardeLio.VELTEVIK.Klassen
         private DataGridView dataGridView1;
         private DataTable _DataSource = null;
         private string _SettingsPfad = "";
+        private bool bEinstellungenGeladen = false;
 
         public gcGrid()
         {
@@ -67,7 +68,16 @@ namespace GardeLio.VELTEVIK.Klassen
             {
                 _DataSource = value;
                 dataGridView1.DataSource = value;
+                // Eine einmal geladene Spaltenanordnung gilt auch für später gebundene Tabellen.
+                if (bEinstellungenGeladen) LadeEinstellungen();
             }
+        }
+
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            base.OnBindingContextChanged(e);
+            // Beim Anzeigen bindet das Raster neu und legt die Spalten neu an.
+            if (bEinstellungenGeladen) LadeEinstellungen();
         }
 
         public DataGridView GridView
@@ -88,6 +98,7 @@ namespace GardeLio.VELTEVIK.Klassen
         public void LadeEinstellungen()
         {
             if (_SettingsPfad == "" || !File.Exists(_SettingsPfad)) return;
+            bEinstellungenGeladen = true;
             DataTable dtSpalten = new DataTable("Spalten");
             dtSpalten.ReadXml(_SettingsPfad);
             dtSpalten.DefaultView.Sort = "Position";

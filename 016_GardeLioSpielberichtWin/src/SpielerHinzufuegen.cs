@@ -960,6 +960,8 @@ namespace GardeLio.Spielbericht.Win
                         MessageBox.Show(ex.Message);
                     }
 
+                    // Saves the imported players to the report file, as writeData does.
+                    myBericht.writeToFile();
                     readData();
                 }
             }
