@@ -146,14 +146,17 @@ namespace GardeLio.Tests
             }
         }
 
-        [Fact]
-        public void BerichtsVorschau_DruckErgibtSeiten()
+        static BerichtsVorschau Vorschau()
         {
-            Spiel s = SpielMitToren();
             BerichtsVorschau f = new BerichtsVorschau();
-            f.Init(s, "handball");
+            f.Init(SpielMitToren(), "handball");
             f.Show();
             Application.DoEvents();
+            return f;
+        }
+
+        static List<Bitmap> DruckeSeiten(BerichtsVorschau f)
+        {
             PrintDocument doc = (PrintDocument)typeof(BerichtsVorschau).GetField("printDocument1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
             SeitenController ctl = new SeitenController();
             // Wie PrintDocument.Print mit einem Controller; Monos Print verlangt einen
@@ -167,7 +170,38 @@ namespace GardeLio.Tests
                 seite.Invoke(doc, new object[] { e });
             } while (e.HasMorePages && ctl.Seiten.Count < 20);
             f.Close();
-            Assert.InRange(ctl.Seiten.Count, 2, 19);
+            return ctl.Seiten;
+        }
+
+        [Fact]
+        public void BerichtsVorschau_DruckErgibtSeiten()
+        {
+            Assert.InRange(DruckeSeiten(Vorschau()).Count, 2, 19);
+        }
+
+        [Fact]
+        public void BerichtsVorschau_GedruckteZeilenUeberlappenNicht()
+        {
+            BerichtsVorschau f = Vorschau();
+            string[] sZeilen = new string[20];
+            for (int i = 0; i < sZeilen.Length; i++)
+                sZeilen[i] = "Tor " + (i + 1);
+            ((RichTextBox)f.Controls.Find("SpielBerichtTextBox", true)[0]).Lines = sZeilen;
+            Bitmap b = DruckeSeiten(f)[0];
+
+            // Jede Zeile gibt einen eigenen Streifen Schrift, mit leeren Pixelzeilen dazwischen.
+            int iStreifen = 0;
+            bool bVorher = false;
+            for (int y = 0; y < b.Height; y++)
+            {
+                bool bSchrift = false;
+                for (int x = 0; x < 300 && !bSchrift; x++)
+                    bSchrift = b.GetPixel(x, y).A > 0;
+                if (bSchrift && !bVorher)
+                    iStreifen++;
+                bVorher = bSchrift;
+            }
+            Assert.Equal(sZeilen.Length, iStreifen);
         }
     }
 }

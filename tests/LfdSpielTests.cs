@@ -90,10 +90,60 @@ namespace GardeLio.Tests
         }
 
         [Fact]
-        public void TimerClassClient_LiestUhrUndSpielstand()
+        public void ZweiMinuten_StornoNachGelaufenerZeit_ZweiMinutenErneut()
         {
-            // Port 50050 is fixed by Spiel; another test may hold it for a moment.
-            string sDatei = "";
+            string sDatei;
+            Spiel s = NeuesSpiel("handballat", out sDatei);
+            LfdSpiel f = Zeige(s);
+            Klick(f, "GastDataGrid", 1, "GastZweiMinButton");
+            // Zwei Sekunden der Hinausstellung sind abgelaufen.
+            s.myGastMannschaft.Rows[1]["Restsekunden"] = 118;
+            Ctl<Button>(f, "StornoButton").PerformClick();
+            Assert.Equal("0", s.myGastMannschaft.Rows[1]["Restsekunden"].ToString());
+            Klick(f, "GastDataGrid", 1, "GastZweiMinButton");
+            Assert.Equal("1", s.myGastMannschaft.Rows[1][7]);
+            Assert.Equal("120", s.myGastMannschaft.Rows[1]["Restsekunden"].ToString());
+            f.Close();
+        }
+
+        [Fact]
+        public void GastZweiMinuten_HaeltLaufendeUhrAn()
+        {
+            string sDatei;
+            Spiel s = NeuesSpiel("handballat", out sDatei);
+            LfdSpiel f = Zeige(s);
+            Ctl<Button>(f, "StartStopButton").PerformClick();
+            Assert.True(s.myTimerRunning);
+            Klick(f, "GastDataGrid", 1, "GastZweiMinButton");
+            Assert.False(s.myTimerRunning);
+            f.Close();
+        }
+
+        [Fact]
+        public void TimerClassClient_ZeigtTorBeiStehenderUhr()
+        {
+            string sDatei;
+            Spiel s = SpielMitKanal(out sDatei);
+            try
+            {
+                LfdSpiel f = Zeige(s);
+                Klick(f, "HeimDataGrid", 1, "HeimTorButton");
+                TimerClass.TimerClass client = (TimerClass.TimerClass)Activator.GetObject(typeof(TimerClass.TimerClass), "tcp://127.0.0.1:50050/Timer");
+                Assert.False(s.myTimerRunning);
+                Assert.Equal(" 1:0 ", client.sSpielstand);
+                f.Close();
+            }
+            finally
+            {
+                s.CloseChannel();
+                s.Dispose();
+            }
+        }
+
+        // Port 50050 is fixed by Spiel; another test may hold it for a moment.
+        private static Spiel SpielMitKanal(out string sDatei)
+        {
+            sDatei = "";
             Spiel s = null;
             for (int i = 0; i < 30 && (s == null || s.rm_Timer == null); i++)
             {
@@ -105,6 +155,14 @@ namespace GardeLio.Tests
                 }
                 s = NeuesSpiel("handball", out sDatei);
             }
+            return s;
+        }
+
+        [Fact]
+        public void TimerClassClient_LiestUhrUndSpielstand()
+        {
+            string sDatei;
+            Spiel s = SpielMitKanal(out sDatei);
             try
             {
                 s.myHeimMannschaft.Rows[0][1] = "TV Heim";

@@ -90,6 +90,63 @@ namespace GardeLio.Tests
         }
 
         [Fact]
+        public void NeuesSpiel_mitNamenEinesVorhandenenBerichts_oeffnetIhnMitKopf()
+        {
+            string sDatei = Path.Combine(SpielberichtOrdner, "Testliga_TV Nord_SG Sued.sim");
+            File.Delete(sDatei);
+            Spiel alt = new Spiel("handballat");
+            alt.readFromFile(sDatei);
+            alt.myHalle = "Sporthalle Mitte";
+            alt.myHalb = 25;
+            alt.writeToFile();
+            alt.Dispose();
+
+            frmMain main = new frmMain();
+            main.Show();
+            Application.Idle += DialogeSchliessen;
+            try
+            {
+                ((Button)main.Controls.Find("btnNeu", true)[0]).PerformClick();
+            }
+            finally
+            {
+                Application.Idle -= DialogeSchliessen;
+                main.Close();
+            }
+            Spiel geladen = new Spiel("handballat");
+            geladen.readFromFile(sDatei);
+            File.Delete(sDatei);
+            Assert.Equal("Sporthalle Mitte", geladen.myHalle);
+            Assert.Equal(25, geladen.myHalb);
+        }
+
+        [Fact]
+        public void Spieloeffnen_DateiIstKeinBericht_MeldungUndPortFrei()
+        {
+            string sDatei = Path.Combine(Path.GetTempPath(), "Binaer" + DateTime.Now.Ticks + ".sim");
+            byte[] bDaten = new byte[4096];
+            new Random(17).NextBytes(bDaten);
+            File.WriteAllBytes(sDatei, bDaten);
+            StartForm start;
+            Application.Idle += DialogeSchliessen;
+            try
+            {
+                start = new StartForm(sDatei, false, null);
+            }
+            finally
+            {
+                Application.Idle -= DialogeSchliessen;
+                File.Delete(sDatei);
+            }
+            Assert.True(start.IsDisposed);
+
+            // Das nächste Spiel bekommt den Port der Hallenanzeige.
+            Spiel naechstes = new Spiel("handball");
+            naechstes.CloseChannel();
+            Assert.NotNull(naechstes.rm_Timer);
+        }
+
+        [Fact]
         public void Programmfehler_zeigtFehlerbericht()
         {
             Config.VELTEVIKBenutzername = "Pruefer";

@@ -272,6 +272,7 @@ ladeSprache();
 			string strLine = "";
 
 			e.Graphics.PageUnit = System.Drawing.GraphicsUnit.Millimeter;
+			float fSchrift = printDocument1.PrintController.IsPreview ? 1F : 72F / 96F;
             
 			//While we are still on the page...
 			while(iLineCounter < fLineInMM)
@@ -361,7 +362,12 @@ ladeSprache();
 				{
 					// Measured in millimetres, 5 mm below the top edge, because of PageUnit.
 					fTop = y + iLineCounter * fnt.GetHeight(e.Graphics);
-					e.Graphics.DrawString(strLine, fnt, System.Drawing.Brushes.Black, x, fTop, new StringFormat());
+					// Mono's libgdiplus ignores PageUnit for strings: it places and sizes them in device
+					// units as on a 96-dpi screen, and the printer page (not the preview) counts in points
+					// (1/72 inch). So the line is drawn in 1/96 inch, scaled onto the page.
+					e.Graphics.ScaleTransform(fSchrift, fSchrift);
+					e.Graphics.DrawString(strLine, fnt, System.Drawing.Brushes.Black, x * 96 / 25.4F, fTop * 96 / 25.4F, new StringFormat());
+					e.Graphics.ResetTransform();
 					iLineCounter++;
 					iZeileImText++;
 				}

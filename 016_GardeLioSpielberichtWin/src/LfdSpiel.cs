@@ -677,9 +677,11 @@ namespace GardeLio.Spielbericht.Win
 			return myStyle;
 		}
 
-		/// <summary>Überträgt myAnzeige und den Spielverlauf in die Steuerelemente.</summary>
+		/// <summary>Überträgt myAnzeige und den Spielverlauf in die Steuerelemente und Uhr und
+		/// Spielstand an die Hallenanzeige (auch bei stehender Uhr).</summary>
 		private void zeigeDaten()
 		{
+			myBericht.setStatistikdaten(false);
 			System.Data.DataRow drAnzeige = myBericht.myAnzeige.Rows[0];
 			HeimLabel.Text = myBericht.myHeimMannschaft.Rows[0][1].ToString();
 			GastLabel.Text = myBericht.myGastMannschaft.Rows[0][1].ToString();

@@ -98,6 +98,8 @@ namespace GardeLio.Spielbericht.Win
                 if (sMeldung != "")
 				{
 					MessageBox.Show(sMeldung);
+					// Closing does not run for a form that was never shown: free the timer port here.
+					myBericht.CloseChannel();
 					this.Close();
 				}
 				else

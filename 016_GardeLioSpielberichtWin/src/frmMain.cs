@@ -155,7 +155,13 @@ namespace GardeLio.Spielbericht.Win
         {
             frmNeu f = new frmNeu();
             f.ShowDialog();
-            if (f.Dateiname != "")
+            if (f.Dateiname != "" && File.Exists(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Spielbericht"), f.Dateiname)))
+            {
+                // StartForm würde den leeren Kopf über den vorhandenen Bericht kopieren.
+                MessageBox.Show("Der Spielbericht " + f.Dateiname + " ist schon vorhanden und wird geöffnet.", "VELTEVIK-Spielbericht", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                zeigeSpiel(new StartForm(f.Dateiname, false, null));
+            }
+            else if (f.Dateiname != "")
             {
                 zeigeSpiel(new StartForm(f.Dateiname, true, f.myBericht));
             }

@@ -1143,13 +1143,13 @@ namespace GardeLio.Spielbericht.Tools
                         {
                             myHeimMannschaft.Rows[iIndex][7] = keineNull(countString(hinausstellung(iIndex, "H"), ":"));
                             if (myHeimMannschaft.Rows[iIndex]["Restsekunden"].ToString() != "")
-                                myHeimMannschaft.Rows[iIndex]["Restsekunden"] = (System.Convert.ToInt32(myHeimMannschaft.Rows[iIndex]["Restsekunden"]) - 120);
+                                myHeimMannschaft.Rows[iIndex]["Restsekunden"] = Math.Max(System.Convert.ToInt32(myHeimMannschaft.Rows[iIndex]["Restsekunden"]) - 120, 0);
                         }
                         else
                         {
                             myGastMannschaft.Rows[iIndex][7] = keineNull(countString(hinausstellung(iIndex, "G"), ":"));
                             if (myGastMannschaft.Rows[iIndex]["Restsekunden"].ToString() != "")
-                                myGastMannschaft.Rows[iIndex]["Restsekunden"] = (System.Convert.ToInt32(myGastMannschaft.Rows[iIndex]["Restsekunden"]) - 120);
+                                myGastMannschaft.Rows[iIndex]["Restsekunden"] = Math.Max(System.Convert.ToInt32(myGastMannschaft.Rows[iIndex]["Restsekunden"]) - 120, 0);
                         }
                         break;
                     case "T":
@@ -1358,12 +1358,19 @@ namespace GardeLio.Spielbericht.Tools
             sr = new StreamReader(FileName, System.Text.Encoding.Default);
             inString = readLine(sr);
 
-            if (sContent.Contains("v1.06"))
+            try
             {
-                 MessageBox.Show("Altes Format! Datei muss konvertiert werden!");
-                readVersionEins(ref i, ref i1, ref inString, ref s, ref str1, ref s1, ref s2, ref s3, sr);
+                if (sContent.Contains("v1.06"))
+                {
+                    MessageBox.Show("Altes Format! Datei muss konvertiert werden!");
+                    readVersionEins(ref i, ref i1, ref inString, ref s, ref str1, ref s1, ref s2, ref s3, sr);
+                }
+                readVersionZwei(ref i, ref i1, ref inString, ref s, ref str1, ref s1, ref s2, ref s3, sr);
             }
-            readVersionZwei(ref i, ref i1, ref inString, ref s, ref str1, ref s1, ref s2, ref s3, sr);
+            catch (Exception ex)
+            {
+                rs = "Die Datei " + FileName + " kann nicht gelesen werden: " + ex.Message;
+            }
             if (myLigaNr.Contains("412501") || myLigaNr.Contains("000000000000000000000000000004") || myLigaNr.Contains("000000000000000000000000000011") || myLigaNr.Contains("000000000000000000000000000017"))
             {
                 myIsFrauenLiga = true;
@@ -3231,6 +3238,8 @@ namespace GardeLio.Spielbericht.Tools
                         {
                             ButtonClick(index, HG, "D");
                         }
+                        if (myTimerRunning == true)
+                            StartStopClick();
                         break;
                     case "V":
                         myGastMannschaft.Rows[index][6] = keineNull(countString(verwarnung(index, "G"), ":"));
