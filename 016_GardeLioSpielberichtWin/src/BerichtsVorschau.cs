@@ -364,10 +364,15 @@ ladeSprache();
 					fTop = y + iLineCounter * fnt.GetHeight(e.Graphics);
 					// Mono's libgdiplus ignores PageUnit for strings: it places and sizes them in device
 					// units as on a 96-dpi screen, and the printer page (not the preview) counts in points
-					// (1/72 inch). So the line is drawn in 1/96 inch, scaled onto the page.
-					e.Graphics.ScaleTransform(fSchrift, fSchrift);
-					e.Graphics.DrawString(strLine, fnt, System.Drawing.Brushes.Black, x * 96 / 25.4F, fTop * 96 / 25.4F, new StringFormat());
-					e.Graphics.ResetTransform();
+					// (1/72 inch). So there the line is drawn in 1/96 inch, scaled onto the page.
+					if (Type.GetType("Mono.Runtime") == null)
+						e.Graphics.DrawString(strLine, fnt, System.Drawing.Brushes.Black, x, fTop, new StringFormat());
+					else
+					{
+						e.Graphics.ScaleTransform(fSchrift, fSchrift);
+						e.Graphics.DrawString(strLine, fnt, System.Drawing.Brushes.Black, x * 96 / 25.4F, fTop * 96 / 25.4F, new StringFormat());
+						e.Graphics.ResetTransform();
+					}
 					iLineCounter++;
 					iZeileImText++;
 				}
