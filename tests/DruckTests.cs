@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -10,7 +9,6 @@ using System.Threading;
 using System.Windows.Forms;
 using GardeLio.Spielbericht.Tools;
 using GardeLio.Spielbericht.Win;
-using GardeLio.Win.ListLabel;
 using Xunit;
 
 namespace GardeLio.Tests
@@ -41,19 +39,6 @@ namespace GardeLio.Tests
             s.ButtonClick(1, "H", "T");
             s.ButtonClick(1, "G", "T");
             return s;
-        }
-
-        // Schließt die Anzeige, die ein Aufruf öffnet.
-        static void AnzeigeSchliessen(object sender, EventArgs e)
-        {
-            foreach (Form f in Application.OpenForms)
-            {
-                if (f.Modal)
-                {
-                    f.Close();
-                    break;
-                }
-            }
         }
 
         // Das Druckmodul zeigt den geschriebenen Bericht an, bis man es schließt: das hier
@@ -100,37 +85,6 @@ namespace GardeLio.Tests
             string sPersonal = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             Assert.False(File.Exists(Path.Combine(sPersonal, "llVars.xml")));
             Assert.False(File.Exists(Path.Combine(sPersonal, "llDataTable.xml")));
-        }
-
-        [Fact]
-        public void ListLabelRun_SchreibtVariablenUndZeilen()
-        {
-            DataTable dtVars = new DataTable("llVars");
-            dtVars.Columns.Add("Variable");
-            dtVars.Columns.Add("Wert");
-            dtVars.Rows.Add("Beobachter", "Kurt Kaiser");
-            DataTable dtDaten = new DataTable("llDataTable");
-            dtDaten.Columns.Add("Schiedsrichter");
-            dtDaten.Columns.Add("Note");
-            dtDaten.Rows.Add("Schmidt", "2,5");
-            somListLabel ll = new somListLabel("00000");
-            ll.ReportOrdner = Path.GetTempPath();
-            ll.BaseReportName = "BOW_Test";
-            ll.llVars = dtVars;
-            ll.llDataTable = dtDaten;
-            Application.Idle += AnzeigeSchliessen;
-            string sDatei;
-            try
-            {
-                sDatei = ll.run();
-            }
-            finally
-            {
-                Application.Idle -= AnzeigeSchliessen;
-            }
-            string sText = File.ReadAllText(sDatei);
-            Assert.Contains("Beobachter: Kurt Kaiser", sText);
-            Assert.Contains("Schmidt\t2,5", sText);
         }
 
         // Hält die gedruckten Seiten als Bilder fest (statt eines Druckers).

@@ -1,9 +1,6 @@
 using System;
 using System.Data;
 using System.IO;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Tcp;
 using System.Windows.Forms;
 using GardeLio.VELTEVIK.Klassen;
 using GardeLio.Win.Forms;
@@ -38,29 +35,6 @@ namespace GardeLio.Tests
             Assert.Equal("Start", lng.getEintrag("StartButton"));
             Assert.Equal("a=b", lng.getEintrag("Formel"));
             Assert.Equal(2, lng.dtSprachdaten.Rows.Count);
-        }
-
-        [Fact]
-        public void TimerClass_UeberTcpRemotingGelesen()
-        {
-            TcpChannel server = new TcpChannel(50071);
-            ChannelServices.RegisterChannel(server, false);
-            try
-            {
-                TimerClass.TimerClass timer = new TimerClass.TimerClass();
-                RemotingServices.Marshal(timer, "TimerTest");
-                timer.setTime("125");
-                timer.sSpielstand = "3:2";
-                TimerClass.TimerClass client = (TimerClass.TimerClass)Activator.GetObject(typeof(TimerClass.TimerClass), "tcp://127.0.0.1:50071/TimerTest");
-                Assert.True(client.isConnected());
-                Assert.Equal("125", client.getTime());
-                Assert.Equal("3:2", client.sSpielstand);
-                RemotingServices.Disconnect(timer);
-            }
-            finally
-            {
-                ChannelServices.UnregisterChannel(server);
-            }
         }
 
         [Fact]

@@ -18,59 +18,26 @@ using Xunit;
 namespace GardeLio.Tests
 {
     // startet den SQL-Server-Stand-in und den Remoting-Server GardeLio.VELTEVIK.Server (app.config mit Port und SQL-Server)
-    public class VeltevikServer : IDisposable
+    public class VeltevikServer : SqlServerStandIn
     {
-        public readonly string sSql;
         public readonly string sHost;
-        public readonly string sDaten = Path.Combine(Path.GetTempPath(), "veltevik-" + Guid.NewGuid().ToString("N"));
-        List<Process> myProzesse = new List<Process>();
         // Client-Kanal der Tests, unter eigenem Namen neben dem Kanal "tcp", den Spiel anmeldet
         TcpClientChannel myKanal = new TcpClientChannel("VeltevikClient", null);
 
-        public VeltevikServer(int iSqlPort, int iPort)
+        public VeltevikServer(int iSqlPort, int iPort) : base(iSqlPort)
         {
-            Directory.CreateDirectory(sDaten);
             ChannelServices.RegisterChannel(myKanal, false);
-            sSql = "Data Source=127.0.0.1," + iSqlPort + ";user id=sa;password=stand-in;initial catalog=";
             sHost = "tcp://127.0.0.1:" + iPort + "/";
-            Starte("mono", "SqlServer.exe " + iSqlPort + " " + sDaten, iSqlPort);
             File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GardeLio.VELTEVIK.Server.exe.config"),
                 "<configuration><appSettings><add key=\"Port\" value=\"" + iPort + "\" /><add key=\"SqlServer\" value=\"127.0.0.1," + iSqlPort
                 + "\" /><add key=\"SqlBenutzer\" value=\"sa\" /><add key=\"SqlPasswort\" value=\"stand-in\" /></appSettings></configuration>");
             Starte("mono", "GardeLio.VELTEVIK.Server.exe", iPort);
         }
 
-        public void Starte(string sProgramm, string sArgumente, int iPort)
-        {
-            myProzesse.Add(Process.Start(new ProcessStartInfo(sProgramm, sArgumente) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false }));
-            for (int i = 0; i < 150; i++)
-            {
-                try
-                {
-                    new TcpClient("127.0.0.1", iPort).Close();
-                    return;
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(100);
-                }
-            }
-        }
-
-        public void Sql(string sKatalog, string sql)
-        {
-            Assert.Equal("", new veltevikSQL(sSql + sKatalog).insertSQL(sql));
-        }
-
-        public void Dispose()
+        public override void Dispose()
         {
             ChannelServices.UnregisterChannel(myKanal);
-            foreach (Process p in myProzesse)
-            {
-                p.Kill();
-                p.WaitForExit();
-            }
-            Directory.Delete(sDaten, true);
+            base.Dispose();
         }
     }
 
@@ -83,19 +50,18 @@ namespace GardeLio.Tests
 
         public RemotingServer() : base(14340, 50065)
         {
-            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES ('" + sStaffel + "', 'Landesliga Nord', '')");
-            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES ('" + sStaffel.Substring(0, 36) + "101', 'TV Nord', '171001')");
-            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES ('" + sStaffel.Substring(0, 36) + "102', 'SG Sued', '171002')");
-            Sql("Handball", "INSERT INTO CLIENTSPIELE (Liga, SpielVon, Mannschaft1, Mannschaft2, Halle, ZeitNr1, ZeitNr2, SekNr1, SekNr2, Schiri) VALUES ('"
-                + sSpiel + "', '" + DateTime.Today.AddDays(1).AddHours(18).ToString("dd.MM.yyyy HH:mm:ss") + "', '" + sStaffel.Substring(0, 36) + "101', '"
-                + sStaffel.Substring(0, 36) + "102', 1, 10, 1, 11, 1, 5)");
+            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES (@p0, 'Landesliga Nord', '')", sStaffel);
+            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES (@p0, 'TV Nord', '171001')", sStaffel.Substring(0, 36) + "101");
+            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES (@p0, 'SG Sued', '171002')", sStaffel.Substring(0, 36) + "102");
+            Sql("Handball", "INSERT INTO CLIENTSPIELE (Liga, SpielVon, Mannschaft1, Mannschaft2, Halle, ZeitNr1, ZeitNr2, SekNr1, SekNr2, Schiri) VALUES (@p0, @p1, @p2, @p3, 1, 10, 1, 11, 1, 5)",
+                sSpiel, DateTime.Today.AddDays(1).AddHours(18).ToString("dd.MM.yyyy HH:mm:ss"), sStaffel.Substring(0, 36) + "101", sStaffel.Substring(0, 36) + "102");
             Sql("Handball", "INSERT INTO CLIENTHALLEN (Nr, Name, PLZORT) VALUES (1, 'Sporthalle Nord', '24103 Kiel')");
             Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname) VALUES (10, 1, 'Uhr', 'Tina')");
             Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname) VALUES (11, 1, 'Feder', 'Sven')");
             Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname) VALUES (20, 1, 'Auge', 'Anna')");
             Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname, Strasse, PLZORT, TelPriv) VALUES (30, 1, 'Pfiff', 'Paul', 'Weg 1', '24103 Kiel', '0431 1')");
             Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname, Strasse, PLZORT, TelPriv) VALUES (31, 1, 'Pfeife', 'Petra', 'Weg 2', '24103 Kiel', '0431 2')");
-            Sql("Handball", "INSERT INTO serverspielaufsicht (Liga, PersNr, PersNr1) VALUES ('" + sSpiel + "', 20, 1)");
+            Sql("Handball", "INSERT INTO serverspielaufsicht (Liga, PersNr, PersNr1) VALUES (@p0, 20, 1)", sSpiel);
             Sql("Handball", "INSERT INTO CLIENTGESPANNE (Nr, S01nr1, S01nr2, S02nr1, S02nr2) VALUES (5, 30, 1, 31, 1)");
             Sql("Handball", "INSERT INTO Servernutzer (Nr, Name, Passwort, gesperrt) VALUES (3, '171001', 'nord', 0)");
             Sql("Paesse_Handball", "INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES ('171001', 7, 'Muster', 'Max', '12.03.2000', '9', '30.06.2099', 0)");

@@ -27,16 +27,16 @@ namespace GardeLio.Tests
             Sql("Handball", "INSERT INTO ServerNutzerRechte (Nr, Art, Recht, RechtAls) VALUES (4, 8, '115', 2)");
             Sql("Handballat", "INSERT INTO ServerNutzerRechte (Nr, Art, Recht, RechtAls) VALUES (5, 8, '9001', 2)");
             string[] sTeams = { "TV Nord", "SG Sued", "HC West", "TSV Ost" };
-            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name) VALUES ('" + sLiga + "', 'Kreisliga')");
+            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name) VALUES (@p0, 'Kreisliga')", sLiga);
             for (int i = 1; i <= 4; i++)
             {
-                Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name) VALUES ('" + Team(i) + "', '" + sTeams[i - 1] + "')");
+                Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name) VALUES (@p0, @p1)", Team(i), sTeams[i - 1]);
             }
             Spiel(1, 1, 2, -8, 25, 20, 2, 0);
             Spiel(2, 3, 4, -8, 18, 18, 1, 1);
             Spiel(3, 1, 3, -1, 0, 0, 0, 0);
-            Sql("Handball", "INSERT INTO ServerTmpSMSCosdes (SMSCode, Liga) VALUES ('*nord', '" + sLiga + "')");
-            Sql("Handball", "INSERT INTO ServerTmpSMSCosdes (SMSCode, Liga) VALUES ('*spiel', '" + sLiga.Substring(0, 36) + "003')");
+            Sql("Handball", "INSERT INTO ServerTmpSMSCosdes (SMSCode, Liga) VALUES ('*nord', @p0)", sLiga);
+            Sql("Handball", "INSERT INTO ServerTmpSMSCosdes (SMSCode, Liga) VALUES ('*spiel', @p0)", sLiga.Substring(0, 36) + "003");
 
             Starte("python3", "\"" + sStubs + "/Pop3/pop3server.py\" 18110 \"" + sPost + "\" sms@company.example geheim", 18110);
             Starte("python3", "\"" + sStubs + "/SmsGateway/smsgateway.py\" 18111 \"" + sSms + "\" \"" + Path.Combine(sDaten, "handball.db") + "\"", 18111);
@@ -49,8 +49,8 @@ namespace GardeLio.Tests
 
         void Spiel(int iNr, int iHeim, int iGast, int iTage, int iTore1, int iTore2, int iPunkte1, int iPunkte2)
         {
-            Sql("Handball", "INSERT INTO CLIENTSPIELE (Liga, SpielVon, Mannschaft1, Mannschaft2, Tore1, Tore2, Punkte1, Punkte2) VALUES ('" + sLiga.Substring(0, 36) + "00" + iNr + "', '"
-                + DateTime.Today.AddDays(iTage).ToString("dd.MM.yyyy") + " 18:00', '" + Team(iHeim) + "', '" + Team(iGast) + "', " + iTore1 + ", " + iTore2 + ", " + iPunkte1 + ", " + iPunkte2 + ")");
+            Sql("Handball", "INSERT INTO CLIENTSPIELE (Liga, SpielVon, Mannschaft1, Mannschaft2, Tore1, Tore2, Punkte1, Punkte2) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7)",
+                sLiga.Substring(0, 36) + "00" + iNr, DateTime.Today.AddDays(iTage).ToString("dd.MM.yyyy") + " 18:00", Team(iHeim), Team(iGast), iTore1, iTore2, iPunkte1, iPunkte2);
         }
     }
 
@@ -80,11 +80,6 @@ namespace GardeLio.Tests
         T Objekt<T>()
         {
             return (T)Activator.GetObject(typeof(T), myServer.sHost + typeof(T).Name);
-        }
-
-        DataTable Abfrage(string sKatalog, string sql)
-        {
-            return new veltevikSQL(myServer.sSql + sKatalog).getAsDataTable(sql);
         }
 
         void Mail(string sName, string sVon, string sBetreff, string sText)
@@ -118,14 +113,14 @@ namespace GardeLio.Tests
                 AppDomain.Unload(dienst);
             }
 
-            DataRow spiel = Abfrage("Handball", "SELECT Tore01, Tore02, Tore1, Tore2, Punkte1, Punkte2, Aktualisiertvon FROM CLIENTSPIELE WHERE Liga = '" + ServerJobsServer.sLiga.Substring(0, 36) + "003'").Rows[0];
+            DataRow spiel = myServer.Abfrage("Handball", "SELECT Tore01, Tore02, Tore1, Tore2, Punkte1, Punkte2, Aktualisiertvon FROM CLIENTSPIELE WHERE Liga = @p0", ServerJobsServer.sLiga.Substring(0, 36) + "003").Rows[0];
             Assert.Equal("5 4 12 10 2 0 99999", string.Join(" ", spiel.ItemArray));
             string[] sGesendet = Directory.GetFiles(myServer.sSms);
             Array.Sort(sGesendet);
             Assert.Equal(2, sGesendet.Length);
             Assert.Equal("absender=SISsmsInfo\ntyp=t\nempfaenger=01701234567\n1 Nord\n2 Ost\n3 West\n4 Sued", File.ReadAllText(sGesendet[0]));
             Assert.EndsWith("empfaenger=01701234567\nNord-West 12:10", File.ReadAllText(sGesendet[1]));
-            DataTable antworten = Abfrage("SMS", "SELECT telefonnummer, smstext FROM tSMSantworten");
+            DataTable antworten = myServer.Abfrage("SMS", "SELECT telefonnummer, smstext FROM tSMSantworten");
             Assert.Equal("01709999999 12345", string.Join(" ", antworten.Rows[0].ItemArray));
             string sAdmin = string.Join("\n", Array.ConvertAll(Directory.GetFiles(myServer.sPickup), File.ReadAllText));
             Assert.Contains("SUBJECT:SMS Meldung\r\n\r\nOK (keine sms senden) Spiel geändert.", sAdmin);
@@ -178,7 +173,7 @@ namespace GardeLio.Tests
 
             geladen[23] = DateTime.Today.ToString("dd.MM.yyyy");
             abgleich.ExportStrafen(geladen);
-            Assert.Equal(DateTime.Today, Convert.ToDateTime(Abfrage("Bescheidwesen", "SELECT Erledigt FROM tStrafen WHERE Nr = 1").Rows[0][0]));
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(myServer.Abfrage("Bescheidwesen", "SELECT Erledigt FROM tStrafen WHERE Nr = 1").Rows[0][0]));
             abgleich.Logout();
             Assert.False(abgleich.loadImportDataTable("01.01.2020"));
         }
@@ -234,7 +229,7 @@ namespace GardeLio.Tests
             Assert.Equal("", paesse.addBackupNeu(int.Parse(sId), "9002", 1, null, "", "Berger", "Anna", "", "", "", "", "W", "01.02.2003", "", "", "", "", "", "", "", "", "", "", "", "0", "", "5", "", "5", "", "UHC Sued", "3", "handballat"));
             Assert.Equal("", paesse.addBackup(int.Parse(sId), "9002", 1, null, "", "Berger", "Anna", "", "", "", "", "W", "01.02.2003", "", "", "", "", "", "", "", "", "", "", "", "0", "", "5", "", "5", "", "UHC Sued", "8", "handballat"));
             Assert.Equal("", paesse.uebernehmeIDs("77", sId, "9002", "handballat"));
-            Assert.Equal("8", Abfrage("Paesse_Handballat", "SELECT TrikotNr FROM tPaesse_backup WHERE Pass_ID = 77").Rows[0][0]);
+            Assert.Equal("8", myServer.Abfrage("Paesse_Handballat", "SELECT TrikotNr FROM tPaesse_backup WHERE Pass_ID = 77").Rows[0][0]);
         }
     }
 }

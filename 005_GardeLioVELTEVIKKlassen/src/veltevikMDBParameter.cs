@@ -11,10 +11,6 @@ namespace GardeLio.VELTEVIK.Klassen
     {
         List<OleDbParameter> myParameter = new List<OleDbParameter>();
 
-        public veltevikMDBParameter()
-        {
-        }
-
         public veltevikMDBParameter(String sName, object oWert)
         {
             Add(sName, oWert);
