@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -87,6 +88,35 @@ namespace GardeLio.Tests
             Assert.Equal("0", s.myGastMannschaft.Rows[1]["Restsekunden"].ToString());
             Assert.Equal("", Lade(sDatei).myGastMannschaft.Rows[1][7]);
             f.Close();
+        }
+
+        [Fact]
+        public void AuszeitHaeltUhrAn_HalbzeitMeldetStand()
+        {
+            string sDatei;
+            Spiel s = NeuesSpiel("handballat", out sDatei);
+            s.myAnzeigeSpielsekunden = s.myHalb * 60 - 2;
+            LfdSpiel f = Zeige(s);
+            Klick(f, "HeimDataGrid", 1, "HeimTorButton");
+            Ctl<Button>(f, "StartStopButton").PerformClick();
+            Ctl<Button>(f, "HeimAuszeitButton").PerformClick();
+            Assert.Equal("Start", s.myAnzeige.Rows[0]["ButtonText"]);
+            Assert.Equal(s.myAnzeige.Rows[0]["SpielZeit"], Lade(sDatei).myHeimAuszeit1.Trim());
+
+            List<string> lMeldungen = new List<string>();
+            Dialoge.Mit(lMeldungen, delegate
+            {
+                Ctl<Button>(f, "StartStopButton").PerformClick();
+                DateTime dtEnde = DateTime.Now.AddSeconds(10);
+                while (lMeldungen.Count == 0 && DateTime.Now < dtEnde)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+            }, null);
+            f.Close();
+            Assert.Equal(new string[] { "Halbzeit: 1:0" }, lMeldungen);
+            Assert.Equal("HAL", Lade(sDatei).myStatus);
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
@@ -149,6 +151,100 @@ namespace GardeLio.Tests
             f.Close();
             Assert.Equal(GardeLio.Spielbericht.Tools.OnlineStatus.ERROR, s.myOnlineStatus);
             Assert.StartsWith("FEHLER", s.myTransferLog.Rows[8][2].ToString());
+        }
+        // Passwort-Versiegelung (handballat) über StartForm: ein beendetes Spiel mit geladener
+        // Liga, die Sportart wie mit der Einstellung Sportart=handballat.
+        static StartForm PasswortStart(string sKey)
+        {
+            Spiel s = BeendetesSpiel(sKey);
+            s.myLigaNr = "002010001000000000000000000000000000001";
+            s.writeToFile();
+            StartForm f = new StartForm(Path.Combine(Path.GetTempPath(), sKey + ".sim"), false, null);
+            typeof(StartForm).GetField("sSportart", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, "handballat");
+            f.Show();
+            Spiel b = Bericht(f);
+            b.CloseChannel();
+            b.mySportArt = "handballat";
+            return f;
+        }
+
+        static Spiel Bericht(StartForm f)
+        {
+            return (Spiel)typeof(StartForm).GetField("myBericht", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+        }
+
+        // Versiegeln klicken, die Nachfrage bejahen und die Passwörter eingeben; gibt den Text von
+        // frmUebertragungsKontrolle zurück, die danach aufgeht (mit vorSenden: und nach erneutem Senden).
+        static string PasswortVersiegeln(StartForm f, string sPasswortS02, List<string> lMeldungen, Action vorSenden)
+        {
+            string sKontrolle = null;
+            Dialoge.Mit(lMeldungen, delegate { Dialoge.Klicke(f, "btn_versiegeln"); }, delegate (Form d)
+            {
+                if (d is frmVersiegelnPass)
+                {
+                    Setze(d, "txtPasswortS01", "s1");
+                    Setze(d, "txtPasswortS02", sPasswortS02);
+                    Klicke(d, "VersiegelnButton");
+                    return;
+                }
+                if (d is frmUebertragungsKontrolle)
+                {
+                    sKontrolle = d.Controls.Find("StatusLabel", true)[0].Text;
+                    if (vorSenden != null)
+                    {
+                        vorSenden();
+                        Klicke(d, "SendenButton");
+                        sKontrolle += "|" + d.Controls.Find("StatusLabel", true)[0].Text;
+                    }
+                }
+                d.Close();
+            });
+            return sKontrolle;
+        }
+
+        [Fact]
+        public void PasswortVersiegelung_FalschesPasswortNicht_RichtigeVersiegelnUndSenden()
+        {
+            string sOrdner = Path.Combine(Path.GetTempPath(), "liveresults_" + Guid.NewGuid().ToString("N"));
+            LiveResultsServer server = new LiveResultsServer(18103, sOrdner);
+            server.Start();
+            Spiel.URLAT = "http://127.0.0.1:18103/";
+            try
+            {
+                StartForm f = PasswortStart("PassTest_1");
+                List<string> lMeldungen = new List<string>();
+                PasswortVersiegeln(f, "falsch", lMeldungen, null);
+                Assert.Equal("OVR", Bericht(f).myStatus);
+                Assert.Contains("Der Bericht wurde nicht versiegelt.", lMeldungen);
+                Assert.False(Directory.Exists(Path.Combine(sOrdner, "PassTest_1")));
+
+                Assert.Contains("wurde übertragen", PasswortVersiegeln(f, "s2", lMeldungen, null));
+                f.Dispose();
+                Assert.Equal("VSG", Bericht(f).myStatus);
+                Assert.Equal(File.ReadAllText(Path.Combine(Path.GetTempPath(), "PassTest_1.sim")), File.ReadAllText(Path.Combine(sOrdner, "PassTest_1", "SIM.txt")));
+                Assert.Equal("VSG", File.ReadAllText(Path.Combine(sOrdner, "PassTest_1", "STATUS.txt")));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void PasswortVersiegelung_SendenFehlgeschlagen_UebertragungsKontrolleSendetErneut()
+        {
+            string sOrdner = Path.Combine(Path.GetTempPath(), "liveresults_" + Guid.NewGuid().ToString("N"));
+            LiveResultsServer server = new LiveResultsServer(18104, sOrdner);
+            Spiel.URLAT = "http://127.0.0.1:18104/";
+            StartForm f = PasswortStart("PassTest_2");
+            // Der Server läuft erst, wenn die Übertragungskontrolle erneut sendet.
+            string sKontrolle = PasswortVersiegeln(f, "s2", new List<string>(), delegate { server.Start(); });
+            server.Stop();
+            f.Dispose();
+            Assert.Contains("Fehler", sKontrolle.Split('|')[0]);
+            Assert.Contains("wurde übertragen", sKontrolle.Split('|')[1]);
+            Assert.Contains("Fehler beim versiegeln!", Bericht(f).myBericht);
+            Assert.Equal("VSG", File.ReadAllText(Path.Combine(sOrdner, "PassTest_2", "STATUS.txt")));
         }
     }
 }
