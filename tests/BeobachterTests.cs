@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
@@ -180,6 +181,44 @@ namespace GardeLio.Tests
             f.Show();
             Assert.Equal(sVorher, Anordnung(Finde<gcGrid>(f, "gcGrid1").GridView));
             f.Close();
+        }
+
+        [Fact]
+        public void AnmeldungMitBenutzerZeigtSpieleDerLiga()
+        {
+            frmBeobachter frm = NeuerBeobachter();
+            // der Benutzer mit seinem Recht Art 12, wie README ihn anlegt
+            SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CLIENT.db"));
+            con.Open();
+            Sql(con, "INSERT INTO Servernutzer VALUES (2, @p0, @p1)", "pruefer", "geheim");
+            Sql(con, "INSERT INTO ServerNutzerRechte VALUES (2, 12, @p0, 2)", "001010" + new string('?', 33));
+            con.Close();
+            string sDaten = Path.GetTempFileName();
+            File.WriteAllText(sDaten, "Liga;001010000000000000000000000000000000000;Deutschland\nLiga;001010001000000000000000000000000000000;Bundesliga\n");
+            Stubs.SoapServiceStandIn dienst = new Stubs.SoapServiceStandIn(sDaten);
+            dienst.Start(18092);
+            WindowsApplication1.Properties.Settings.Default["GardeLio_lanviVan_veltevikData"] = "http://127.0.0.1:18092/veltevikData.asmx";
+            List<string> lMeldungen = new List<string>();
+            try
+            {
+                frm.Show();
+                Finde<TextBox>(frm, "txtBenutzer").Text = "pruefer";
+                Finde<TextBox>(frm, "txtPasswort").Text = "falsch";
+                Fenster.Mit(lMeldungen, delegate { Finde<Button>(frm, "btnAnmelden").PerformClick(); }, null);
+                Assert.Empty(Finde<FlowLayoutPanel>(frm, "flowLayoutPanel1").Controls);
+                Finde<TextBox>(frm, "txtPasswort").Text = "geheim";
+                Fenster.Mit(lMeldungen, delegate { Finde<Button>(frm, "btnAnmelden").PerformClick(); }, null);
+            }
+            finally
+            {
+                dienst.Stop();
+            }
+            Assert.Equal(new string[] { "Benutzername oder Passwort ist falsch." }, lMeldungen);
+            Assert.Equal("Deutschland", Finde<gcLigaStruktur>(frm, "gcLigaStruktur1").treeView1.SelectedNode.Text);
+            Control.ControlCollection spiele = Finde<FlowLayoutPanel>(frm, "flowLayoutPanel1").Controls;
+            Assert.Single(spiele);
+            Assert.StartsWith("001   02.03.2024 18:00", Finde<Label>(spiele[0], "label1").Text);
+            frm.Close();
         }
     }
 }

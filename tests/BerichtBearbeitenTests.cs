@@ -22,28 +22,28 @@ namespace GardeLio.Tests
             menue.Init(s);
             menue.Show();
             List<string> lMeldungen = new List<string>();
-            Dialoge.Mit(lMeldungen, delegate
+            Fenster.Mit(lMeldungen, delegate
             {
-                Dialoge.Klicke(menue, "SpielklasseBearbeitenButton");
-                Dialoge.Klicke(menue, "KontrollenVorSpielButton");
-                Dialoge.Klicke(menue, "FahrtKostenButton");
+                Fenster.Klicke(menue, "SpielklasseBearbeitenButton");
+                Fenster.Klicke(menue, "KontrollenVorSpielButton");
+                Fenster.Klicke(menue, "FahrtKostenButton");
             }, delegate (Form f)
             {
                 if (f is SpielBearbeiten)
                 {
-                    Dialoge.Setze(f, "txtHalle", "Sporthalle Süd");
-                    Dialoge.Klicke(f, "btnOK");
+                    Fenster.Setze(f, "txtHalle", "Sporthalle Süd");
+                    Fenster.Klicke(f, "btnOK");
                     return;
                 }
                 if (f is Bericht)
-                    Dialoge.Setze(f, "ZuschauerTextBox", "350");
+                    Fenster.Setze(f, "ZuschauerTextBox", "350");
                 else
                 {
-                    Dialoge.Setze(f, "FahrtkostenTextBox1", "120");
-                    Dialoge.Setze(f, "FahrtkostenTextBox2", "12a");
+                    Fenster.Setze(f, "FahrtkostenTextBox1", "120");
+                    Fenster.Setze(f, "FahrtkostenTextBox2", "12a");
                 }
-                Dialoge.Klicke(f, "AendernButton");
-                Dialoge.Klicke(f, "SchliessenButton");
+                Fenster.Klicke(f, "AendernButton");
+                Fenster.Klicke(f, "SchliessenButton");
             });
             menue.Close();
 

@@ -104,7 +104,7 @@ namespace GardeLio.Tests
             Assert.Equal(s.myAnzeige.Rows[0]["SpielZeit"], Lade(sDatei).myHeimAuszeit1.Trim());
 
             List<string> lMeldungen = new List<string>();
-            Dialoge.Mit(lMeldungen, delegate
+            Fenster.Mit(lMeldungen, delegate
             {
                 Ctl<Button>(f, "StartStopButton").PerformClick();
                 DateTime dtEnde = DateTime.Now.AddSeconds(10);

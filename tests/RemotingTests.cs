@@ -67,6 +67,9 @@ namespace GardeLio.Tests
             Sql("Paesse_Handball", "INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES ('171001', 7, 'Muster', 'Max', '12.03.2000', '9', '30.06.2099', 0)");
             Sql("Paesse_Handball", "INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES ('171001', 8, 'Gesperrt', 'Gerd', '01.01.2001', '5', '30.06.2099', 1)");
             Sql("Paesse_Handball", "INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES ('171002', 1, 'Gast', 'Gustav', '02.02.2002', '1', '30.06.2099', 0)");
+            // ein Verein, dessen zehnstellige Nummer zugleich Benutzername ist ("Spieler laden" im Kaderfenster)
+            Sql("Handball", "INSERT INTO Servernutzer (Nr, Name, Passwort, gesperrt) VALUES (4, '1710030000', 'west', 0)");
+            Sql("Paesse_Handball", "INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES ('1710030000', 3, 'Karte', 'Klara', '05.05.2005', '4', '30.06.2099', 0)");
         }
     }
 
@@ -203,6 +206,41 @@ namespace GardeLio.Tests
             main.Dispose();
             Assert.Equal("171001", Config.VELTEVIKBenutzername);
             Assert.Equal("3", Config.VELTEVIKNr);
+        }
+
+        [Fact]
+        public void KarteEinlesen_AnmeldungUndPaesseFuellenKader()
+        {
+            Spiel s = new Spiel("handball");
+            s.readFromFile(Path.Combine(Path.GetTempPath(), "Karte" + DateTime.Now.Ticks + ".sim"));
+            s.CloseChannel();
+            s.myLigaNr = RemotingServer.sSpiel;
+            s.myGastMannschaft.Rows[0][3] = "1710030000";
+            SpielerHinzufuegen f = new SpielerHinzufuegen();
+            f.Init(s, 1, "G");
+            f.Show();
+            string sBenutzer = null;
+            Fenster.Mit(new List<string>(), delegate { ((Button)f.Controls.Find("KarteEinlesenButton", true)[0]).PerformClick(); }, delegate (Form d)
+            {
+                if (d is frm_Login)
+                {
+                    sBenutzer = d.Controls.Find("txtBenutzer", true)[0].Text;
+                    d.Controls.Find("txtPasswort", true)[0].Text = "west";
+                    ((Button)d.Controls.Find("btnOK", true)[0]).PerformClick();
+                }
+                else
+                {
+                    ((DataTable)((DataGridView)d.Controls.Find("dgPaesse", true)[0]).DataSource).Rows[0]["Auswahl"] = true;
+                    ((Button)d.Controls.Find("btnOK", true)[0]).PerformClick();
+                }
+            });
+            f.Dispose();
+            Assert.Equal("1710030000", sBenutzer);
+            Assert.Equal("4", s.myGastMannschaft.Rows[1][0]);
+            Assert.Equal("Karte, Klara", s.myGastMannschaft.Rows[1][1]);
+            Assert.Equal("05.05.05", s.myGastMannschaft.Rows[1][2]);
+            Assert.Equal("0030000003", s.myGastMannschaft.Rows[1][3]);
+            Assert.Equal("", s.myGastMannschaft.Rows[2][1].ToString());
         }
     }
 }

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using GardeLio.Spielbericht.Tools;
@@ -119,6 +122,53 @@ namespace GardeLio.Tests
             }
             Assert.Contains("Benutzer meldet Fehler", sText);
             Assert.Contains("Pruefer", sText);
+        }
+        // Program.Main bis frmMain steht, in einem eigenen Thread wie in einem eigenen Prozess (mit
+        // dem Thread endet Programs Mutex); gibt die Meldungen zurück, die dabei aufgingen.
+        private static List<string> Starte()
+        {
+            List<string> lMeldungen = new List<string>();
+            Thread t = new Thread(delegate ()
+            {
+                Fenster.Mit(lMeldungen, delegate { typeof(frmMain).Assembly.EntryPoint.Invoke(null, null); }, delegate (Form f)
+                {
+                    if (f is frmMain)
+                    {
+                        lMeldungen.Add("frmMain");
+                    }
+                    f.Close();
+                });
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            t.Join();
+            return lMeldungen;
+        }
+
+        [Fact]
+        public void UpdatePruefungBeimStart_NeueVersionGemeldet_OhneServerOfflineMeldungUndStart()
+        {
+            HttpListener server = new HttpListener();
+            server.Prefixes.Add("http://127.0.0.1:18105/");
+            server.Start();
+            server.BeginGetContext(delegate (IAsyncResult ar)
+            {
+                HttpListenerContext c = server.EndGetContext(ar);
+                byte[] b = Encoding.ASCII.GetBytes("99.0.0.0\r\n");
+                c.Response.OutputStream.Write(b, 0, b.Length);
+                c.Response.Close();
+            }, null);
+            List<string> lMeldungen;
+            try
+            {
+                lMeldungen = Starte();
+            }
+            finally
+            {
+                server.Close();
+            }
+            Assert.Equal(new string[] { "Eine neue Version (99.0.0.0) ist verfügbar.", "frmMain" }, lMeldungen);
+            Assert.Equal(new string[] { "Update nicht möglich, da keine Internetverbindung besteht.", "frmMain" }, Starte());
         }
     }
 }

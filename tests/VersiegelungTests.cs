@@ -178,7 +178,7 @@ namespace GardeLio.Tests
         static string PasswortVersiegeln(StartForm f, string sPasswortS02, List<string> lMeldungen, Action vorSenden)
         {
             string sKontrolle = null;
-            Dialoge.Mit(lMeldungen, delegate { Dialoge.Klicke(f, "btn_versiegeln"); }, delegate (Form d)
+            Fenster.Mit(lMeldungen, delegate { Fenster.Klicke(f, "btn_versiegeln"); }, delegate (Form d)
             {
                 if (d is frmVersiegelnPass)
                 {

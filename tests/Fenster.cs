@@ -7,7 +7,7 @@ namespace GardeLio.Tests
 {
     // Bedient die Fenster, die während a aufgehen: jede Meldung (MessageBox) wird mit "Ja"
     // geschlossen und ihr Text in lMeldungen gesammelt, jedes andere neue Fenster geht einmal an bediene.
-    internal static class Dialoge
+    internal static class Fenster
     {
         static readonly Type tMeldung = typeof(Form).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm");
 
