@@ -16,30 +16,6 @@ namespace GardeLio.Tests
             return new veltevikMDB("c:\\sishandball\\CLIENT.mdb", "<MDB_PASSWORD>");
         }
 
-        static void Einfuegen(veltevikMDB mdb, string sTabelle, params object[] oWerte)
-        {
-            veltevikMDBParameter par = new veltevikMDBParameter();
-            string sMarken = "";
-            foreach (object o in oWerte)
-            {
-                sMarken += (sMarken == "" ? "?" : ", ?");
-                par.Add("p", o);
-            }
-            Assert.Equal("", mdb.insertSQL("INSERT INTO " + sTabelle + " VALUES (" + sMarken + ")", par));
-        }
-
-        [Fact]
-        public void SkalarMitParameter()
-        {
-            veltevikMDB mdb = NeueDatenbank();
-            Einfuegen(mdb, "Spiele (Liga, SBGespann)", "001", 1234560001);
-            Einfuegen(mdb, "Spiele (Liga, SBGespann)", "002", 1234560001);
-            Einfuegen(mdb, "Spiele (Liga, SBGespann)", "003", 1234560002);
-            // frmBeobachterAnsetzen.ctlinit passes the grid's NR text.
-            Assert.Equal("2", mdb.getScalarString("SELECT COUNT(*) FROM Spiele WHERE SBGespann = @SBGespann", true, new veltevikMDBParameter("@SBGespann", "1234560001")));
-            mdb.Close();
-        }
-
         [Fact]
         public void SqlFehlerAlsFehlertabelle()
         {

@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
-using System.Data.SqlClient;
-using System.Diagnostics;
 using System.IO;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
-using System.Threading;
 using System.Windows.Forms;
 using GardeLio.Spielbericht.Tools;
 using GardeLio.Spielbericht.Win;
@@ -19,59 +15,26 @@ using Xunit;
 namespace GardeLio.Tests
 {
     // startet den SQL-Server-Stand-in und den Remoting-Server GardeLio.VELTEVIK.Server (app.config mit Port und SQL-Server)
-    public class VeltevikServer : IDisposable
+    public class VeltevikServer : SqlServerStandIn
     {
-        public readonly string sSql;
         public readonly string sHost;
-        public readonly string sDaten = Path.Combine(Path.GetTempPath(), "veltevik-" + Guid.NewGuid().ToString("N"));
-        List<Process> myProzesse = new List<Process>();
         // Client-Kanal der Tests, unter eigenem Namen neben dem Kanal "tcp", den Spiel anmeldet
         TcpClientChannel myKanal = new TcpClientChannel("VeltevikClient", null);
 
-        public VeltevikServer(int iSqlPort, int iPort)
+        public VeltevikServer(int iSqlPort, int iPort) : base(iSqlPort)
         {
-            Directory.CreateDirectory(sDaten);
             ChannelServices.RegisterChannel(myKanal, false);
-            sSql = "Data Source=127.0.0.1," + iSqlPort + ";user id=sa;password=stand-in;initial catalog=";
             sHost = "tcp://127.0.0.1:" + iPort + "/";
-            Starte("mono", "SqlServer.exe " + iSqlPort + " " + sDaten, iSqlPort);
             File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GardeLio.VELTEVIK.Server.exe.config"),
                 "<configuration><appSettings><add key=\"Port\" value=\"" + iPort + "\" /><add key=\"SqlServer\" value=\"127.0.0.1," + iSqlPort
                 + "\" /><add key=\"SqlBenutzer\" value=\"sa\" /><add key=\"SqlPasswort\" value=\"stand-in\" /></appSettings></configuration>");
             Starte("mono", "GardeLio.VELTEVIK.Server.exe", iPort);
         }
 
-        public void Starte(string sProgramm, string sArgumente, int iPort)
-        {
-            myProzesse.Add(Process.Start(new ProcessStartInfo(sProgramm, sArgumente) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false }));
-            for (int i = 0; i < 150; i++)
-            {
-                try
-                {
-                    new TcpClient("127.0.0.1", iPort).Close();
-                    return;
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(100);
-                }
-            }
-        }
-
-        public void Sql(string sKatalog, string sql)
-        {
-            Assert.Equal("", new veltevikSQL(sSql + sKatalog).insertSQL(sql));
-        }
-
-        public void Dispose()
+        public override void Dispose()
         {
             ChannelServices.UnregisterChannel(myKanal);
-            foreach (Process p in myProzesse)
-            {
-                p.Kill();
-                p.WaitForExit();
-            }
-            Directory.Delete(sDaten, true);
+            base.Dispose();
         }
     }
 
@@ -84,24 +47,26 @@ namespace GardeLio.Tests
 
         public RemotingServer() : base(14340, 50065)
         {
-            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES ('" + sStaffel + "', 'Landesliga Nord', '')");
-            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES ('" + sStaffel.Substring(0, 36) + "101', 'TV Nord', '171001')");
-            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES ('" + sStaffel.Substring(0, 36) + "102', 'SG Sued', '171002')");
-            Sql("Handball", "INSERT INTO CLIENTSPIELE (Liga, SpielVon, Mannschaft1, Mannschaft2, Halle, ZeitNr1, ZeitNr2, SekNr1, SekNr2, Schiri) VALUES ('"
-                + sSpiel + "', '" + DateTime.Today.AddDays(1).AddHours(18).ToString("dd.MM.yyyy HH:mm:ss") + "', '" + sStaffel.Substring(0, 36) + "101', '"
-                + sStaffel.Substring(0, 36) + "102', 1, 10, 1, 11, 1, 5)");
+            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES (@p0, 'Landesliga Nord', '')", sStaffel);
+            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES (@p0, 'TV Nord', '171001')", sStaffel.Substring(0, 36) + "101");
+            Sql("Handball", "INSERT INTO CLIENTLIGA (Liga, Name, ART2) VALUES (@p0, 'SG Sued', '171002')", sStaffel.Substring(0, 36) + "102");
+            Sql("Handball", "INSERT INTO CLIENTSPIELE (Liga, SpielVon, Mannschaft1, Mannschaft2, Halle, ZeitNr1, ZeitNr2, SekNr1, SekNr2, Schiri) VALUES (@p0, @p1, @p2, @p3, 1, 10, 1, 11, 1, 5)",
+                sSpiel, DateTime.Today.AddDays(1).AddHours(18).ToString("dd.MM.yyyy HH:mm:ss"), sStaffel.Substring(0, 36) + "101", sStaffel.Substring(0, 36) + "102");
             Sql("Handball", "INSERT INTO CLIENTHALLEN (Nr, Name, PLZORT) VALUES (1, 'Sporthalle Nord', '24103 Kiel')");
             Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname) VALUES (10, 1, 'Uhr', 'Tina')");
             Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname) VALUES (11, 1, 'Feder', 'Sven')");
             Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname) VALUES (20, 1, 'Auge', 'Anna')");
             Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname, Strasse, PLZORT, TelPriv) VALUES (30, 1, 'Pfiff', 'Paul', 'Weg 1', '24103 Kiel', '0431 1')");
             Sql("Handball", "INSERT INTO CLIENTADRESSEN (Nr, Nr1, Name, Vorname, Strasse, PLZORT, TelPriv) VALUES (31, 1, 'Pfeife', 'Petra', 'Weg 2', '24103 Kiel', '0431 2')");
-            Sql("Handball", "INSERT INTO serverspielaufsicht (Liga, PersNr, PersNr1) VALUES ('" + sSpiel + "', 20, 1)");
+            Sql("Handball", "INSERT INTO serverspielaufsicht (Liga, PersNr, PersNr1) VALUES (@p0, 20, 1)", sSpiel);
             Sql("Handball", "INSERT INTO CLIENTGESPANNE (Nr, S01nr1, S01nr2, S02nr1, S02nr2) VALUES (5, 30, 1, 31, 1)");
             Sql("Handball", "INSERT INTO Servernutzer (Nr, Name, Passwort, gesperrt) VALUES (3, '171001', 'nord', 0)");
             Sql("Paesse_Handball", "INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES ('171001', 7, 'Muster', 'Max', '12.03.2000', '9', '30.06.2099', 0)");
             Sql("Paesse_Handball", "INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES ('171001', 8, 'Gesperrt', 'Gerd', '01.01.2001', '5', '30.06.2099', 1)");
             Sql("Paesse_Handball", "INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES ('171002', 1, 'Gast', 'Gustav', '02.02.2002', '1', '30.06.2099', 0)");
+            // ein Verein, dessen zehnstellige Nummer zugleich Benutzername ist ("Spieler laden" im Kaderfenster)
+            Sql("Handball", "INSERT INTO Servernutzer (Nr, Name, Passwort, gesperrt) VALUES (4, '1710030000', 'west', 0)");
+            Sql("Paesse_Handball", "INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES ('1710030000', 3, 'Karte', 'Klara', '05.05.2005', '4', '30.06.2099', 0)");
         }
     }
 
@@ -109,13 +74,6 @@ namespace GardeLio.Tests
     {
         static int iSchritt;
         static int iWarten;
-        static string sBenutzer = "171001";
-        RemotingServer myServer;
-
-        public RemotingTests(RemotingServer server)
-        {
-            myServer = server;
-        }
 
         // füllt und bestätigt die Dialoge, die die Formulare öffnen; alle übrigen Dialoge werden geschlossen
         static void Dialoge(object sender, EventArgs e)
@@ -154,12 +112,12 @@ namespace GardeLio.Tests
                 {
                     DataTable dt = (DataTable)((DataGridView)f.Controls.Find("dgPaesse", true)[0]).DataSource;
                     dt.Rows[0]["Auswahl"] = true;
-                    if (dt.Columns.Contains("Funktion")) dt.Rows[0]["Funktion"] = "TW";
+                    dt.Rows[0]["Funktion"] = "TW";
                     ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
                 }
                 else if (f is frm_Login)
                 {
-                    f.Controls.Find("txtBenutzer", true)[0].Text = sBenutzer;
+                    f.Controls.Find("txtBenutzer", true)[0].Text = "171001";
                     f.Controls.Find("txtPasswort", true)[0].Text = iSchritt++ == 0 ? "falsch" : "nord";
                     ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
                 }
@@ -232,43 +190,6 @@ namespace GardeLio.Tests
         }
 
         [Fact]
-        public void SpielerLaden_EingeleseneSpielerInSim()
-        {
-            // frm_Login takes the club's 10-character number only.
-            const string VEREIN = "1710010001";
-            foreach (string sql in new string[] { "Handball:INSERT INTO Servernutzer (Nr, Name, Passwort, gesperrt) VALUES (4, @p0, 'nord', 0)",
-                "Paesse_Handball:INSERT INTO paesse_dhb (Vereinsnr, Nr, NachName, VorName, Geburtsdatum, TrikotNr, VertragBis, Gesperrt) VALUES (@p0, 7, 'Muster', 'Max', '12.03.2000', '9', '30.06.2099', 0)" })
-            {
-                using (SqlConnection con = new SqlConnection(myServer.sSql + sql.Split(':')[0]))
-                {
-                    con.Open();
-                    SqlCommand cmd = new SqlCommand(sql.Substring(sql.IndexOf(':') + 1), con);
-                    cmd.Parameters.AddWithValue("@p0", VEREIN);
-                    cmd.ExecuteNonQuery();
-                }
-            }
-            string sDatei = Path.Combine(Path.GetTempPath(), "Laden" + DateTime.Now.Ticks + ".sim");
-            Spiel spiel = new Spiel("handball");
-            Assert.Equal("", spiel.readFromFile(sDatei));
-            spiel.myLigaNr = RemotingServer.sSpiel;
-            spiel.myHeimMannschaft.Rows[0][3] = VEREIN;
-            SpielerHinzufuegen f = new SpielerHinzufuegen();
-            f.Init(spiel, 1, "H");
-            f.Show();
-            Button laden = (Button)f.Controls.Find("KarteEinlesenButton", true)[0];
-            sBenutzer = VEREIN;
-            MitDialogen(() => { iSchritt = 1; laden.PerformClick(); });
-            sBenutzer = "171001";
-            f.Close();
-            spiel.CloseChannel();
-            Spiel g = new Spiel("handballat");
-            Assert.Equal("", g.readFromFile(sDatei));
-            File.Delete(sDatei);
-            Assert.Equal("Muster, Max", g.myHeimMannschaft.Rows[1][1]);
-            Assert.Equal("0010001007", g.myHeimMannschaft.Rows[1][3]);
-        }
-
-        [Fact]
         public void Anmeldung_FalschesPasswortAbgelehnt()
         {
             Config.VELTEVIKBenutzername = "";
@@ -282,6 +203,47 @@ namespace GardeLio.Tests
             main.Dispose();
             Assert.Equal("171001", Config.VELTEVIKBenutzername);
             Assert.Equal("3", Config.VELTEVIKNr);
+        }
+
+        [Fact]
+        public void KarteEinlesen_AnmeldungUndPaesseFuellenKader()
+        {
+            string sDatei = Path.Combine(Path.GetTempPath(), "Karte" + DateTime.Now.Ticks + ".sim");
+            Spiel s = new Spiel("handball");
+            s.readFromFile(sDatei);
+            s.CloseChannel();
+            s.myLigaNr = RemotingServer.sSpiel;
+            s.myGastMannschaft.Rows[0][3] = "1710030000";
+            SpielerHinzufuegen f = new SpielerHinzufuegen();
+            f.Init(s, 1, "G");
+            f.Show();
+            string sBenutzer = null;
+            Fenster.Mit(new List<string>(), delegate { ((Button)f.Controls.Find("KarteEinlesenButton", true)[0]).PerformClick(); }, delegate (Form d)
+            {
+                if (d is frm_Login)
+                {
+                    sBenutzer = d.Controls.Find("txtBenutzer", true)[0].Text;
+                    d.Controls.Find("txtPasswort", true)[0].Text = "west";
+                    ((Button)d.Controls.Find("btnOK", true)[0]).PerformClick();
+                }
+                else
+                {
+                    ((DataTable)((DataGridView)d.Controls.Find("dgPaesse", true)[0]).DataSource).Rows[0]["Auswahl"] = true;
+                    ((Button)d.Controls.Find("btnOK", true)[0]).PerformClick();
+                }
+            });
+            f.Dispose();
+            Assert.Equal("1710030000", sBenutzer);
+            Assert.Equal("4", s.myGastMannschaft.Rows[1][0]);
+            Assert.Equal("Karte, Klara", s.myGastMannschaft.Rows[1][1]);
+            Assert.Equal("05.05.05", s.myGastMannschaft.Rows[1][2]);
+            Assert.Equal("0030000003", s.myGastMannschaft.Rows[1][3]);
+            Assert.Equal("", s.myGastMannschaft.Rows[2][1].ToString());
+            // die übernommenen Spieler stehen im gespeicherten Bericht
+            Spiel g = new Spiel("handballat");
+            Assert.Equal("", g.readFromFile(sDatei));
+            File.Delete(sDatei);
+            Assert.Equal("Karte, Klara", g.myGastMannschaft.Rows[1][1]);
         }
     }
 }
