@@ -38,9 +38,6 @@ namespace GardeLio.Tests
         {
             WindowsApplication1.Properties.Settings.Default.Reset();
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CLIENT.db"));
-            Directory.CreateDirectory(Path.Combine(sStart, "data"));
-            foreach (string sDatei in new string[] { "gcbow.sql", "EigeneKader.xml" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", sDatei), Path.Combine(sStart, "data", sDatei), true);
             File.Delete(Path.Combine(sStart, "data/gcbow.db"));
             frmBeobachter frm = new frmBeobachter();
             frm.myMDB.getAsDataTable("SELECT Nr FROM KADER");

@@ -24,8 +24,10 @@ namespace GardeLio.Tests
             object oAlt = f.GetValue(null);
             typeof(System.Web.Configuration.WebConfigurationManager).GetMethod("Init", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             f.SetValue(null, oAlt);
-            // Spiel reads its language file beside the host, whichever test runs first.
+            // Both programs read their files beside the host, whichever test runs first.
             VersiegelungTests.NebenExe("lang/spielbericht/Deutsch.lang");
+            VersiegelungTests.NebenExe("data/gcbow.sql");
+            VersiegelungTests.NebenExe("data/EigeneKader.xml");
             bErledigt = true;
         }
     }
