@@ -8,14 +8,15 @@ namespace WindowsApplication1
 {
     /// <summary>
     /// Was die Berichte frmDetailBeobachterAuswertung, frmSchiedsrichterErgebnisseMatrix und
-    /// frmBeobachterErgebnisseMatrix gemeinsam haben: Ligafilter nach Rechten, Kriterien, Druck.
+    /// frmBeobachterErgebnisseMatrix gemeinsam haben: Ligafilter nach Rechten (auch für
+    /// frmAuswertungNachBeobachterDetail), Kriterien, Druck.
     /// </summary>
     public static class cBeobachtungsBericht
     {
         /// <summary>
-        /// Bedingung auf tSpieleBeobachtungen.Liga aus den Rechten der Art 12 (als Präfix, wie in
-        /// frmAuswertungNachBeobachterDetail); sLigen ist " AND (...)" aus den Ligen der Auswertung
-        /// oder leer. Die Werte kommen in lParameter.
+        /// Bedingung auf tSpieleBeobachtungen.Liga aus den Rechten der Art 12, jedes als Präfix
+        /// (ohne '?'); sLigen ist " AND (...)" aus den Ligen der Auswertung (die ersten 36 Zeichen
+        /// und drei beliebige) oder leer. Die Werte kommen in lParameter.
         /// </summary>
         public static string LigaFilter(frmBeobachter myfrmBeobachter, List<SQLiteParameter> lParameter, out string sLigen)
         {

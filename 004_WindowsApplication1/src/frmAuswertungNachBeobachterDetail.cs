@@ -57,42 +57,9 @@ namespace WindowsApplication1
 				DataTable dt1 = new DataTable("Details");
 				da1.Fill(dt1);
 
-				string sLigarechtVo = "";
-				string sLigarechtVo1 = "";
 				List<SQLiteParameter> lParameter = new List<SQLiteParameter>();
-
-				// Each right of Art 12 becomes one OR'ed LIKE prefix on Liga. Any '?' is removed
-				// and '%' is appended, so the right acts as a prefix match.
-				myfrmBeobachter.dtRechte.DefaultView.RowFilter = "Art = 12";
-
-				for (int i = 0; i < myfrmBeobachter.dtRechte.DefaultView.Count; i++)
-				{
-					if (i > 0)
-						sLigarechtVo += " OR";
-
-					sLigarechtVo += " tSpieleBeobachtungen.Liga LIKE @Recht" + i;
-					lParameter.Add(new SQLiteParameter("@Recht" + i, myfrmBeobachter.dtRechte.DefaultView[i]["Recht"].ToString().Replace("?", "") + "%"));
-				}
-
-				// dtRechte belongs to the owner form, so its filter is cleared again after use.
-				myfrmBeobachter.dtRechte.DefaultView.RowFilter = "";
-
-				for (int i = 0; i < Properties.Settings.Default.ListeLigen.Rows.Count; i++)
-				{
-					if (i > 0)
-						sLigarechtVo1 += " OR";
-
-					sLigarechtVo1 += " tSpieleBeobachtungen.Liga LIKE @Liga" + i;
-					// Each configured league matches its first 36 characters followed by exactly
-					// three characters of any kind, since '_' matches a single character in LIKE.
-					lParameter.Add(new SQLiteParameter("@Liga" + i, Properties.Settings.Default.ListeLigen.Rows[i]["Liga"].ToString().Substring(0, 36) + "___"));
-				}
-
-
-				// The league restriction is added only when the settings list has entries. The
-				// rights clause is always added in parentheses.
-				if (sLigarechtVo1 != "")
-					sLigarechtVo1 = " AND (" + sLigarechtVo1 + ")";
+				string sLigarechtVo1;
+				string sLigarechtVo = cBeobachtungsBericht.LigaFilter(myfrmBeobachter, lParameter, out sLigarechtVo1);
 
 				// Only games that started before now are read. They are ordered by observer team
 				// and then by date, so each team's games stay together in date order.
