@@ -51,38 +51,15 @@ namespace GardeLio.Tests
             return s;
         }
 
-        static void Setze(Form f, string sName, string sText)
-        {
-            f.Controls.Find(sName, true)[0].Text = sText;
-        }
-
-        static void Klicke(Form f, string sName)
-        {
-            ((Button)f.Controls.Find(sName, true)[0]).PerformClick();
-        }
-
-        // Schließt die Meldung, die ein Klick öffnet.
-        static void MeldungSchliessen(object sender, EventArgs e)
-        {
-            foreach (Form f in Application.OpenForms)
-            {
-                if (f.Modal)
-                {
-                    f.Close();
-                    break;
-                }
-            }
-        }
-
         static frmPinVersiegelung PinForm(Spiel s, string sPinHeim)
         {
             frmPinVersiegelung f = new frmPinVersiegelung();
             f.Init(s);
             f.Show();
-            Setze(f, "txtPinHeim", sPinHeim);
-            Setze(f, "txtPinGast", "2222");
-            Setze(f, "txtPasswortS01", "s1");
-            Setze(f, "txtPasswortS02", "s2");
+            Fenster.Setze(f, "txtPinHeim", sPinHeim);
+            Fenster.Setze(f, "txtPinGast", "2222");
+            Fenster.Setze(f, "txtPasswortS01", "s1");
+            Fenster.Setze(f, "txtPasswortS02", "s2");
             return f;
         }
 
@@ -97,7 +74,7 @@ namespace GardeLio.Tests
             {
                 Spiel s = BeendetesSpiel("PinTest_1");
                 frmPinVersiegelung f = PinForm(s, "1111");
-                Klicke(f, "VersiegelnButton");
+                Fenster.Klicke(f, "VersiegelnButton");
                 f.Close();
                 Assert.Equal("VSG", s.myStatus);
                 Assert.True(f.bWurdeGesendet);
@@ -115,15 +92,7 @@ namespace GardeLio.Tests
         {
             Spiel s = BeendetesSpiel("PinTest_2");
             frmPinVersiegelung f = PinForm(s, "1112");
-            Application.Idle += MeldungSchliessen;
-            try
-            {
-                Klicke(f, "VersiegelnButton");
-            }
-            finally
-            {
-                Application.Idle -= MeldungSchliessen;
-            }
+            Fenster.Mit(new List<string>(), delegate { Fenster.Klicke(f, "VersiegelnButton"); }, null);
             f.Close();
             Assert.Equal("OVR", s.myStatus);
             Assert.False(f.bWurdeGesendet);
@@ -141,13 +110,13 @@ namespace GardeLio.Tests
             GardeLio.Spielbericht.Win.OnlineStatus f = new GardeLio.Spielbericht.Win.OnlineStatus();
             f.Init(s);
             f.Show();
-            Klicke(f, "SendenButton");
+            Fenster.Klicke(f, "SendenButton");
             server.Stop();
             Assert.Equal(8, s.myTransferLog.Rows.Count);
             Assert.Equal(GardeLio.Spielbericht.Tools.OnlineStatus.OK, s.myOnlineStatus);
             Assert.Equal("VSG", File.ReadAllText(Path.Combine(sOrdner, "PinTest_3", "STATUS.txt")));
 
-            Klicke(f, "SendenButton");
+            Fenster.Klicke(f, "SendenButton");
             f.Close();
             Assert.Equal(GardeLio.Spielbericht.Tools.OnlineStatus.ERROR, s.myOnlineStatus);
             Assert.StartsWith("FEHLER", s.myTransferLog.Rows[8][2].ToString());
@@ -182,9 +151,9 @@ namespace GardeLio.Tests
             {
                 if (d is frmVersiegelnPass)
                 {
-                    Setze(d, "txtPasswortS01", "s1");
-                    Setze(d, "txtPasswortS02", sPasswortS02);
-                    Klicke(d, "VersiegelnButton");
+                    Fenster.Setze(d, "txtPasswortS01", "s1");
+                    Fenster.Setze(d, "txtPasswortS02", sPasswortS02);
+                    Fenster.Klicke(d, "VersiegelnButton");
                     return;
                 }
                 if (d is frmUebertragungsKontrolle)
@@ -193,7 +162,7 @@ namespace GardeLio.Tests
                     if (vorSenden != null)
                     {
                         vorSenden();
-                        Klicke(d, "SendenButton");
+                        Fenster.Klicke(d, "SendenButton");
                         sKontrolle += "|" + d.Controls.Find("StatusLabel", true)[0].Text;
                     }
                 }
