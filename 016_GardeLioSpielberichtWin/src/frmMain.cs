@@ -155,22 +155,31 @@ namespace GardeLio.Spielbericht.Win
         {
             frmNeu f = new frmNeu();
             f.ShowDialog();
-            if (f.Dateiname != "" && File.Exists(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Spielbericht"), f.Dateiname)))
+            if (f.Dateiname != "")
             {
-                // StartForm würde den leeren Kopf über den vorhandenen Bericht kopieren.
-                MessageBox.Show("Der Spielbericht " + f.Dateiname + " ist schon vorhanden und wird geöffnet.", "VELTEVIK-Spielbericht", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                zeigeSpiel(new StartForm(f.Dateiname, false, null));
-            }
-            else if (f.Dateiname != "")
-            {
-                zeigeSpiel(new StartForm(f.Dateiname, true, f.myBericht));
+                if (File.Exists(Path.Combine(SpielberichtOrdner, f.Dateiname)))
+                {
+                    // StartForm würde den leeren Kopf über den vorhandenen Bericht kopieren.
+                    MessageBox.Show("Der Spielbericht " + f.Dateiname + " ist schon vorhanden und wird geöffnet.", "VELTEVIK-Spielbericht", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    zeigeSpiel(new StartForm(f.Dateiname, false, null));
+                }
+                else
+                {
+                    zeigeSpiel(new StartForm(f.Dateiname, true, f.myBericht));
+                }
             }
             f.Dispose();
         }
 
+        /// <summary>Der Ordner, in dem StartForm die Berichte ablegt.</summary>
+        private static string SpielberichtOrdner
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Spielbericht"); }
+        }
+
         private void btnOeffnen_Click(object sender, System.EventArgs e)
         {
-            string sPfad = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Spielbericht");
+            string sPfad = SpielberichtOrdner;
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.Title = "VELTEVIK-Spielbericht -> Spiel öffnen";
             dlg.Filter = "Spielbericht (*.sim)|*.sim";
