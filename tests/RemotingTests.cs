@@ -4,8 +4,6 @@ using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Reflection;
-using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Tcp;
 using System.Windows.Forms;
 using GardeLio.Spielbericht.Tools;
 using GardeLio.Spielbericht.Win;
@@ -18,23 +16,14 @@ namespace GardeLio.Tests
     public class VeltevikServer : SqlServerStandIn
     {
         public readonly string sHost;
-        // Client-Kanal der Tests, unter eigenem Namen neben dem Kanal "tcp", den Spiel anmeldet
-        TcpClientChannel myKanal = new TcpClientChannel("VeltevikClient", null);
 
         public VeltevikServer(int iSqlPort, int iPort) : base(iSqlPort)
         {
-            ChannelServices.RegisterChannel(myKanal, false);
             sHost = "tcp://127.0.0.1:" + iPort + "/";
             File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GardeLio.VELTEVIK.Server.exe.config"),
                 "<configuration><appSettings><add key=\"Port\" value=\"" + iPort + "\" /><add key=\"SqlServer\" value=\"127.0.0.1," + iSqlPort
                 + "\" /><add key=\"SqlBenutzer\" value=\"sa\" /><add key=\"SqlPasswort\" value=\"stand-in\" /></appSettings></configuration>");
             Starte("mono", "GardeLio.VELTEVIK.Server.exe", iPort);
-        }
-
-        public override void Dispose()
-        {
-            ChannelServices.UnregisterChannel(myKanal);
-            base.Dispose();
         }
     }
 
@@ -203,6 +192,31 @@ namespace GardeLio.Tests
             main.Dispose();
             Assert.Equal("171001", Config.VELTEVIKBenutzername);
             Assert.Equal("3", Config.VELTEVIKNr);
+        }
+
+        // nach einem Remoting-Aufruf wie in frmMain.btnAnmelden_Click liest die Hallenanzeige Uhr und Stand jedes Spiels
+        [Fact]
+        public void NachAnmeldung_HallenanzeigeLiestJedesSpiel()
+        {
+            CRem_Rechte rechte = (CRem_Rechte)Activator.GetObject(typeof(CRem_Rechte), ConfigurationSettings.AppSettings["CRem_Rechte"]);
+            Assert.True(rechte.isUser("171001", "nord", "Handball"));
+            for (int i = 1; i <= 2; i++)
+            {
+                Spiel s = new Spiel("handball");
+                s.myAnzeigeSpielsekunden = 60 * i;
+                s.myAnzeige.Rows[0][0] = " " + i + ":0 ";
+                s.setStatistikdaten(false);
+                TimerClass.TimerClass anzeige = (TimerClass.TimerClass)Activator.GetObject(typeof(TimerClass.TimerClass), "tcp://127.0.0.1:50050/Timer");
+                try
+                {
+                    Assert.Equal((60 * i).ToString(), anzeige.getTime());
+                    Assert.Equal(" " + i + ":0 ", anzeige.sSpielstand);
+                }
+                finally
+                {
+                    s.CloseChannel();
+                }
+            }
         }
 
         [Fact]

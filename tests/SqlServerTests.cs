@@ -73,7 +73,7 @@ namespace GardeLio.Tests
             return dt;
         }
 
-        public virtual void Dispose()
+        public void Dispose()
         {
             foreach (Process p in myProzesse)
             {

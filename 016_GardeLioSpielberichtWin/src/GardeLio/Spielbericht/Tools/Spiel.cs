@@ -151,7 +151,8 @@ namespace GardeLio.Spielbericht.Tools
             {
                 try
                 {
-                    TcpChannel channel = new TcpChannel(50050);
+                    // eigener Kanalname: nach einem Remoting-Aufruf (Anmeldung, Spieldaten) ist der Client-Kanal "tcp" schon angemeldet
+                    TcpChannel channel = new TcpChannel(new System.Collections.Hashtable { { "name", "Timer" }, { "port", 50050 } }, null, null);
                     ChannelServices.RegisterChannel(channel);
                     tcp = channel;
                     rm_Timer = new TimerClass.TimerClass();
