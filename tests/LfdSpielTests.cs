@@ -153,7 +153,7 @@ namespace GardeLio.Tests
         public void TimerClassClient_ZeigtTorBeiStehenderUhr()
         {
             string sDatei;
-            Spiel s = SpielMitKanal(out sDatei);
+            Spiel s = NeuesSpiel("handball", out sDatei);
             try
             {
                 LfdSpiel f = Zeige(s);
@@ -170,29 +170,11 @@ namespace GardeLio.Tests
             }
         }
 
-        // Port 50050 is fixed by Spiel; another test may hold it for a moment.
-        private static Spiel SpielMitKanal(out string sDatei)
-        {
-            sDatei = "";
-            Spiel s = null;
-            for (int i = 0; i < 30 && (s == null || s.rm_Timer == null); i++)
-            {
-                if (s != null)
-                {
-                    s.CloseChannel();
-                    s.Dispose();
-                    Thread.Sleep(500);
-                }
-                s = NeuesSpiel("handball", out sDatei);
-            }
-            return s;
-        }
-
         [Fact]
         public void TimerClassClient_LiestUhrUndSpielstand()
         {
             string sDatei;
-            Spiel s = SpielMitKanal(out sDatei);
+            Spiel s = NeuesSpiel("handball", out sDatei);
             try
             {
                 s.myHeimMannschaft.Rows[0][1] = "TV Heim";
