@@ -106,7 +106,7 @@ namespace evrilix.ListLabel20.Wpf
       switch (output)
       {
         case "emf":
-          output = "PICTURE_TIFF";
+          output = "PICTURE_EMF";
           break;
         case "jpg":
           output = "PICTURE_JPEG";
