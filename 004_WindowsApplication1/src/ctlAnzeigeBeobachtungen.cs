@@ -74,7 +74,7 @@ namespace WindowsApplication1
             {
                 if (Int32.TryParse(lblGast.Text, out iGast))
                 {
-                    if ((iHeim < iGast + 40) || (iGast < iHeim + 40))
+                    if ((iHeim < iGast + 40) && (iGast < iHeim + 40))
                     {
                         lblSchnitt.Visible = true;
                         lblSchnitt.Text = ((Convert.ToDouble(iHeim) + Convert.ToDouble(iGast))/2.0).ToString();
