@@ -161,6 +161,26 @@ namespace GardeLio.Tests
             Assert.Equal(0, grid.DataSource.DefaultView.Count);
         }
 
+        // a name no team has, with the recursive search and the free dates on: the free-date
+        // exclusion alone filters the grid
+        [Fact]
+        public void BeobachterAnsetzenRekursivOhneTrefferMitFreiterminen()
+        {
+            frmBeobachter frm = NeuerBeobachter();
+            frmBeobachterAnsetzen f = new frmBeobachterAnsetzen(frm);
+            f.SpielVon = new DateTime(2030, 5, 4, 18, 0, 0);
+            f.SpielBis = new DateTime(2030, 5, 4, 20, 0, 0);
+            f.init();
+            Finde<TextBox>(f, "textBox2").Text = "Niemand";
+            f.ctlinit();
+            Finde<CheckBox>(f, "chkRekursiv").Checked = true;
+            Finde<CheckBox>(f, "chkFreitermine").Checked = true;
+            Finde<CheckBox>(f, "chkBeachteFreitermine").Checked = true;
+            gcGrid grid = Finde<gcGrid>(f, "gcGrid1");
+            Assert.Equal(2, grid.DataSource.DefaultView.Count);
+            Assert.Equal(0, grid.DataSource.Select("NR = '1234560002'").Length);
+        }
+
         [Fact]
         public void LetzteBeobachtungenNurMitRecht()
         {

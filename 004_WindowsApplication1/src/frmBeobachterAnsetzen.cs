@@ -49,6 +49,7 @@ namespace WindowsApplication1
         private DateTime _SpielVon = DateTime.Today;
         private DateTime _SpielBis = DateTime.Today;
         private string GespannSuchText = "";
+        private string NummerSuchText = "";
         private DataTable dtGespanneBase = null;
 
         public frmBeobachterAnsetzen(frmBeobachter frm)
@@ -1006,7 +1007,7 @@ namespace WindowsApplication1
                             strFilterFrei += "(S01Nr1 = " + fr.DefaultView[i]["Nr"] + " AND S01Nr2 = " + fr.DefaultView[i]["Nr1"] + ")";
                             if (dt.DefaultView.Count > 0)
                             {
-                                for (int iByFilter = 0; iByFilter < dt.DefaultView.Count; iByFilter++)
+                                for (int iByFilter = dt.DefaultView.Count - 1; iByFilter >= 0; iByFilter--)
                                 {
                                     dt.DefaultView[iByFilter].Delete();
                                 }
@@ -1038,9 +1039,9 @@ namespace WindowsApplication1
                 }
                 #endregion
 
-                // The free-dates exclusion is appended to the saved filter. It starts with " AND
-                // ", so it assumes the saved filter is not empty.
-                dt.DefaultView.RowFilter = oldFilter + strFilterFrei;
+                // The free-dates exclusion is appended to the saved filter. Its leading " AND
+                // " is dropped when the saved filter is empty.
+                dt.DefaultView.RowFilter = (oldFilter == "" && strFilterFrei != "") ? strFilterFrei.Substring(5) : oldFilter + strFilterFrei;
 
                 // These columns are dropped from the copy before it is bound to the grid.
                 if (dt.Columns.Contains("^")) dt.Columns.Remove("^");
@@ -1139,8 +1140,7 @@ namespace WindowsApplication1
         /// </summary>
         private void timer2_Tick(object sender, EventArgs e)
         {
-            // GespannSuchText is shared with timer1_Tick, so typing in both boxes at once makes
-            // each timer see the other's text as a change.
+            // GespannSuchText is only used by this timer; timer1_Tick keeps its own value.
             if (textBox2.Text != GespannSuchText)
             {
                 GespannSuchText = textBox2.Text;
@@ -1157,9 +1157,9 @@ namespace WindowsApplication1
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
-            if (textBox1.Text != GespannSuchText)
+            if (textBox1.Text != NummerSuchText)
             {
-                GespannSuchText = textBox1.Text;
+                NummerSuchText = textBox1.Text;
             }
             else
             {
