@@ -163,6 +163,8 @@ namespace GardeLio.Tests
             // Siebenmeter: team 1 graded 3 and 1, team 2 graded 4.
             Assert.Equal("2", Wert(dt, "GespannName = 'Meier/Kunz' AND KriteriumName = 'Siebenmeter'", "Punkte"));
             Assert.Equal("4", Wert(dt, "GespannName = 'Huber/Roth' AND KriteriumName = 'Siebenmeter'", "Punkte"));
+            // the ungraded criteria leave team 1's total at Siebenmeter 2 * 2 plus Gesamteindruck 4 * 3
+            Assert.Equal(16.0, double.Parse(Wert(dt, "GespannName = 'Meier/Kunz' AND KriteriumName = 'Siebenmeter'", "GesamtPunkte")));
         }
 
         [Fact]

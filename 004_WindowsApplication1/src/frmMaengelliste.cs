@@ -327,6 +327,8 @@ namespace WindowsApplication1
 
                 }
 
+                if (Anzahl == 0) continue;
+
                 // Average grade per criterion, weighted by x. Example: A4=2, A3=1, A2=1, A1=0
                 // gives Anzahl 4 and a sum of 8+3+2=13. That averages to 3.25, and with x=2 it
                 // becomes 6.5. A0 counts toward Anzahl but adds no points.
