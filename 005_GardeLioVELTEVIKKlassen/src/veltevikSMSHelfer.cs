@@ -75,7 +75,14 @@ namespace GardeLio.VELTEVIK.Klassen
                             catch
                             {
                             }
-                            verarbeiteGewinnspiel(smsBody.Substring(1), smsSubject);
+                            try
+                            {
+                                verarbeiteGewinnspiel(smsBody.Substring(1), smsSubject);
+                            }
+                            catch (System.Exception ex)
+                            {
+                                doLog(ex.ToString());
+                            }
                         }//end if
                         else
                         {
