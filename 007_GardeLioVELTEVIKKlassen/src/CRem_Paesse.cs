@@ -33,9 +33,9 @@ namespace GardeLio.VELTEVIK.Klassen
 			try
 			{
 				string		UserNummer			= pUserNummer;
-				string		SuchSpalte1			= pSuchSpalte1;
+				string		SuchSpalte1			= maskiereSpalte(pSuchSpalte1);
 				string		SuchBegriff1		= maskiereSql(pSuchBegriff1);
-				string		SuchSpalte2			= pSuchSpalte2;
+				string		SuchSpalte2			= maskiereSpalte(pSuchSpalte2);
 				string		SuchBegriff2		= maskiereSql(pSuchBegriff2);
 				string		SQL					= "";	
 				DataTable	dtPaesse			= new DataTable("Pässe");	
@@ -52,7 +52,7 @@ namespace GardeLio.VELTEVIK.Klassen
 				{
 					#region Abfrage für Handball
 					string	WhereTeile			= "";
-					if(SuchSpalte2 != "" && SuchBegriff2.Length > 0)
+					if(pSuchSpalte2 != "" && SuchBegriff2.Length > 0)
 					{
 						WhereTeile				= " AND " + SuchSpalte2 + " LIKE '%" + SuchBegriff2 + "%'";
 					}
@@ -94,9 +94,9 @@ namespace GardeLio.VELTEVIK.Klassen
 				else
 				{
 					string	WhereTeile			= "";
-					if(SuchSpalte2 != "" && SuchBegriff2.Length > 0)
+					if(pSuchSpalte2 != "" && SuchBegriff2.Length > 0)
 					{
-						if(SuchSpalte2 == "PassNrAT")
+						if(pSuchSpalte2 == "PassNrAT")
 						{
 							WhereTeile			= " AND " + SuchSpalte2 + " = '" + SuchBegriff2 + "'";										
 						}
@@ -106,7 +106,7 @@ namespace GardeLio.VELTEVIK.Klassen
 						}
 					}
 
-					if(SuchSpalte1 == "PassNrAT")
+					if(pSuchSpalte1 == "PassNrAT")
 					{
 						SQL							= "SELECT * FROM tPaesse WHERE " + SuchSpalte1 + " = '" + SuchBegriff1 + "'";																
 					}
@@ -142,6 +142,7 @@ namespace GardeLio.VELTEVIK.Klassen
 			catch(Exception Ex)
 			{
 				dtRueckgabe.TableName					= Ex.Message;
+				return dtRueckgabe;
 			};
 			dtRueckgabe.TableName							= "Pässe";
 			dtRueckgabe.DefaultView.Sort					= "Vereinsnr";
@@ -233,7 +234,7 @@ namespace GardeLio.VELTEVIK.Klassen
 			}			
 			catch(Exception Ex)
 			{
-				dtPaesse.TableName						= Ex.Message;
+				dtRueckgabe.TableName					= Ex.Message;
 			};
 			#endregion
 			
@@ -1129,8 +1130,13 @@ namespace GardeLio.VELTEVIK.Klassen
 				clsSQLCommand.ExecuteNonQuery();
 				clsSQLCommand.CommandText				= "";
 			}
-			catch
+			catch(Exception ex)
 			{
+				sStatus									= ex.Message;
+			}
+			finally
+			{
+				clsSQLConnection.Close();
 			}
 		}
 		public int checkPass(string pVorname, string pNachname, string pGeburtsdatum, string pVereinsNr, string sSportArt)
@@ -1168,6 +1174,10 @@ namespace GardeLio.VELTEVIK.Klassen
 			catch
 			{
 				checkResult								= -1;
+			}
+			finally
+			{
+				clsSQLConnection.Close();
 			};
 			if(checkResult == -1)
 			{
@@ -1186,6 +1196,10 @@ namespace GardeLio.VELTEVIK.Klassen
 					catch
 					{
 						checkResult						= -1;
+					}
+					finally
+					{
+						clsSQLConnection.Close();
 					}
 				}
 			};
@@ -1809,6 +1823,10 @@ namespace GardeLio.VELTEVIK.Klassen
 		private static string maskiereSql(string sWert)
 		{
 			return sWert == null ? null : sWert.Replace("'", "''");
+		}
+		private static string maskiereSpalte(string sWert)
+		{
+			return sWert == null ? null : "[" + sWert.Replace("]", "]]") + "]";
 		}
 		private string getTabellenName(string pVereinsNr, string sSportArt)
 		{
