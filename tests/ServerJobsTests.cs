@@ -209,6 +209,17 @@ namespace GardeLio.Tests
             Assert.Equal("Unsportlichkeit|Einspruch abgelehnt|1", string.Join("|", dr.ItemArray));
         }
 
+        // Anmeldung am Server: ein falsches Passwort nach einer gültigen Anmeldung gibt login() keine Rechte mehr
+        [Fact]
+        public void Rechte_FalschesPasswortNachAnmeldung_KeinLogin()
+        {
+            CRem_Rechte rechte = Objekt<CRem_Rechte>();
+            Assert.True(rechte.isUser("kassenwart", "geheim", "Handball"));
+            Assert.True(rechte.login("Handball"));
+            Assert.False(rechte.isUser("kassenwart", "falsch", "Handball"));
+            Assert.False(rechte.login("Handball"));
+        }
+
         [Fact]
         public void Paesse_SpeichernSuchenVereinswechselDruckenLoeschen()
         {

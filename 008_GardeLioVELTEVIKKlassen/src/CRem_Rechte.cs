@@ -71,6 +71,12 @@ namespace GardeLio.VELTEVIK.Klassen
                 _UserName = name;
                 f_isuser = true;
             }
+            else
+            {                                                           //nicht vorhanden
+                _UserNr = 0;
+                _UserName = "";
+                _loggedin = false;
+            }
             myConnection.Close();
             return f_isuser;
         }
