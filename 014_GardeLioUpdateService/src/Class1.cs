@@ -191,6 +191,8 @@ namespace GardeLio.Update.Service
 
 									sFile = DT.Rows[iRows]["ID"].ToString();
 									try {
+										if (!isInsideFolder(myPath, myPath + sFile))
+											throw new IOException("ungültiger Dateiname: " + sFile);
 										myFTP.Download(sFile, myPath + sFile);
 										DT.Rows[iRows]["ERFOLG"] = "geladen";
 										callmyDoRefresh();
