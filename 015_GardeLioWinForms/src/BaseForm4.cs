@@ -193,7 +193,7 @@ namespace GardeLio.Win.Forms
 			// menuItemClose
 			// 
 			this.menuItemClose.Index = 8;
-			this.menuItemClose.Shortcut = System.Windows.Forms.Shortcut.CtrlX;
+			this.menuItemClose.Shortcut = System.Windows.Forms.Shortcut.CtrlF4;
 			this.menuItemClose.Text = "Fenster &schließen";
 			this.menuItemClose.Click += new System.EventHandler(this.menuItemClose_Click);
 			// 
@@ -312,6 +312,11 @@ namespace GardeLio.Win.Forms
 		/// visibility.
 		/// </summary>
 		private void BaseForm4_Load(object sender, System.EventArgs e)
+		{
+			this.BeginInvoke(new MethodInvoker(syncMenuChecks));
+		}
+
+		private void syncMenuChecks()
 		{
 			menuItemGrafikZeigen.Checked = pictureBox1.Visible;
 			menuItemStatusleisteZeigen.Checked = statusBar1.Visible;
