@@ -22,9 +22,11 @@ namespace GardeLio.Tests
             menue.Init(s);
             menue.Show();
             List<string> lMeldungen = new List<string>();
+            int iBericht = 0;
             Fenster.Mit(lMeldungen, delegate
             {
                 Fenster.Klicke(menue, "SpielklasseBearbeitenButton");
+                Fenster.Klicke(menue, "KontrollenVorSpielButton");
                 Fenster.Klicke(menue, "KontrollenVorSpielButton");
                 Fenster.Klicke(menue, "FahrtKostenButton");
             }, delegate (Form f)
@@ -35,8 +37,11 @@ namespace GardeLio.Tests
                     Fenster.Klicke(f, "btnOK");
                     return;
                 }
-                if (f is Bericht)
+                // beim zweiten Mal wird nur die Spielerausweis-Kontrolle gewählt
+                if (f is Bericht && iBericht++ == 0)
                     Fenster.Setze(f, "ZuschauerTextBox", "350");
+                else if (f is Bericht)
+                    Fenster.Setze(f, "SpielerAusweisKontrolleTextBox", "Kontrolle durch Schiedsrichter - ohne Anmerkung");
                 else
                 {
                     Fenster.Setze(f, "FahrtkostenTextBox1", "120");
@@ -51,6 +56,7 @@ namespace GardeLio.Tests
             Assert.Equal("", g.readFromFile(sDatei));
             Assert.Equal("Sporthalle Süd", g.myHalle);
             Assert.Equal("350", g.myZuschauer);
+            Assert.Equal("Kontrolle durch Schiedsrichter - ohne Anmerkung", g.mySpielausweiskontrolle);
             Assert.Equal(120, g.mySchiri1KM);
             Assert.Equal(0, g.mySchiri2KM);
             Assert.Equal(new string[] { "Der Wert für Fahrtkosten KM Schiedrichter 2 war ungültig und wurde nicht geändert !" }, lMeldungen);

@@ -311,6 +311,7 @@ namespace GardeLio.Spielbericht.Win
             this.SpielerAusweisKontrolleTextBox.Size = new System.Drawing.Size(422, 32);
             this.SpielerAusweisKontrolleTextBox.TabIndex = 32;
             this.SpielerAusweisKontrolleTextBox.Text = "keine Angabe";
+            this.SpielerAusweisKontrolleTextBox.TextChanged += new System.EventHandler(this.myTextBox_TextChanged);
             // 
             // AnzahlOrdnerTextBox
             // 
