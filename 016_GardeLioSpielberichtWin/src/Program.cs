@@ -34,13 +34,13 @@ namespace GardeLio.Spielbericht.Win
         }
 
         /// <summary>
-        /// After the error dialog, this thread is suspended rather than allowed to continue past
+        /// After the error dialog, the process is ended rather than allowed to continue past
         /// the fault.
         /// </summary>
         private static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             ShowExceptionDetails(e.ExceptionObject as Exception);
-            System.Threading.Thread.CurrentThread.Suspend();
+            Environment.Exit(1);
         }
 
         private static void ShowExceptionDetails(Exception Ex)
