@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GardeLio.Tests
 {
-    // The seven print choices of frmGespannWaehlen (issue 9): each report, as the ListLabel
+    // The seven print choices of frmGespannWaehlen: each report, as the ListLabel
     // stand-in wrote it beside the program, for the teams of the grid.
     public class BeobachterBerichteTests
     {
