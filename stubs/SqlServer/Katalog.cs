@@ -35,7 +35,7 @@ namespace GardeLio.Stubs.SqlServer
         static readonly Regex reDatum = new Regex(@"^(\d{1,2})\.(\d{1,2})\.(\d{4})(?: (\d{1,2}):(\d{2})(?::(\d{2}))?)?$");
         static readonly Regex reTyp = new Regex(@"^\s*(\w+)\s*(?:\(\s*(\d+|max)\s*(?:,\s*(\d+)\s*)?\))?", RegexOptions.IgnoreCase);
 
-        // The server's tables (005_GardeLioVELTEVIKKlassen/VELTEVIK.sql, copied beside the stand-in), read
+        // The server's tables (GardeLio.VELTEVIK.Klassen/VELTEVIK.sql, copied beside the stand-in), read
         // at start and written for SQLite: IF NOT EXISTS, IDENTITY as AUTOINCREMENT, text without case.
         static readonly string mySchema = Regex.Replace(Regex.Replace(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VELTEVIK.sql"))
             .Replace("CREATE TABLE ", "CREATE TABLE IF NOT EXISTS "), @"\bint IDENTITY\(1,1\) PRIMARY KEY", "integer PRIMARY KEY AUTOINCREMENT"),
