@@ -953,7 +953,7 @@ namespace WindowsApplication1
                         {
                             if (!g.Contains(dt.DefaultView[i]["Nr"].ToString()))
                             {
-                                g.Add((string)dt.DefaultView[i]["Nr"].ToString());
+                                g.Add(dt.DefaultView[i]["Nr"].ToString());
                             }
                         }
                     }
