@@ -89,15 +89,15 @@ namespace WindowsApplication1
                         double LiSumGa3 = 0;
                         int LiAnzGa4 = 0;
                         double LiSumHGT5 = 0;
-                        int Li6 = 0;
+                        int LiAnzHGT6 = 0;
                         double LiSumZ7 = 0;
-                        int Li8 = 0;
+                        int LiAnzZ8 = 0;
                         double LiSumN9 = 0;
-                        int Li10 = 0;
+                        int LiAnzN10 = 0;
                         double LiSumW11 = 0;
-                        int Li12 = 0;
+                        int LiAnzW12 = 0;
                         double LiSumD13 = 0;
-                        int Li15 = 0;
+                        int LiAnzD15 = 0;
                         double LiAkktiv16 = 0;
                         double LiAntiz17 = 0;
                         double LiAvorb18 = 0;
@@ -209,7 +209,7 @@ namespace WindowsApplication1
                                     if (sumZe3 > 0)
                                     {
                                         bOZeit = true;
-                                        Li8++;
+                                        LiAnzZ8++;
                                         dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["Z"] = sumZe3;
                                         LiSumZ7 += sumZe3;
                                         dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["IDZeit"] = dt.DefaultView[k]["ID"];
@@ -225,7 +225,7 @@ namespace WindowsApplication1
                                     if (sumSB4 > 0)
                                     {
                                         bONeutral = true;
-                                        Li10++;
+                                        LiAnzN10++;
                                         dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["N"] = sumSB4;
                                         LiSumN9 += sumSB4;
                                         dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["IDNeutral"] = dt.DefaultView[k]["ID"];
@@ -253,7 +253,7 @@ namespace WindowsApplication1
                                 {
                                     sumHG5 = (Convert.ToDouble(sumHo1) + Convert.ToDouble(sumGa2)) / 2;
                                     LiSumHGT5 += sumHG5;
-                                    Li6++;
+                                    LiAnzHGT6++;
                                     dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["AnzHG"] = 2;
                                     dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["HG"] = sumHG5;
                                 }
@@ -270,7 +270,7 @@ namespace WindowsApplication1
                             {
                                 double diff = sumSB4 - sumHG5;
                                 LiSumD13 += diff;
-                                Li15++;
+                                LiAnzD15++;
                                 dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["Differenz"] = diff;
                             }
                             else
@@ -308,13 +308,13 @@ namespace WindowsApplication1
                         dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["Gespann"] = dtGespanne.DefaultView[j]["Name"];
                         dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["GespannNr"] = dtGespanne.DefaultView[j]["Nr"];
                         dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["Kader"] = dtGespanne.DefaultView[j]["Kader"];
-                        dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["AnzHG"] = Li6;
+                        dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["AnzHG"] = LiAnzHGT6;
                         // The averages are written as text "count/average". Example: 3 accepted
                         // pairs summing to 234 give "3/78".
-                        dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["HG"] = Li6 + "/" + (LiSumHGT5/Li6);
-                        dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["Z"] = Li8 + "/" + (LiSumZ7 / Li8);
-                        dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["N"] = Li10 + "/" + (LiSumN9 / Li10);
-                        dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["Wertung"] = Li12 + "/" + (LiSumW11 / Li12);
+                        dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["HG"] = LiAnzHGT6 + "/" + (LiSumHGT5/LiAnzHGT6);
+                        dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["Z"] = LiAnzZ8 + "/" + (LiSumZ7 / LiAnzZ8);
+                        dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["N"] = LiAnzN10 + "/" + (LiSumN9 / LiAnzN10);
+                        dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["Wertung"] = LiAnzW12 + "/" + (LiSumW11 / LiAnzW12);
                         // Checklist averages divide by all of the team's games, including those
                         // without a neutral observation. Those games add 0 to the totals.
                         dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A1"] = LiAkktiv16   / dt2.DefaultView.Count;
@@ -329,7 +329,7 @@ namespace WindowsApplication1
                         dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["B2"] = LiBzusa25    / dt2.DefaultView.Count;
                         dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["B3"] = LiBeinfl26   / dt2.DefaultView.Count;
                         dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["C"] = LiC27         / dt2.DefaultView.Count;
-                        dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["Differenz"] =  Li15 + "/" +(LiSumD13 / Li15);
+                        dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["Differenz"] =  LiAnzD15 + "/" +(LiSumD13 / LiAnzD15);
 					}
 
 				}
