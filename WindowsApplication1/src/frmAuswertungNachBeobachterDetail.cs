@@ -287,18 +287,18 @@ namespace WindowsApplication1
                                 // Checklist weighting: every A and B item is doubled and C is
                                 // tripled. Example: an A item with 3 points shows 6, and C with 3
                                 // points shows 9.
-                                LiAkktiv16 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A1"] = berechneDetailSummeEinzel("A.Spielgedanke / Vorteil", dt1) * 2 / 1);
-                                LiAntiz17 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A2"] = berechneDetailSummeEinzel("A.Stürmerfoul", dt1) * 2 / 1);
-                                LiAvorb18 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A3"] = berechneDetailSummeEinzel("A.Progress./Strafmaß", dt1) * 2 / 1);
-                                LiAbal19 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A4"] = berechneDetailSummeEinzel("A.Spielen des Balles", dt1) * 2 / 1);
-                                LiAtorr20 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A5"] = berechneDetailSummeEinzel("A.Betreten Torraum", dt1) * 2 / 1);
-                                LiAmeter21 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A6"] = berechneDetailSummeEinzel("A.Siebenmeter", dt1) * 2 / 1);
-                                LiApassiv22 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A7"] = berechneDetailSummeEinzel("A.Passives Spiel", dt1) * 2 / 1);
-                                LiAother23 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A8"] = berechneDetailSummeEinzel("A.andere Regeln", dt1) * 2 / 1);
-                                LiBpers24 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["B1"] = berechneDetailSummeEinzel("B.Persönlichkeit", dt1) * 2 / 1);
-                                LiBzusa25 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["B2"] = berechneDetailSummeEinzel("B.Zusammenarbeit", dt1) * 2 / 1);
-                                LiBeinfl26 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["B3"] = berechneDetailSummeEinzel("B.Einflussnahme", dt1) * 2 / 1);
-                                LiC27 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["C"] = berechneDetailSummeEinzel("C.Gesamteindruck", dt1) * 3 / 1);
+                                LiAkktiv16 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A1"] = berechneDetailSummeEinzel("A.Spielgedanke / Vorteil", dt1) * 2);
+                                LiAntiz17 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A2"] = berechneDetailSummeEinzel("A.Stürmerfoul", dt1) * 2);
+                                LiAvorb18 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A3"] = berechneDetailSummeEinzel("A.Progress./Strafmaß", dt1) * 2);
+                                LiAbal19 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A4"] = berechneDetailSummeEinzel("A.Spielen des Balles", dt1) * 2);
+                                LiAtorr20 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A5"] = berechneDetailSummeEinzel("A.Betreten Torraum", dt1) * 2);
+                                LiAmeter21 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A6"] = berechneDetailSummeEinzel("A.Siebenmeter", dt1) * 2);
+                                LiApassiv22 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A7"] = berechneDetailSummeEinzel("A.Passives Spiel", dt1) * 2);
+                                LiAother23 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["A8"] = berechneDetailSummeEinzel("A.andere Regeln", dt1) * 2);
+                                LiBpers24 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["B1"] = berechneDetailSummeEinzel("B.Persönlichkeit", dt1) * 2);
+                                LiBzusa25 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["B2"] = berechneDetailSummeEinzel("B.Zusammenarbeit", dt1) * 2);
+                                LiBeinfl26 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["B3"] = berechneDetailSummeEinzel("B.Einflussnahme", dt1) * 2);
+                                LiC27 += Convert.ToDouble(dtAnzeige.Rows[dtAnzeige.Rows.Count - 1]["C"] = berechneDetailSummeEinzel("C.Gesamteindruck", dt1) * 3);
                             }
                         }
 
