@@ -253,5 +253,45 @@ namespace GardeLio.Tests
             f.Close();
             Assert.False(f.Visible);
         }
+
+        [Fact]
+        public void SpielerHinzufuegen_NeueTrikotNr_AendertNurEreignisseDesSpielers()
+        {
+            string sDatei;
+            Spiel s = NeuesSpiel("handballat", out sDatei);
+            s.myHeimMannschaft.Rows[2][0] = "14";
+            LfdSpiel f = Zeige(s);
+            Klick(f, "HeimDataGrid", 1, "HeimTorButton");
+            Klick(f, "HeimDataGrid", 2, "HeimTorButton");
+            f.Close();
+
+            SpielerHinzufuegen h = new SpielerHinzufuegen();
+            h.Init(s, 1, "H");
+            h.Show();
+            Ctl<TextBox>(h, "TrikotNrTextBox").Text = "7";
+            Ctl<Button>(h, "AendernButton").PerformClick();
+            h.Close();
+            Assert.Equal("H 7", s.myEreignis.Rows[1][3]);
+            Assert.Equal("H 14", s.myEreignis.Rows[2][3]);
+        }
+
+        [Fact]
+        public void TorStornoNachSpielende_NimmtTorZurueck()
+        {
+            string sDatei;
+            Spiel s = NeuesSpiel("handballat", out sDatei);
+            LfdSpiel f = Zeige(s);
+            // Halbzeit- und Endstand, wie die Uhr sie setzt, mit einem Tor in der zweiten Halbzeit.
+            s.myTorfolge.Rows[46][0] = s.myAnzeige.Rows[0]["SpielStand"];
+            Klick(f, "HeimDataGrid", 1, "HeimTorButton");
+            s.myTorfolge.Rows[46][1] = s.myAnzeige.Rows[0]["SpielStand"];
+            List<string> lMeldungen = new List<string>();
+            Fenster.Mit(lMeldungen, delegate { Ctl<Button>(f, "StornoButton").PerformClick(); }, null);
+            f.Close();
+            Assert.Empty(lMeldungen);
+            Assert.Equal("", s.myHeimMannschaft.Rows[1][4]);
+            Assert.Equal(" 0:0 ", s.myAnzeige.Rows[0]["SpielStand"]);
+            Assert.Equal(s.myTorfolge.Rows[46][0], s.myTorfolge.Rows[46][1]);
+        }
     }
 }

@@ -79,10 +79,16 @@ namespace GardeLio.Tests
             alt.myLigaName = "Landesliga";
             alt.myHalle = "Sporthalle Mitte";
             alt.myHeimMannschaft.Rows[0][1] = "TV Nord";
+            // Ein Bericht, der mit einer leeren Zeile beginnt.
+            alt.myBericht = "\r\nZweite Zeile";
+            alt.myEinspruchDurch = "H";
             alt.writeToFile();
             alt.Dispose();
 
-            StartForm start = new StartForm(sDatei, false, null);
+            List<string> lMeldungen = new List<string>();
+            StartForm start = null;
+            Fenster.Mit(lMeldungen, delegate { start = new StartForm(sDatei, false, null); }, null);
+            Assert.Empty(lMeldungen);
             Spiel geladen = (Spiel)Bericht(start);
             geladen.CloseChannel();
             File.Delete(sDatei);
@@ -90,6 +96,58 @@ namespace GardeLio.Tests
             Assert.Equal("Landesliga", geladen.myLigaName);
             Assert.Equal("Sporthalle Mitte", geladen.myHalle);
             Assert.Equal("TV Nord", geladen.myHeimMannschaft.Rows[0][1]);
+            Assert.Equal("\r\nZweite Zeile", geladen.myBericht);
+            Assert.Equal("H", geladen.myEinspruchDurch);
+            Assert.Equal("Spiel zeigen", start.Controls.Find("SpielzeigenButton", true)[0].Text);
+        }
+
+        [Fact]
+        public void VersiegeltesSpiel_StartFormBietetSendenAn()
+        {
+            string sDatei = Path.Combine(Path.GetTempPath(), "Spiel" + DateTime.Now.Ticks + ".sim");
+            Spiel alt = new Spiel("handballat");
+            alt.readFromFile(sDatei);
+            alt.myStatus = "VSG";
+            alt.writeToFile();
+            alt.Dispose();
+
+            string sHinweis = null;
+            StartForm start = null;
+            Fenster.Mit(new List<string>(), delegate { start = new StartForm(sDatei, false, null); }, delegate (Form d)
+            {
+                sHinweis = d.Controls.Find("lblText", true)[0].Text;
+                d.Close();
+            });
+            ((Spiel)Bericht(start)).CloseChannel();
+            File.Delete(sDatei);
+            Assert.Equal("Der Bericht ist versiegelt und kann nicht mehr geändert werden.", sHinweis);
+            Assert.Equal("Bericht senden", start.Controls.Find("SpielzeigenButton", true)[0].Text);
+            Assert.False(start.Controls.Find("BerichtBearbeitenButton", true)[0].Enabled);
+        }
+
+        [Fact]
+        public void AltesFormat_v106_wirdGelesen()
+        {
+            // Aufbau v1.06: Schlüssel, Kopf, je 21 Zeilen Heim/Gast, Torfolge, Ereignisse, Bericht,
+            // dann in Zeile 473 die Version.
+            string[] sZeilen = new string[480];
+            for (int i = 0; i < sZeilen.Length; i++) sZeilen[i] = "";
+            sZeilen[0] = "Altspiel";
+            sZeilen[1] = "Altliga";
+            sZeilen[47] = "Meier, Max";
+            sZeilen[472] = "v1.06";
+            string sDatei = Path.Combine(Path.GetTempPath(), "Alt" + DateTime.Now.Ticks + ".sim");
+            File.WriteAllLines(sDatei, sZeilen, Encoding.Default);
+
+            List<string> lMeldungen = new List<string>();
+            StartForm start = null;
+            Fenster.Mit(lMeldungen, delegate { start = new StartForm(sDatei, false, null); }, delegate (Form d) { d.Close(); });
+            File.Delete(sDatei);
+            Assert.Equal(new string[] { "Altes Format! Datei muss konvertiert werden!" }, lMeldungen);
+            Spiel geladen = (Spiel)Bericht(start);
+            geladen.CloseChannel();
+            Assert.Equal("Altliga", geladen.myLigaName);
+            Assert.Equal("Meier, Max", geladen.myHeimMannschaft.Rows[1][1]);
         }
 
         [Fact]

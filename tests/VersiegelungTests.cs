@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using GardeLio.Spielbericht.Tools;
 using GardeLio.Spielbericht.Win;
@@ -120,6 +122,44 @@ namespace GardeLio.Tests
             f.Close();
             Assert.Equal(GardeLio.Spielbericht.Tools.OnlineStatus.ERROR, s.myOnlineStatus);
             Assert.StartsWith("FEHLER", s.myTransferLog.Rows[8][2].ToString());
+        }
+
+        [Fact]
+        public void OnlineStatus_AntwortMitOffenerSpitzerKlammer_GibtError()
+        {
+            // Ein Server, der jede Meldung mit einem Text beantwortet, in dem ein "<" nicht schließt.
+            HttpListener server = new HttpListener();
+            server.Prefixes.Add("http://127.0.0.1:18106/");
+            server.Start();
+            Thread t = new Thread(delegate ()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext ctx = server.GetContext();
+                        byte[] b = Encoding.UTF8.GetBytes("Fehler: Tore < 0");
+                        ctx.Response.OutputStream.Write(b, 0, b.Length);
+                        ctx.Response.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            });
+            t.IsBackground = true;
+            t.Start();
+            Spiel.URLAT = "http://127.0.0.1:18106/";
+            Spiel s = BeendetesSpiel("PinTest_4");
+            s.myStatus = "VSG";
+            GardeLio.Spielbericht.Win.OnlineStatus f = new GardeLio.Spielbericht.Win.OnlineStatus();
+            f.Init(s);
+            f.Show();
+            Fenster.Klicke(f, "SendenButton");
+            f.Close();
+            server.Close();
+            Assert.Equal(GardeLio.Spielbericht.Tools.OnlineStatus.ERROR, s.myOnlineStatus);
+            Assert.Equal("Fehler: Tore0", s.myTransferLog.Rows[0][2]);
         }
         // Passwort-Versiegelung (handballat) über StartForm: ein beendetes Spiel mit geladener
         // Liga, die Sportart wie mit der Einstellung Sportart=handballat.

@@ -65,7 +65,7 @@ namespace GardeLio.Spielbericht.Win
 			InitializeComponent();
 
             // Credentials for the web service proxy used by ladeSpieler.
-            rmSpielbericht.Credentials = new System.Net.NetworkCredential("SERVICE_USER", "SERVICE_PASSWORD");
+            rmSpielbericht.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationSettings.AppSettings["ServiceBenutzer"], System.Configuration.ConfigurationSettings.AppSettings["ServicePasswort"]);
 		}
 		#endregion
        
@@ -671,14 +671,12 @@ namespace GardeLio.Spielbericht.Win
 		/// <summary>Passt die TrikotNr im Verlauf an</summary>
 		private void TrikotNrVerlaufAnpassen(string sTrikotNrAlt,string sTrikotNrNeu,string sMannschaft)
 		{
-			// Only events whose column 3 starts with the team letter passed in are touched.
+			// Only events of this team's player with the old number ("H 7") are touched.
 			for(int i=0;i<myBericht.myEreignis.Rows.Count;i++)
 			{
-				if(myBericht.myEreignis.Rows[i][3].ToString().StartsWith(sMannschaft))
+				if(myBericht.myEreignis.Rows[i][3].ToString() == sMannschaft + " " + sTrikotNrAlt)
 				{
-					// Every occurrence of the old number within the entry text is replaced, not
-					// only a whole-number match.
-					myBericht.myEreignis.Rows[i][3] = myBericht.myEreignis.Rows[i][3].ToString().Replace(sTrikotNrAlt,sTrikotNrNeu);
+					myBericht.myEreignis.Rows[i][3] = sMannschaft + " " + sTrikotNrNeu;
 				}
 			}
 		}

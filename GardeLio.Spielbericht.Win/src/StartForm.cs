@@ -74,6 +74,7 @@ namespace GardeLio.Spielbericht.Win
                 sSportart = "handballat";
             }
             string sMeldung = "";
+			ladeSprache();
 			if(filename!="")
 			{
 				if (!Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Spielbericht"))
@@ -318,9 +319,6 @@ namespace GardeLio.Spielbericht.Win
 				this.Close();
 				
 			}
-
-			
-			ladeSprache();
 
 		}
 		/// <summary>

@@ -419,12 +419,16 @@ namespace GardeLio.Spielbericht.Tools
             int index;
             string ret;
             string val;
-            index = myTransferLog.Rows.Count;
-            myTransferLog.Rows.Add(new object[] { index, sTitle, "" });
+            lock (myTransferLog)
+            {
+                index = myTransferLog.Rows.Count;
+                myTransferLog.Rows.Add(new object[] { index, sTitle, "" });
+            }
             myOnlineStatus = OnlineStatus.UPDATING;
             myAnzeige.Rows[0][5] = sTitle;
             val = stripHTMLbody(sendCmd(sCmd, sValue));
-            myTransferLog.Rows[index][2] = val;
+            lock (myTransferLog)
+                myTransferLog.Rows[index][2] = val;
             if (!val.StartsWith("VELTEVIK-Status:"))
             {
                 myOnlineStatus = OnlineStatus.ERROR;
@@ -514,7 +518,7 @@ namespace GardeLio.Spielbericht.Tools
                     if (iPos2 > -1)
                         sTmp = sTmp.Substring(iPos2 + 1).Trim();
                     else
-                        sTmp = sTmp.Substring(iPos1).Trim();
+                        sTmp = sTmp.Substring(iPos1 + 1).Trim();
                 }
                 else
                 {
@@ -1291,7 +1295,6 @@ namespace GardeLio.Spielbericht.Tools
                     }
                     else
                     {
-                        sRet = "kein weiteres Storno möglich !1";
                         myTorfolge.Rows[46][1] = myTorfolge.Rows[46][0];
                     }
                 }
@@ -1367,7 +1370,8 @@ namespace GardeLio.Spielbericht.Tools
                     MessageBox.Show("Altes Format! Datei muss konvertiert werden!");
                     readVersionEins(ref i, ref i1, ref inString, ref s, ref str1, ref s1, ref s2, ref s3, sr);
                 }
-                readVersionZwei(ref i, ref i1, ref inString, ref s, ref str1, ref s1, ref s2, ref s3, sr);
+                else
+                    readVersionZwei(ref i, ref i1, ref inString, ref s, ref str1, ref s1, ref s2, ref s3, sr);
             }
             catch (Exception ex)
             {
@@ -1504,8 +1508,9 @@ namespace GardeLio.Spielbericht.Tools
             }
             for (i = 0; i <= 20; i++)
             {
-                myHeimMannschaft.Rows[i][9] = readLine(sr);
-                myGastMannschaft.Rows[i][9] = readLine(sr);
+                // The old format keeps "aktiv"/"passiv" here; the column holds a Boolean.
+                myHeimMannschaft.Rows[i][9] = readLine(sr).ToUpper() == "AKTIV";
+                myGastMannschaft.Rows[i][9] = readLine(sr).ToUpper() == "AKTIV";
             }
             myHeimTore = Convert.ToInt32("0" + readLine(sr));
             myGastTore = Convert.ToInt32("0" + readLine(sr));
@@ -3422,7 +3427,7 @@ namespace GardeLio.Spielbericht.Tools
         }
         private int countString(string inString, string suchString)
         {
-            int iAnz = 0;
+            int iAnz = inString.StartsWith(suchString) ? 1 : 0;
             int iStart = 1;
             int iPos = 1;
             int iLen = inString.Length;
