@@ -29,7 +29,7 @@ namespace GardeLio.Tests
             cmd.ExecuteNonQuery();
         }
 
-        static DataTable Drucke(string sTyp, string sWahl, string sBericht)
+        static DataTable Drucke(string sTyp, string sWahl, string sBericht, string sLehrgangT2 = null)
         {
             WindowsApplication1.Properties.Settings.Default.Reset();
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CLIENT.db"));
@@ -71,6 +71,13 @@ namespace GardeLio.Tests
             WindowsApplication1.Properties.Settings.Default.ListeKader = dtKader;
             WindowsApplication1.Properties.Settings.Default.ListeLigen = new DataTable("Ligen");
             WindowsApplication1.Properties.Settings.Default.ListeLigen.Columns.Add("Liga");
+            if (sLehrgangT2 != null)
+            {
+                WindowsApplication1.Properties.Settings.Default.ListeLehrgangFaktoren = new DataTable("Lehrgang");
+                WindowsApplication1.Properties.Settings.Default.ListeLehrgangFaktoren.Columns.Add("Nr");
+                WindowsApplication1.Properties.Settings.Default.ListeLehrgangFaktoren.Columns.Add("Faktor");
+                WindowsApplication1.Properties.Settings.Default.ListeLehrgangFaktoren.Rows.Add("1234560002", sLehrgangT2);
+            }
 
             // As frmBeobachter opens the picker, with the type of the teams to print.
             frmGespannWaehlen f = new frmGespannWaehlen(frm);
@@ -117,11 +124,13 @@ namespace GardeLio.Tests
         [Fact]
         public void KaderlisteKompakt()
         {
-            DataTable dt = Drucke("360", "Kaderliste (kompakt)", "BOW_GespannListeKurz");
-            // G = 77 * 40 % + 70 * 20 % + (76 + 60) / 2 * 40 %; team 2 without the game outside the rights.
+            DataTable dt = Drucke("360", "Kaderliste (kompakt)", "BOW_GespannListeKurz", "-47");
+            // G = 77 * 40 % + 70 * 20 % + (76 + 60) / 2 * 40 %; team 2 without the game outside the
+            // rights, 56 with its Lehrgang factor of -47. The places follow G as a number.
             Assert.Equal("1", Wert(dt, "Name = 'Meier/Kunz'", "Platz"));
             Assert.Equal(72.0.ToString("##.00"), Wert(dt, "Name = 'Meier/Kunz'", "G"));
-            Assert.Equal(56.0.ToString("##.00"), Wert(dt, "Name = 'Huber/Roth'", "G"));
+            Assert.Equal("2", Wert(dt, "Name = 'Huber/Roth'", "Platz"));
+            Assert.Equal(9.0.ToString("##.00"), Wert(dt, "Name = 'Huber/Roth'", "G"));
         }
 
         [Fact]

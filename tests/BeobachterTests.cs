@@ -115,6 +115,42 @@ namespace GardeLio.Tests
         }
 
         [Fact]
+        public void GespannWaehlenEigenerKaderUndVerband()
+        {
+            frmBeobachter frm = NeuerBeobachter();
+            string sKader = Path.Combine(sStart, "data/EigeneKader.xml");
+            string sKaderAlt = File.ReadAllText(sKader);
+            File.WriteAllText(sKader, "<EigeneKader><Kader Name=\"Leer\" /></EigeneKader>");
+            SQLiteConnection con = new SQLiteConnection("Data Source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CLIENT.db"));
+            con.Open();
+            Sql(con, "INSERT INTO VEREINE VALUES (1230000000, 'Bezirk 3'), (1234000000, 'Kreis 40')");
+            Sql(con, "INSERT INTO GESPANNE (Nr, Name, Typ, Art, S01Nr1, S01Nr2) VALUES (1234010001, 'Lange', 5, 360, 1000000001, 7)");
+            con.Close();
+            frmGespannWaehlen f = new frmGespannWaehlen(frm);
+            f.GespannTyp = "360";
+            f.checkKader = true;
+            f.init();
+            File.WriteAllText(sKader, sKaderAlt);
+            gcGrid grid = Finde<gcGrid>(f, "gcGrid1");
+            Assert.Equal(3, grid.DataSource.DefaultView.Count);
+
+            // An own squad without members, with a name searched: the squad adds no condition.
+            Finde<TextBox>(f, "textBox2").Text = "Meier";
+            Finde<CheckBox>(f, "checkBox2").Checked = true;
+            Finde<ComboBox>(f, "comboBox1").SelectedValue = -4000;
+            Assert.Equal(1, grid.DataSource.DefaultView.Count);
+
+            // Kreis 40 (prefix 12340) lists only its own team.
+            Finde<TextBox>(f, "textBox2").Text = "";
+            Finde<CheckBox>(f, "checkBox4").Checked = true;
+            Finde<ComboBox>(f, "comboBox3").SelectedValue = "1230000000";
+            Finde<ComboBox>(f, "comboBox4").SelectedValue = "1234000000";
+            Assert.Equal(1, grid.DataSource.DefaultView.Count);
+            Assert.Equal("1234010001", grid.DataSource.DefaultView[0]["NR"]);
+            f.Dispose();
+        }
+
+        [Fact]
         public void BeobachterAnsetzenGibtGewaehltesGespann()
         {
             frmBeobachter frm = NeuerBeobachter();
@@ -241,16 +277,20 @@ namespace GardeLio.Tests
             f.init();
             f.Show();
             DataGridView dgv = Finde<gcGrid>(f, "gcGrid1").GridView;
-            foreach (string sEingabe in new string[] { "5", "abc" })
+            string[] sEingaben = { "5", "abc", "3" };
+            int[] iFaktoren = { 5, 5, 3 };
+            for (int i = 0; i < sEingaben.Length; i++)
             {
+                // The last one with free dates: the grid then shows a filtered copy.
+                if (i == 2) Finde<CheckBox>(f, "chkBeachteFreitermine").Checked = true;
                 foreach (DataGridViewRow r in dgv.Rows) if (r.Cells["NR"].Value.ToString() == "1234560001") dgv.CurrentCell = r.Cells["Lehrgang"];
                 dgv.BeginEdit(true);
-                dgv.EditingControl.Text = sEingabe;
+                dgv.EditingControl.Text = sEingaben[i];
                 typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dgv, new object[] { Keys.Enter });
                 Application.DoEvents();
                 DataRow dr = Finde<gcGrid>(f, "gcGrid1").DataSource.Select("NR = '1234560001'")[0];
                 // 77 * 50 % + 70 * 50 % with the factor 5 taken as -5; "abc" leaves it.
-                Assert.Equal((77 * 0.5 + 70 * 0.5 - 5).ToString("##.00"), dr["G"]);
+                Assert.Equal((77 * 0.5 + 70 * 0.5 - iFaktoren[i]).ToString("##.00"), dr["G"]);
             }
             Assert.True(f.Visible);
             f.Close();

@@ -772,19 +772,19 @@ namespace WindowsApplication1
             {
                 Nr = Nr.Substring(0, 7);
             }
-            if (Nr.EndsWith("00"))
+            if (Nr.Length == 7 && Nr.EndsWith("00"))
             {
                 Nr = Nr.Substring(0, 5);
             }
-            if (Nr.EndsWith("00"))
+            if (Nr.Length == 5 && Nr.EndsWith("00"))
             {
                 Nr = Nr.Substring(0, 3);
             }
-            if (Nr.EndsWith("0"))
+            if (Nr.Length == 3 && Nr.EndsWith("0"))
             {
                 Nr = Nr.Substring(0, 2);
             }
-            if (Nr.EndsWith("0"))
+            if (Nr.Length == 2 && Nr.EndsWith("0"))
             {
                 Nr = Nr.Substring(0, 1);
             }

@@ -351,14 +351,14 @@ namespace WindowsApplication1
 
                 if (checkBox2.Checked)
                 {
-                    if (filter != "") filter += " AND ";
                     // A negative value marks an own squad from EigeneKader.xml. Its team numbers
-                    // are OR-ed into one bracketed condition.
+                    // are OR-ed into one bracketed condition; an empty squad adds none.
                     if (Convert.ToInt32(comboBox1.SelectedValue) < 0)
                     {
                         DataTable dt = meineKader.getKader(((DataRowView)comboBox1.SelectedItem)["Name"].ToString());
                         if (dt.Rows.Count > 0)
                         {
+                            if (filter != "") filter += " AND ";
                             filter += "(";
                             for (int i = 0; i < dt.Rows.Count; i++)
                             {
@@ -370,6 +370,7 @@ namespace WindowsApplication1
                     }
                     else
                     {
+                        if (filter != "") filter += " AND ";
                         filter += "Typ = " + comboBox1.SelectedValue;
                     }
                 }
@@ -497,19 +498,19 @@ namespace WindowsApplication1
             {
                 Nr = Nr.Substring(0, 7);
             }
-            if (Nr.EndsWith("00"))
+            if (Nr.Length == 7 && Nr.EndsWith("00"))
             {
                 Nr = Nr.Substring(0, 5);
             }
-            if (Nr.EndsWith("00"))
+            if (Nr.Length == 5 && Nr.EndsWith("00"))
             {
                 Nr = Nr.Substring(0, 3);
             }
-            if (Nr.EndsWith("0"))
+            if (Nr.Length == 3 && Nr.EndsWith("0"))
             {
                 Nr = Nr.Substring(0, 2);
             }
-            if (Nr.EndsWith("0"))
+            if (Nr.Length == 2 && Nr.EndsWith("0"))
             {
                 Nr = Nr.Substring(0, 1);
             }
@@ -750,13 +751,15 @@ namespace WindowsApplication1
         }
 
         /// <summary>
-        /// Scores the visible teams from past games and their observations. Nothing is calculated
-        /// before init has finished.
+        /// Scores the visible teams of the table the grid shows (dtGespanneBase or its filtered
+        /// copy) from past games and their observations. Nothing is calculated before init has
+        /// finished.
         /// </summary>
         private void AddFaktoren()
         {
             if (bDarfCTLInit)
             {
+                DataTable dtGespanne = gcGrid1.DataSource;
                 SQLiteConnection mdb = new SQLiteConnection("Data Source=" + Application.StartupPath + "/data/gcbow.db");
                 // Observations flagged OhneWertung 'True' never enter any score.
                 SQLiteDataAdapter adapt = new SQLiteDataAdapter("SELECT * FROM tBeobachtungen WHERE OhneWertung <> 'True'", mdb);
@@ -808,12 +811,12 @@ namespace WindowsApplication1
                 DataTable dtSpiele = myfrmBeobachter.myMDB.getAsDataTable("SELECT Liga, Schiri FROM Spiele WHERE Spielvon < NOW() AND Schiri LIKE @Verband AND (" + SQLRechte + ")" + SQLLigenEinschraenkung, new veltevikMDBParameter("@Verband", SQLVerband));
                 // Only teams visible through the current filter get scores. Hidden rows keep their
                 // earlier values.
-                for (int i = 0; i < dtGespanneBase.DefaultView.Count; i++)
+                for (int i = 0; i < dtGespanne.DefaultView.Count; i++)
                 {
                     // This leaves a filter on the shared settings table. Every user of it sets its
                     // own filter first.
-                    Properties.Settings.Default.ListeLehrgangFaktoren.DefaultView.RowFilter = "Nr = " + dtGespanneBase.DefaultView[i]["NR"].ToString();
-                    if (Properties.Settings.Default.ListeLehrgangFaktoren.DefaultView.Count > 0) dtGespanneBase.DefaultView[i]["Lehrgang"] = Properties.Settings.Default.ListeLehrgangFaktoren.DefaultView[0]["Faktor"].ToString();
+                    Properties.Settings.Default.ListeLehrgangFaktoren.DefaultView.RowFilter = "Nr = " + dtGespanne.DefaultView[i]["NR"].ToString();
+                    if (Properties.Settings.Default.ListeLehrgangFaktoren.DefaultView.Count > 0) dtGespanne.DefaultView[i]["Lehrgang"] = Properties.Settings.Default.ListeLehrgangFaktoren.DefaultView[0]["Faktor"].ToString();
 
 
 
@@ -826,28 +829,28 @@ namespace WindowsApplication1
                         {
                             // Stored with a " %" suffix for display. The suffix is stripped again
                             // before the values are parsed below.
-                            dtGespanneBase.DefaultView[i]["F HG"] = Properties.Settings.Default.ListeKader.DefaultView[0]["HG"].ToString() + " %";
-                            dtGespanneBase.DefaultView[i]["F Z"] = Properties.Settings.Default.ListeKader.DefaultView[0]["Z"].ToString() + " %";
-                            dtGespanneBase.DefaultView[i]["F N"] = Properties.Settings.Default.ListeKader.DefaultView[0]["N"].ToString() + " %";
+                            dtGespanne.DefaultView[i]["F HG"] = Properties.Settings.Default.ListeKader.DefaultView[0]["HG"].ToString() + " %";
+                            dtGespanne.DefaultView[i]["F Z"] = Properties.Settings.Default.ListeKader.DefaultView[0]["Z"].ToString() + " %";
+                            dtGespanne.DefaultView[i]["F N"] = Properties.Settings.Default.ListeKader.DefaultView[0]["N"].ToString() + " %";
                         }
                     }
                     else
                     {
-                        if (dtGespanneBase.DefaultView[i]["Art"].ToString() == "360" && Properties.Settings.Default.ListeKader != null)
+                        if (dtGespanne.DefaultView[i]["Art"].ToString() == "360" && Properties.Settings.Default.ListeKader != null)
                         {
-                            Properties.Settings.Default.ListeKader.DefaultView.RowFilter = "Nr = " + dtGespanneBase.DefaultView[i]["Typ"].ToString();
+                            Properties.Settings.Default.ListeKader.DefaultView.RowFilter = "Nr = " + dtGespanne.DefaultView[i]["Typ"].ToString();
                             if (Properties.Settings.Default.ListeKader.DefaultView.Count > 0)
                             {
-                                dtGespanneBase.DefaultView[i]["F HG"] = Properties.Settings.Default.ListeKader.DefaultView[0]["HG"].ToString() + " %";
-                                dtGespanneBase.DefaultView[i]["F Z"] = Properties.Settings.Default.ListeKader.DefaultView[0]["Z"].ToString() + " %";
-                                dtGespanneBase.DefaultView[i]["F N"] = Properties.Settings.Default.ListeKader.DefaultView[0]["N"].ToString() + " %";
+                                dtGespanne.DefaultView[i]["F HG"] = Properties.Settings.Default.ListeKader.DefaultView[0]["HG"].ToString() + " %";
+                                dtGespanne.DefaultView[i]["F Z"] = Properties.Settings.Default.ListeKader.DefaultView[0]["Z"].ToString() + " %";
+                                dtGespanne.DefaultView[i]["F N"] = Properties.Settings.Default.ListeKader.DefaultView[0]["N"].ToString() + " %";
                             }
                         }
                     }
 
                     // Games are tied to the team through Schiri, and observations to the game
                     // through the Liga value.
-                    dtSpiele.DefaultView.RowFilter = "Schiri = " + dtGespanneBase.DefaultView[i]["NR"].ToString();
+                    dtSpiele.DefaultView.RowFilter = "Schiri = " + dtGespanne.DefaultView[i]["NR"].ToString();
                     double GesamtHGPunkte = 0;
                     int GesamtHGAnzahl = 0;
                     double GesamtGPunkte = 0;
@@ -974,53 +977,53 @@ namespace WindowsApplication1
                     }
 
                     // Counts every past game found, including games without any observation.
-                    dtGespanneBase.DefaultView[i]["Spiele"] = dtSpiele.DefaultView.Count.ToString();
+                    dtGespanne.DefaultView[i]["Spiele"] = dtSpiele.DefaultView.Count.ToString();
                     if (GesamtZAnzahl > 0)
                     {
-                        dtGespanneBase.DefaultView[i]["A Z"] = GesamtZAnzahl;
+                        dtGespanne.DefaultView[i]["A Z"] = GesamtZAnzahl;
                         // "##.00" drops the leading zero below 1: 7.5 gives "7.50", while 0.5
                         // gives ".50".
-                        dtGespanneBase.DefaultView[i]["Z"] = (GesamtZPunkte / GesamtZAnzahl).ToString("##.00");
+                        dtGespanne.DefaultView[i]["Z"] = (GesamtZPunkte / GesamtZAnzahl).ToString("##.00");
                     }
                     else
                     {
                         // Zero counts are written as "0" rather than left empty.
-                        dtGespanneBase.DefaultView[i]["A Z"] = "0";
-                        dtGespanneBase.DefaultView[i]["Z"] = "0";
+                        dtGespanne.DefaultView[i]["A Z"] = "0";
+                        dtGespanne.DefaultView[i]["Z"] = "0";
                     }
                     if (GesamtNAnzahl > 0)
                     {
-                        dtGespanneBase.DefaultView[i]["A N"] = GesamtNAnzahl;
-                        dtGespanneBase.DefaultView[i]["N"] = (GesamtNPunkte / GesamtNAnzahl).ToString("##.00");
+                        dtGespanne.DefaultView[i]["A N"] = GesamtNAnzahl;
+                        dtGespanne.DefaultView[i]["N"] = (GesamtNPunkte / GesamtNAnzahl).ToString("##.00");
                     }
                     else
                     {
-                        dtGespanneBase.DefaultView[i]["A N"] = "0";
-                        dtGespanneBase.DefaultView[i]["N"] = "0";
+                        dtGespanne.DefaultView[i]["A N"] = "0";
+                        dtGespanne.DefaultView[i]["N"] = "0";
                     }
                     if (DurchschnittGespanneAnzahl > 0)
                     {
-                        dtGespanneBase.DefaultView[i]["A HG"] = DurchschnittGespanneAnzahl;
-                        dtGespanneBase.DefaultView[i]["HG"] = (GesamtSPunkte / DurchschnittGespanneAnzahl).ToString("##.00");
+                        dtGespanne.DefaultView[i]["A HG"] = DurchschnittGespanneAnzahl;
+                        dtGespanne.DefaultView[i]["HG"] = (GesamtSPunkte / DurchschnittGespanneAnzahl).ToString("##.00");
 
                        
                         
                     }
                     else
                     {
-                        dtGespanneBase.DefaultView[i]["A HG"] = "0";
-                        dtGespanneBase.DefaultView[i]["HG"] = "0";
+                        dtGespanne.DefaultView[i]["A HG"] = "0";
+                        dtGespanne.DefaultView[i]["HG"] = "0";
                     }
 
                     double Lehrgang = 0;
-                    double.TryParse(dtGespanneBase.DefaultView[i]["Lehrgang"].ToString(), out Lehrgang);
+                    double.TryParse(dtGespanne.DefaultView[i]["Lehrgang"].ToString(), out Lehrgang);
 
                     double PROCENTHG = 0;
                     double PROCENTZ = 0;
                     double PROCENTN = 0;
-                    double.TryParse(dtGespanneBase.DefaultView[i]["F HG"].ToString().Replace(" %",""), out PROCENTHG);
-                    double.TryParse(dtGespanneBase.DefaultView[i]["F Z"].ToString().Replace(" %",""), out PROCENTZ);
-                    double.TryParse(dtGespanneBase.DefaultView[i]["F N"].ToString().Replace(" %",""), out PROCENTN);
+                    double.TryParse(dtGespanne.DefaultView[i]["F HG"].ToString().Replace(" %",""), out PROCENTHG);
+                    double.TryParse(dtGespanne.DefaultView[i]["F Z"].ToString().Replace(" %",""), out PROCENTZ);
+                    double.TryParse(dtGespanne.DefaultView[i]["F N"].ToString().Replace(" %",""), out PROCENTN);
 
                     // Each average is weighted by its squad percentage, so an HG average of 80 at
                     // "50 %" gives 40. When a count is 0 its sum is also 0, the quotient is NaN,
@@ -1053,14 +1056,14 @@ namespace WindowsApplication1
 
                     // G is the plain sum of the weighted parts plus the Lehrgang value, which is
                     // never positive. For example 40 + 21 + (-5) gives "56.00".
-                    dtGespanneBase.DefaultView[i]["G"] = (dGesamtererBeob + Lehrgang).ToString("##.00");
+                    dtGespanne.DefaultView[i]["G"] = (dGesamtererBeob + Lehrgang).ToString("##.00");
                 }
                 // Empty Lehrgang cells show "x".
                 gcGrid1.GridView.Columns["Lehrgang"].DefaultCellStyle.NullValue = "x";
                 gcGrid1.GridView.Columns["Lehrgang"].DefaultCellStyle.Format = "0";
                 // Commits the computed values so the rows are Unchanged, and copies taken later
                 // start from clean rows.
-                dtGespanneBase.AcceptChanges();
+                dtGespanne.AcceptChanges();
                 sw.Stop();
 
             }
@@ -1238,12 +1241,22 @@ namespace WindowsApplication1
             // Added after the import, so it is empty until the loop below fills it.
             dt2.Columns.Add("Platz", System.Type.GetType("System.Int32"));
 
-            // With no user sort, the list is ordered by G descending. Platz is the 1-based
-            // position in that order, so ties still get distinct places.
-            if (dt2.DefaultView.Sort == "") dt2.DefaultView.Sort = "G DESC";
+            // With no user sort, the list is ordered by G descending, taken as a number since G
+            // holds text. Platz is the 1-based position in that order, so ties still get distinct
+            // places.
+            if (dt2.DefaultView.Sort == "")
+            {
+                dt2.Columns.Add("GWert", typeof(double), "Convert(G, 'System.Double')");
+                dt2.DefaultView.Sort = "GWert DESC";
+            }
             for (int i = 0; i < dt2.DefaultView.Count; i++)
             {
                 dt2.DefaultView[i]["Platz"] = (i + 1).ToString();
+            }
+            if (dt2.Columns.Contains("GWert"))
+            {
+                dt2.DefaultView.Sort = "Platz";
+                dt2.Columns.Remove("GWert");
             }
 
             if (System.IO.File.Exists(Application.StartupPath + "\\ListLabel9.dll")) File.Delete(Application.StartupPath + "\\ListLabel9.dll");

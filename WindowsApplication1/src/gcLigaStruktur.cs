@@ -142,7 +142,7 @@ namespace WindowsApplication1
 		public void init() 
 		{
             lanviVan.veltevikData g_DataVELTEVIK = new lanviVan.veltevikData();
-            g_DataVELTEVIK.Credentials = new System.Net.NetworkCredential("SERVICE_USER", "SERVICE_PASSWORD");
+            g_DataVELTEVIK.Credentials = new System.Net.NetworkCredential(Properties.Settings.Default.ServiceBenutzer, Properties.Settings.Default.ServicePasswort);
             DataTable dt = null;
             if (SportArt.ToUpper().Trim() == "HANDBALL")
             {
@@ -200,7 +200,7 @@ namespace WindowsApplication1
         {
 
             lanviVan.veltevikData g_DataVELTEVIK = new lanviVan.veltevikData();
-            g_DataVELTEVIK.Credentials = new System.Net.NetworkCredential("SERVICE_USER", "SERVICE_PASSWORD");
+            g_DataVELTEVIK.Credentials = new System.Net.NetworkCredential(Properties.Settings.Default.ServiceBenutzer, Properties.Settings.Default.ServicePasswort);
             DataTable dt = null;
 
 
@@ -250,7 +250,7 @@ namespace WindowsApplication1
         private void ladeTreeview(string sSuch)
         {
             lanviVan.veltevikData g_DataVELTEVIK = new lanviVan.veltevikData();
-            g_DataVELTEVIK.Credentials = new System.Net.NetworkCredential("SERVICE_USER", "SERVICE_PASSWORD");
+            g_DataVELTEVIK.Credentials = new System.Net.NetworkCredential(Properties.Settings.Default.ServiceBenutzer, Properties.Settings.Default.ServicePasswort);
             DataTable dt = null;
             if (sSuch == "")
             {

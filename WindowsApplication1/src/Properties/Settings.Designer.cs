@@ -277,5 +277,21 @@ namespace WindowsApplication1.Properties {
                 return ((string)(this["GardeLio_lanviVan_veltevikData"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string ServiceBenutzer {
+            get {
+                return ((string)(this["ServiceBenutzer"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string ServicePasswort {
+            get {
+                return ((string)(this["ServicePasswort"]));
+            }
+        }
     }
 }
