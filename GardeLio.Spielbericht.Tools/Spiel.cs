@@ -843,7 +843,7 @@ namespace GardeLio.Spielbericht.Tools
                 // beside it, so j has to advance exactly once per printed row to keep the goal
                 // sequence continuous down the page.
                 j = -1;
-                for (int k = 1; k <= 14; k++) {
+                for (int k = 1; k <= 16; k++) {
                     j = j + 1;
                     bericht.Append(SpielerZeileHeim(k, j));
                     bericht.Append("\r\n");
@@ -957,7 +957,7 @@ namespace GardeLio.Spielbericht.Tools
                 bericht.Append(myTorfolge.Rows[j][1]);
                 bericht.Append(txtVstrich);
                 bericht.Append("\r\n");
-                for (int k = 1; k <= 14; k++) {
+                for (int k = 1; k <= 16; k++) {
                     j = j + 1;
                     bericht.Append(SpielerZeileGast(k, j));
                     bericht.Append("\r\n");
@@ -1564,7 +1564,7 @@ namespace GardeLio.Spielbericht.Tools
                         // When this disqualification came from a third two-minute suspension, the
                         // suspension sits just before it and is undone as well, through a
                         // recursive call.
-                        if ((anzstraf == 3) & (vonhg == myEreignis.Rows[myEreignisNr][3].ToString().Substring(0, 1)) && (wernr == Convert.ToInt32(myEreignis.Rows[myEreignisNr][0])) && (myEreignis.Rows[myEreignisNr][4].ToString() == "Z2")) {
+                        if ((anzstraf == 3) && (vonhg == myEreignis.Rows[myEreignisNr][3].ToString().Substring(0, 1)) && (wernr == Convert.ToInt32(myEreignis.Rows[myEreignisNr][0])) && (myEreignis.Rows[myEreignisNr][4].ToString() == "Z2")) {
                             ret = StornoClick();
                         }
                         break;
@@ -1941,6 +1941,9 @@ namespace GardeLio.Spielbericht.Tools
                         if (countString(strafe, ":") > 2) {
                             ButtonClick(index,HG,"D");
                         }
+                        if (myTimerRunning) {
+                            StartStopClick();
+                        }
                         break;
 
                     case "V":
@@ -2206,12 +2209,17 @@ namespace GardeLio.Spielbericht.Tools
         private string doTransfer(string sTitle, string sCmd, string sValue)
         {
             string ret;
-            int rowindex = myTransferLog.Rows.Count;
-            myTransferLog.Rows.Add(new object[] { rowindex, sTitle, "" });
+            int rowindex;
+            lock (myTransferLog) {
+                rowindex = myTransferLog.Rows.Count;
+                myTransferLog.Rows.Add(new object[] { rowindex, sTitle, "" });
+            }
             myOnlineStatus = OnlineStatus.UPDATING;
             myAnzeige.Rows[0][5] = sTitle;
             string tmpret = stripHTMLbody(sendCmd(sCmd, sValue));
-            myTransferLog.Rows[rowindex][2] = tmpret;
+            lock (myTransferLog) {
+                myTransferLog.Rows[rowindex][2] = tmpret;
+            }
             if (!tmpret.StartsWith("VELTEVIK-Status:")) {
                 myOnlineStatus = OnlineStatus.ERROR;
                 ret = myLang.getEintrag("OnlineERRORLabel");
@@ -2300,7 +2308,7 @@ namespace GardeLio.Spielbericht.Tools
                     if (p2 > -1) {
                         tmpstr = tmpstr.Substring(p2 + 1).Trim();
                     } else {
-                        tmpstr = tmpstr.Substring(p1).Trim();
+                        tmpstr = tmpstr.Substring(p1 + 1).Trim();
                     }
                 } else {
                     outstr.Append(tmpstr.Trim());
@@ -2932,8 +2940,8 @@ namespace GardeLio.Spielbericht.Tools
 
         /// <summary>
         /// Clears the newest goal-sequence entry of the active half. In the second half, removing
-        /// the last goal returns the "no more undo" text, and the final score falls back to the
-        /// halftime score.
+        /// the last goal lets the final score fall back to the halftime score; with no goal left
+        /// it returns the "no more undo" text.
         /// </summary>
         private string subSpielstand()
         {
@@ -2949,7 +2957,6 @@ namespace GardeLio.Spielbericht.Tools
                         if (myHalb2Index > 0) {
                             myTorfolge.Rows[46][1] = myTorfolge.Rows[myHalb2Index - 1][1].ToString();
                         } else {
-                            ret = "kein weiteres Storno möglich !1";
                             myTorfolge.Rows[46][1] = myTorfolge.Rows[46][0];
                         }
                     }
@@ -3005,7 +3012,7 @@ namespace GardeLio.Spielbericht.Tools
         /// </summary>
         private int countString(string inString, string suchString)
         {
-            int p1 = 0;
+            int p1 = inString.StartsWith(suchString) ? 1 : 0;
             int p2 = 1;
             int p3 = 1;
             int i1 = inString.Length;
