@@ -44,6 +44,14 @@ namespace GardeLio.Tests
             return typeof(StartForm).GetField("myBericht", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
         }
 
+        // Öffnet sDatei in StartForm, wie "Spiel öffnen"; Meldungen und Dialoge wie bei Fenster.Mit.
+        private static StartForm Oeffne(string sDatei, List<string> lMeldungen, Action<Form> bediene)
+        {
+            StartForm start = null;
+            Fenster.Mit(lMeldungen, delegate { start = new StartForm(sDatei, false, null); }, bediene);
+            return start;
+        }
+
         [Fact]
         public void NeuesSpiel_frmNeuUndStartForm_schreibenSimMitKopf()
         {
@@ -86,8 +94,7 @@ namespace GardeLio.Tests
             alt.Dispose();
 
             List<string> lMeldungen = new List<string>();
-            StartForm start = null;
-            Fenster.Mit(lMeldungen, delegate { start = new StartForm(sDatei, false, null); }, null);
+            StartForm start = Oeffne(sDatei, lMeldungen, null);
             Assert.Empty(lMeldungen);
             Spiel geladen = (Spiel)Bericht(start);
             geladen.CloseChannel();
@@ -112,8 +119,7 @@ namespace GardeLio.Tests
             alt.Dispose();
 
             string sHinweis = null;
-            StartForm start = null;
-            Fenster.Mit(new List<string>(), delegate { start = new StartForm(sDatei, false, null); }, delegate (Form d)
+            StartForm start = Oeffne(sDatei, new List<string>(), delegate (Form d)
             {
                 sHinweis = d.Controls.Find("lblText", true)[0].Text;
                 d.Close();
@@ -140,8 +146,7 @@ namespace GardeLio.Tests
             File.WriteAllLines(sDatei, sZeilen, Encoding.Default);
 
             List<string> lMeldungen = new List<string>();
-            StartForm start = null;
-            Fenster.Mit(lMeldungen, delegate { start = new StartForm(sDatei, false, null); }, delegate (Form d) { d.Close(); });
+            StartForm start = Oeffne(sDatei, lMeldungen, delegate (Form d) { d.Close(); });
             File.Delete(sDatei);
             Assert.Equal(new string[] { "Altes Format! Datei muss konvertiert werden!" }, lMeldungen);
             Spiel geladen = (Spiel)Bericht(start);
