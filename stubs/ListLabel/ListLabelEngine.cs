@@ -83,6 +83,9 @@ namespace GardeLio.Win.ListLabel
                 txt.Multiline = true;
                 txt.ReadOnly = true;
                 txt.ScrollBars = ScrollBars.Both;
+                // unwrapped, with both scroll bars: wrapping the lines of a report makes
+                // libgdiplus 6.1 (Mono's System.Drawing) write past a buffer while measuring text
+                txt.WordWrap = false;
                 txt.Dock = DockStyle.Fill;
                 txt.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 9);
                 txt.Text = sText.Replace("\r\n", "\n").Replace("\n", "\r\n");
