@@ -88,15 +88,21 @@ namespace GardeLio.Tests
             ((ToolStripComboBox)typeof(frmGespannWaehlen).GetField("toolStripComboBox1", bf).GetValue(f)).Text = sWahl;
 
             // The engine stand-in shows each report in a modal window titled with its file; the
-            // Mängelliste wizard is started, printed from the report dialog and closed.
+            // Mängelliste wizard is started, printed once from the report dialog and closed. Only the
+            // newest window is served, as a user would.
             EventHandler schliesse = delegate
             {
-                foreach (Form offen in new System.Collections.ArrayList(Application.OpenForms))
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
                 {
+                    Form offen = Application.OpenForms[i];
+                    if (!offen.Visible) continue;
                     if (offen.Text.EndsWith(".txt")) offen.Close();
-                    else if (offen is GardeLio.Win.ListLabel.somListLabel) ((Button)offen.Controls["btnDrucken"]).PerformClick();
+                    else if (offen is GardeLio.Win.ListLabel.somListLabel && !File.Exists(sDatei)) ((Button)offen.Controls["btnDrucken"]).PerformClick();
+                    else if (offen is GardeLio.Win.ListLabel.somListLabel) return;
                     else if (offen is frmMaengelliste && File.Exists(sDatei)) offen.Close();
                     else if (offen is frmMaengelliste) ((Button)offen.Controls.Find("button1", true)[0]).PerformClick();
+                    else continue;
+                    return;
                 }
             };
             Application.Idle += schliesse;
