@@ -3007,7 +3007,7 @@ namespace GardeLio.Spielbericht.Tools
         }
 
         /// <summary>
-        /// Counts the occurrences from position 1 on, so a match at index 0 is not counted. The
+        /// Counts the occurrences, a match at index 0 included. The
         /// time lists start with a separator or padding, so their first ':' is never at 0.
         /// </summary>
         private int countString(string inString, string suchString)
